@@ -1,0 +1,36 @@
+namespace DBFramework;
+
+using DBFramework;
+using System;
+
+public class DBAttrStringMitDB : DBAttrString, DBAttrBasisMitDB
+{
+	protected string attrValueDB;
+
+	public DBAttrStringMitDB(DBAttrStatic attrStatic, string attrValue)
+	{
+		this.attrStatic = attrStatic;
+		this.attrValue = attrValue;
+		vergleichsOperator = 3;
+	}
+
+	public DBAttrStringMitDB()
+	{
+		vergleichsOperator = 3;
+	}
+
+	public virtual bool geaendert()
+	{
+		if (attrValue == null)
+		{
+			return null != attrValueDB;
+		}
+
+		return !attrValue.Equals(attrValueDB);
+	}
+
+	public virtual void dbUpdated()
+	{
+		attrValueDB = attrValue;
+	}
+}

@@ -1,0 +1,34 @@
+namespace DBFramework;
+
+using DBFramework;
+using System;
+
+public partial class DBAttrTimeStampMitDB : DBAttrTimeStamp, DBAttrBasisMitDB
+{
+	protected ValueType attrValueDB;
+
+	public DBAttrTimeStampMitDB(DBAttrStatic attrStatic, string attrValue)
+	{
+		ValueType attrValue2 = toTimeStamp(attrValue);
+		this.attrStatic = attrStatic;
+		this.attrValue = attrValue2;
+		vergleichsOperator = 3;
+	}
+
+	public DBAttrTimeStampMitDB(DBAttrStatic attrStatic, ValueType attrValue)
+	{
+		this.attrStatic = attrStatic;
+		this.attrValue = attrValue;
+		vergleichsOperator = 3;
+	}
+
+	public DBAttrTimeStampMitDB()
+	{
+		vergleichsOperator = 3;
+	}
+
+	public virtual void dbUpdated()
+	{
+		attrValueDB = attrValue;
+	}
+}

@@ -1,0 +1,8 @@
+namespace DBFramework;
+
+public interface DBAttrBasisMitDB
+{
+	bool geaendert();
+
+	void dbUpdated();
+}

@@ -1,0 +1,6 @@
+namespace DBFramework;
+
+public interface IFWhereClause
+{
+	string toWhereClauseString();
+}
