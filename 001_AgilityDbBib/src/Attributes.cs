@@ -276,12 +276,12 @@ namespace AgilityDbBib
             openSenMaxAttr     = new DBAttrIntMitDB(openSenMaxStatic, 0);
         }
 
-        public override String getTableName()
+        protected override String getTableName()
         {
             return "ttdisplayAttributes";
         }
 
-        public override ArrayList getAttrVector()
+        protected override ArrayList getAttrVector()
         {
             ArrayList attrVector = new ArrayList();
 

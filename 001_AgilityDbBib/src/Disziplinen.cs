@@ -107,11 +107,11 @@ namespace AgilityDbBib
             fixedAttr = new DBAttrIntMitDB(fixedStatic, 0);
             statusInitNeu();
         }
-        public override String getTableName()
+        protected override String getTableName()
         {
             return "ttdisplaydisziplinen";
         }
-        public override ArrayList getAttrVector()
+        protected override ArrayList getAttrVector()
         {
             ArrayList tempvec = new ArrayList();
             tempvec.Add(disziplinIdAttr);

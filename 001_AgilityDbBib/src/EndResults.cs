@@ -228,7 +228,7 @@ namespace AgilityDbBib
         /// Liefert den aktuellen Tabelllennamen in der Db
         /// </summary>
         /// <returns>Tablename</returns>
-        public override string getTableName()
+        protected override string getTableName()
         {
             return "ttdisplayendresults";
         }
@@ -237,7 +237,7 @@ namespace AgilityDbBib
         /// returns ArrayList aller Objektvariablen
         /// </summary>
         /// <returns></returns>
-        public override System.Collections.ArrayList getAttrVector()
+        protected override System.Collections.ArrayList getAttrVector()
         {
             System.Collections.ArrayList attrVec = new ArrayList();
             //Add ID!!-> Tabellen mit autoinkrement m&uuml;ssen mit ID-Vector arbeiten.

@@ -65,7 +65,7 @@ namespace AgilityDbBib
         // Konstruktor
         private Labels(string bez)
         {
-            this.labelIdAttr = new DBAttrInt(labelIdStatic, 0);
+            this.labelIdAttr = new DBAttrInt(labelIdStatic, -1);
             this.bezeichnungAttr = new DBAttrStringMitDB(bezeichnungStatic, bez);
             this.topAttr = new DBAttrStringMitDB(topStatic, "10,0");
             this.leftAttr = new DBAttrStringMitDB(leftStatic, "10,0");
@@ -97,12 +97,12 @@ namespace AgilityDbBib
         }
 
         // gibt den TabellenNamen zurueck
-        public override string getTableName()
+        protected override string getTableName()
         {
             return "ttdisplayetiketten";
         }
 
-        public override System.Collections.ArrayList getAttrVector()
+        protected override System.Collections.ArrayList getAttrVector()
         {
             System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
             arrayList.Add(labelIdAttr);

@@ -111,12 +111,12 @@ namespace AgilityDbBib
             bestOfAttr = new DBAttrStringMitDB(bestOfStatic, "");
         }
 
-        public override String getTableName()
+        protected override String getTableName()
         {
             return "ttdisplaymannschaft";
         }
 
-        override public ArrayList getAttrVector()
+        override protected ArrayList getAttrVector()
         {
             ArrayList t = new ArrayList();
             t.Add(mannschaftIdAttr);

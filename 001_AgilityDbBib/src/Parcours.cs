@@ -251,13 +251,13 @@ namespace AgilityDbBib
         /// <summary>
         ///     Die Methode gibt die Bezeichnung der Datenbanktabelle zurück.
         /// </summary>
-        public override string getTableName()
+        protected override string getTableName()
         {
             return "ttdisplayparcours";
         }
 
         //-------------- alle Getter-Methoden ------------------------------
-        public override ArrayList getAttrVector()
+        protected override ArrayList getAttrVector()
         {
             ArrayList attrVector = new ArrayList();
             attrVector.Add(parcoursIdAttr);

@@ -298,12 +298,12 @@ namespace AgilityDbBib
             this.hdIdAttr = new DBAttrIntMitDB(Results.hdIdStatic, 0);
         }
 
-        public override string getTableName()
+        protected override string getTableName()
         {
             return "ttdisplayresults";
         }
 
-        public override ArrayList getAttrVector()
+        protected override ArrayList getAttrVector()
         {
             return new ArrayList
             {

@@ -141,12 +141,12 @@ namespace AgilityDbBib {
 			syncToActiveAttr = new DBAttrStringMitDB( syncToActiveStatic, "" );
 		}
 
-		public override String getTableName() {
+		protected override String getTableName() {
 			String str = "ttdisplaysettings";
 			return str;
 		}
 
-		public override ArrayList getAttrVector() {
+		protected override ArrayList getAttrVector() {
 			ArrayList vec;
 
 			vec = new ArrayList();

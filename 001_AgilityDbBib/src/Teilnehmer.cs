@@ -180,12 +180,12 @@ namespace AgilityDbBib
             this.datumAttr = new DBFramework.DBAttrStringMitDB(datumStatic, "");
         }
 
-        public override String getTableName()
+        protected override String getTableName()
         {
             return "teilnehmer";
         }
 
-        public override ArrayList getAttrVector()
+        protected override ArrayList getAttrVector()
         {
             ArrayList r = new ArrayList();
 

@@ -339,12 +339,12 @@ namespace AgilityDbBib
             this.disO1Attr = new DBAttrIntMitDB(disO1Static, 0);
         }
 
-        public override String getTableName()
+        protected override String getTableName()
         {
             return "ttdisplayteilnehmer";
         }
 
-        public override ArrayList getAttrVector()
+        protected override ArrayList getAttrVector()
         {
             /* Arraylist anlegen */
             ArrayList retVector = new ArrayList();

@@ -81,12 +81,12 @@ namespace AgilityDbBib
             uebertragAttr = new DBAttrIntMitDB(uebertragStatic, 0);
         }
 
-        public override String getTableName()
+        protected override String getTableName()
         {
             return "ttdisplaywettkampf";
         }
 
-        override public ArrayList getAttrVector()
+        override protected ArrayList getAttrVector()
         {
             ArrayList t = new ArrayList();
             t.Add(wkIdAttr);

@@ -3,7 +3,7 @@ using System.Data.SQLite;
 
 namespace DBFramework
 {
-    public abstract class DBAttrBasis : IFWhereClause
+    public abstract class DBAttrBasis : IFWhereClause, SQLAttr
     {
         public static ValueType LEERTIMESTAMP = new DateTime(0);
         public static string LEERSTRING = "";
@@ -18,13 +18,21 @@ namespace DBFramework
         public static int UNGLEICH = 4;
         public static int GROESSERGLEICH = 5;
         public static int GROESSER = 6;
-        public static int LIKE = 9;
+        public const int LIKE = 9;
         public static int LIKE_RAW = 10;
         public static int WORT = 20;
         public static int WORT_STERN = 21;
         public static int STERN_WORT = 22;
         public static int STERN_WORT_STERN = 23;
         public static int PHRASE = 30;
+
+        public const int LESS = 1;
+        public const int LESSEQUAL = 2;
+        public const int EQUAL = 3;
+        public const int NOTEQUAL = 4;
+        public const int GREATEREQUAL = 5;
+        public const int GREATER = 6;
+        public const int CONTAINS = 10;
 
         public int vergleichsOperator;		// 	=1:<	=2:<=	=3:=	=4:!=	=5:>=	=6:>	=9:LIKE
 
@@ -42,6 +50,11 @@ namespace DBFramework
         public int getVergleichsOperator()
         {
             return vergleichsOperator;
+        }
+
+        public void setVergleichsOperator(int vergleichsOperator)
+        {
+            this.vergleichsOperator = vergleichsOperator;
         }
 
         public string getVergleichsOperatorString()

@@ -14,6 +14,11 @@ namespace DBFramework
 			this.vergleichsOperator = DBAttrBasis.EQUAL;
 		}
 		
+		public DBAttrInt(DBAttrStatic attrStatic, Int32 attrValue, int vergleichsOperator) : this(attrStatic, attrValue)
+		{
+			this.vergleichsOperator = vergleichsOperator;
+		}
+		
 		public DBAttrInt() : base()
 		{
 

@@ -12,6 +12,10 @@ namespace DBFramework
 			vergleichsOperator = DBAttrBasis.EQUAL;
 		}
 		
+		public DBAttrRealMitDB(DBAttrStatic attrStatic, double attrValue) : this(attrStatic, (float)attrValue)
+		{
+		}
+		
 		public DBAttrRealMitDB() : base()
 		{
 			vergleichsOperator = DBAttrBasis.EQUAL;

@@ -222,6 +222,16 @@ public partial class DBAttrTimeStamp : DBAttrBasis
 		}
 	}
 
+	public override string toString()
+	{
+		if (attrValue == null || attrValue.Equals(DBAttrBasis.LEERTIMESTAMP))
+		{
+			return "";
+		}
+
+		return ((DateTime)attrValue).ToString("dd.MM.yyyy HH:mm:ss");
+	}
+
 	public override string toSqlText()
 	{
 		return toSqlText("=");

@@ -27,6 +27,16 @@ public partial class DBAttrTimeStampMitDB : DBAttrTimeStamp, DBAttrBasisMitDB
 		vergleichsOperator = 3;
 	}
 
+	public virtual bool geaendert()
+	{
+		if (attrValue == null)
+		{
+			return null != attrValueDB;
+		}
+
+		return !attrValue.Equals(attrValueDB);
+	}
+
 	public virtual void dbUpdated()
 	{
 		attrValueDB = attrValue;

@@ -95,6 +95,11 @@ namespace DBFramework
             }
         }
 
+        public static void BackupDatabase(DBConnect src, DBConnect dst)
+        {
+            BackupDatabase(src, dst, "main", "main", -1, null, 0);
+        }
+
         public void close()
         {
             conn.Close();

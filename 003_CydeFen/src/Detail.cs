@@ -1639,10 +1639,10 @@ namespace CydeFen {
 
         private void Detail_Shown(object sender, EventArgs e) {
             if (dbCon == null) {
-                dbCon = new DBFramework.DBConnect(DBPath + "\\Agility-SelraLor.sqlite");
+                dbCon = new DBFramework.DBConnect(DBPath + "/Agility-SelraLor.sqlite");
             }
             if (dbConA == null) {
-                dbConA = new DBFramework.DBConnect(DBPath + "\\tt-display-agility.db");
+                dbConA = new DBFramework.DBConnect(DBPath + "/tt-display-agility.db");
             }
             DataTable dtVerband = VerwaltungDbBib.Verband.getVerbandsliste(dbCon, "");
             cbHfdVerband.Items.Clear();
@@ -1707,13 +1707,13 @@ namespace CydeFen {
                 }
                 btnHfdSave.Enabled = (allesGefuellt ? true : false);
                 if (!rbHfdMann.Checked && !rbHfdFrau.Checked) {
-                    Namen eintrag = Namen.getNameByName(dbCon, tbHfdName.Text);
+                    Namen eintrag = Namen.getNameByName(dbCon, tbHfdVorname.Text);
                     if (eintrag != null) {
                         rbHfdMann.Checked = (eintrag.getGeschlechtAttr().toString().Equals("m") ? true : false);
                         rbHfdFrau.Checked = (eintrag.getGeschlechtAttr().toString().Equals("w") ? true : false);
                     }
                 } else {
-                    Namen eintrag = Namen.getNeuenNamen(dbCon, tbHfdName.Text);
+                    Namen eintrag = Namen.getNeuenNamen(dbCon, tbHfdVorname.Text);
                     if (eintrag != null) {
                         string geschl = (rbHfdMann.Checked ? "m" : "w");
                         eintrag.getGeschlechtAttr().setValue(geschl);

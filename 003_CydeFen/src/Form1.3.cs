@@ -14,9 +14,7 @@ namespace CydeFen
     public partial class Form1: Form
     {
         public static int turnierId; // für die laufende Veranstalteung die TurnierId einspeichern
-        public static string report;
 
-        public DBConnect dbCon;
 
         private string replaceReportVars(System.Data.DataRow row, string report, bool mannschaft)
         {

@@ -17,7 +17,6 @@ namespace CydeFen
     {
         public static string ReportPath;
         public static string datum;
-        public static int turnierId;
         public static string report;
         public static string printBuf;
         public static string bufReport;

@@ -22,17 +22,9 @@ namespace CydeFen
 {
 public partial class Form1 : Form
 {
-        public static string   ReportPath;
-        public static int      turnierId;
         public         int[]   dgvAwColWidth;
         public         string[]dgvAwHeaderTitles;
-        public static  string  report, printBuf, bufReport;
-        public DBConnect dbCon;
-        public DBConnect dbConA;
-        private PrintDocument      prtDoc;
-        private PrintDialog        prtDlgOrg;
         private LinkLabel          linkLabel1;
-        private PrintPreviewDialog printPreviewDlg;
         private TextBox            tbStatLr3Name;
         private TextBox            tbStatLr2Name;
         private TextBox            tbStatLr1Name;

@@ -37,27 +37,27 @@ namespace CydeFen
                 //Anlage des key
                 ttKey = Registry.Users.CreateSubKey(@".DEFAULT\Software\TT-Agility");
                 //Voreinstellung der SQl-Datenbank
-                tbConfigDBPath.Text = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\TT-Agility";
+                tbConfigDBPath.Text = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/TT-Agility";
                 //Voreinstellung des DBExport-Ordner
                 tbConfigExportPath.Text = Path.GetTempPath();
                 //Voreinstellung des Vorlagenordner
-                tbConfigReportPath.Text = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\TT-Agility";
+                tbConfigReportPath.Text = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/TT-Agility";
             }
             if (ttKey.GetValue("DB-Path") == null || ttKey.GetValue("DB-Path").ToString().Equals(""))
             {
                 //Voreinstellung der SQl-Datenbank
-                ttKey.SetValue("DB-Path", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\TT-Agility" + @"\Datenbank");
+                ttKey.SetValue("DB-Path", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/TT-Agility" + "/Datenbank");
             }
             //Wert des Backup-Paths
             if (ttKey.GetValue("Backup-Path") == null || ttKey.GetValue("Backup-Path").ToString().Equals(""))
             {
                 //Voreinstellung des Backup-Ordner
-                ttKey.SetValue("Backup-Path", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\TT-Agility" + @"\Backup");
+                ttKey.SetValue("Backup-Path", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/TT-Agility" + "/Backup");
             }
             if (ttKey.GetValue("Report-Path") == null || ttKey.GetValue("Report-Path").ToString().Equals(""))
             {
                 //Voreinstellung des Vorlagenordner
-                ttKey.SetValue("Report-Path", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\TT-Agility" + @"\Report");
+                ttKey.SetValue("Report-Path", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/TT-Agility" + "/Report");
             }
             if (ttKey.GetValue("Export-Path") == null || ttKey.GetValue("Export-Path").ToString().Equals(""))
             {

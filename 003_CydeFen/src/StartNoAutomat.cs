@@ -492,8 +492,8 @@ namespace CydeFen
 
         private void StartNoAutomat_Shown(object sender, System.EventArgs e)
         {
-            this.dbConF = new DBConnect(DBPath + "\\Agility-SelraLor.sqlite");
-            this.dbConAF = new DBConnect(DBPath + "\\tt-display-agility.db");
+            this.dbConF = new DBConnect(DBPath + "/Agility-SelraLor.sqlite");
+            this.dbConAF = new DBConnect(DBPath + "/tt-display-agility.db");
             this.dbCon = new DBConnect(":memory:");
             this.dbConA = new DBConnect(":memory:");
             DBConnect.BackupDatabase(this.dbConF, this.dbCon, "main", "main", -1, null, 0);
@@ -643,7 +643,7 @@ namespace CydeFen
                 }
                 else
                 {
-                    text = tsetting.getStartNoGroupingAttr().toString();
+                    text = this.cbGruppierung.Text;
                 }
                 tsetting.getStartNoGroupingAttr().setValue(text);
                 string text2;
@@ -653,7 +653,7 @@ namespace CydeFen
                 }
                 else
                 {
-                    text2 = tsetting.getStartNoSortingAttr().toString();
+                    text2 = this.cbSortGruppe.Text;
                 }
                 tsetting.getStartNoSortingAttr().setValue(text2);
                 string text3;
@@ -663,7 +663,7 @@ namespace CydeFen
                 }
                 else
                 {
-                    text3 = tsetting.getStartNoModusAttr().toString();
+                    text3 = this.cbFolgeGrp.Text;
                 }
                 tsetting.getStartNoModusAttr().setValue(text3);
                 int sval = this.cbLaeufig.Checked ? 1 : 0;
@@ -749,11 +749,11 @@ namespace CydeFen
             {
                 text3 += ", verein ASC";
             }
-            if (this.cbSortGruppe.Text.IndexOf("Alter Auf") > -1 || this.cbGruppierung.Text.IndexOf("Alter Auf") > -1)
+            if (this.cbSortGruppe.Text.IndexOf("Alter auf") > -1 || this.cbGruppierung.Text.IndexOf("Alter auf") > -1)
             {
                 text3 += ", geburtstag DESC";
             }
-            if (this.cbSortGruppe.Text.IndexOf("Alter Ab") > -1 || this.cbGruppierung.Text.IndexOf("Alter Ab") > -1)
+            if (this.cbSortGruppe.Text.IndexOf("Alter ab") > -1 || this.cbGruppierung.Text.IndexOf("Alter ab") > -1)
             {
                 text3 += ", geburtstag ASC";
             }

@@ -339,6 +339,7 @@ namespace CydeFen
             {
                 Detail d = new Detail();
                 d.dbCon = dbCon;
+                d.dbConA = dbConA;
                 d.tbHfdName.Text = tbHdBesitzerName.Text;
                 d.tbHfdVorname.Text = tbHdBesitzerVorname.Text;
                 d.tbHfdMtglNr.Text = tbHdBesitzerMtglNr.Text;

@@ -67,7 +67,7 @@ namespace CydeFen
                     myHf = (Hundefuehrer.getHundefuehrerByMitgliedsnr(this.dbCon, this.tbHfdMtglNr.Text));
                     if (myHf == null)
                     {
-                        myHf = (Hundefuehrer.getHundefuehrerByName(this.dbCon, this.tbHfdName.Text, this.tbHfdVorname.Text, false));
+                        myHf = (Hundefuehrer.getHundefuehrerByName(this.dbCon, this.tbHfdVorname.Text, this.tbHfdName.Text, false));
                     }
                 }
             }
@@ -124,7 +124,7 @@ namespace CydeFen
                             dbA.Open();
 
                             cmd.CommandText = "Update ttdisplayteilnehmer set HfVorname=@hfVorname, HfNachname=@hfNachname, HundName=@hundName," +
-                                " hfid=@newHfId, hundid=@newHundId where hfid=@oldHfId AND wkid=@wkId;";
+                                " hfid=@newHfId, hundid=@newHundId where hfid=@oldHfId AND teamid=@teamId AND wkid=@wkId;";
                             cmd.Parameters.AddWithValue("@hfVorname", tbHfdVorname.Text);
                             cmd.Parameters.AddWithValue("@hfNachname", tbHfdName.Text);
                             cmd.Parameters.AddWithValue("@hundName", HdTest.getNameAttr().toString());
@@ -132,12 +132,13 @@ namespace CydeFen
                             cmd.Parameters.AddWithValue("@newHundId", HdTest.getHundeIdAttr().intValue());
                             cmd.Parameters.AddWithValue("@oldHfId", ((DBAttrInt)team.getHfIdAttr()).intValue());
                             cmd.Parameters.AddWithValue("@wkId", ((DBAttrInt)team.getWkIdAttr()).intValue());
+                            cmd.Parameters.AddWithValue("@teamId", ((DBAttrInt)team.getTeamIdAttr()).intValue());
 
                             cmd.ExecuteNonQuery();
 
                             cmd.Parameters.Clear();
                             cmd.CommandText = "Update ttdisplayresults set hfname=@hfName, geburtstag=@geburtstag," +
-                                " hundname=@hundName, hf=@newHfId, hund=@newHundId where hf=@oldHfId AND turnierid=@wkId;";
+                                " hundname=@hundName, hf=@newHfId, hund=@newHundId where hf=@oldHfId AND teamid=@teamId AND turnierid=@wkId;";
                             cmd.Parameters.AddWithValue("@hfName", newHfName);
                             cmd.Parameters.AddWithValue("@geburtstag", newGeb);
                             cmd.Parameters.AddWithValue("@hundName", newHundName);
@@ -145,6 +146,7 @@ namespace CydeFen
                             cmd.Parameters.AddWithValue("@newHundId", HdTest.getHundeIdAttr().intValue());
                             cmd.Parameters.AddWithValue("@oldHfId", ((DBAttrInt)team.getHfIdAttr()).intValue());
                             cmd.Parameters.AddWithValue("@wkId", ((DBAttrInt)team.getWkIdAttr()).intValue());
+                            cmd.Parameters.AddWithValue("@teamId", ((DBAttrInt)team.getTeamIdAttr()).intValue());
 
                             cmd.ExecuteNonQuery();
 

@@ -13,7 +13,7 @@ namespace VerwaltungDbBib
         private DBAttrStringMitDB farbeAttr;
 
         private static DBAttrStatic farbIdStatic = new DBAttrStatic(true, "farbid", "Farbe-ID", 5);
-        private static DBAttrStatic farbeStatic = new DBAttrStatic(true, "farbe", "Farbe", 40);
+        private static DBAttrStatic farbeStatic = new DBAttrStatic(false, "farbe", "Farbe", 40);
 
         private Farbe(DBConnect dbCon, DataTable suchErgebnis, int zeilenNr = 0) : base()
         {

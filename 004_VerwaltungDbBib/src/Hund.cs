@@ -325,6 +325,15 @@ namespace VerwaltungDbBib
 			return this.deletedAttr;
 		}
 
+      /// <summary>
+      /// Größe des Hundes als "S", "M" oder "L", abgeleitet aus minmax (2/3/4, +10 wenn einzumessen).
+      /// </summary>
+      public DBAttrBasis getGroesseAttr()
+      {
+         int klasse = this.minmaxAttr.intValue() % 10;
+         return new DBAttrString(minmaxStatic, klasse == 2 ? "S" : klasse == 3 ? "M" : klasse == 4 ? "L" : "");
+      }
+
 		#endregion get Attribute
 
 

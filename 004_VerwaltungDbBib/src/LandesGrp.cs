@@ -68,7 +68,7 @@ namespace VerwaltungDbBib
 
         private static String getThisTableName()
         {
-            return "landesgrp";
+            return "landesgruppe";
         }
 
         public DBAttrInt getLandesGrpIdAttr()

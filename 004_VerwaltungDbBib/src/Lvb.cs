@@ -12,7 +12,7 @@ namespace VerwaltungDbBib
             new DBAttrStatic(true, "lvbid", "Verband-ID", 5);
 
         private static DBAttrStatic nameStatic =
-            new DBAttrStatic(true, "name", "Bezeichnung", 40);
+            new DBAttrStatic(false, "name", "Bezeichnung", 40);
 
         private DBAttrInt lvbIdAttr;
         private DBAttrStringMitDB nameAttr;

@@ -11,8 +11,8 @@ namespace VerwaltungDbBib{
 		// Aufbau der private statischen DBAttrStatic = technische Merkmale des Attributes
 		//		constructor(istPrimKey, name, labelText, sollSize)
 		private static DBAttrStatic rasseIdStatic 	= new DBAttrStatic(true,  "rasseid", "Rasse-ID", 5);
-		private static DBAttrStatic rasseStatic 	= new DBAttrStatic(true,  "rasse", "Rasse", 40);
-		private static DBAttrStatic rasseArtStatic 	= new DBAttrStatic(true,  "art", "Rassenart", 40);
+		private static DBAttrStatic rasseStatic 	= new DBAttrStatic(false, "rasse", "Rasse", 40);
+		private static DBAttrStatic rasseArtStatic 	= new DBAttrStatic(false, "art", "Rassenart", 40);
 		
 		// Aufbau der Datenbankspalten der Tabelle (in richtiger Reihenfolge, DBPK kommt immer zuerst)
 		private DBAttrInt rasseIdAttr; //PK, automatisch

@@ -1297,9 +1297,9 @@ namespace VerwaltungDbBib
 			string      man;
 			foreach( DataRow aktRow in ergTabelle.Rows ) {
 				if( typ.Equals("csc") ) {
-					man = aktRow[24].ToString() +"\t"+ aktRow["cscmannschaft"].ToString();
+					man = aktRow[ergTabelle.Columns.Count - 1].ToString() +"\t"+ aktRow["cscmannschaft"].ToString();
 				} else {
-					man = aktRow[24].ToString() + "\t"+ aktRow["shymannschaft"].ToString();
+					man = aktRow[ergTabelle.Columns.Count - 1].ToString() + "\t"+ aktRow["shymannschaft"].ToString();
 				}
 				teamMannschaften.Add( man );
 			}

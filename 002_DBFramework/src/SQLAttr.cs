@@ -1,0 +1,7 @@
+namespace DBFramework
+{
+	//Suchparameter der SQL-Suche (sucheInDB): jedes Attribut
+	public interface SQLAttr
+	{
+	}
+}

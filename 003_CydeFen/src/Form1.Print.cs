@@ -1,0 +1,362 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Globalization;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using DBFramework;
+using VerwaltungDbBib;
+using AgilityDbBib;
+
+namespace CydeFen
+{
+    // Druckausgabe aller Listen: die Vorlage (*.rpc) wird in "report" gefüllt (Seiten durch <morepages> getrennt,
+    // die letzte endet mit <lastpage>). Ein Element einer Zeile: <t x=mm y=mm s=Punkt b>Text</t>
+    // (x/y ab dem linken/oberen Rand, s Schriftgröße, b fett).
+    public partial class Form1 : System.Windows.Forms.Form
+    {
+        private int prtPage = 0;
+
+        private void prtDoc_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            string[] pages = Regex.Split(Regex.Replace(report, "<lastpage>.*$", ""), "<morepages>");
+            int anz = pages.Length;
+            if (anz > 1 && pages[anz - 1].Equals(""))
+            {
+                anz--; // Etiketten füllen die letzte Seite genau
+            }
+            if (prtPage >= anz)
+            {
+                prtPage = 0;
+            }
+            e.Graphics.PageUnit = GraphicsUnit.Millimeter;
+            float left = (float)(e.MarginBounds.Left * 0.254);
+            float top = (float)(e.MarginBounds.Top * 0.254);
+
+            foreach (Match m in Regex.Matches(pages[prtPage], "<t\\s([^>]*)>(.*?)</t>"))
+            {
+                string attr = " " + m.Groups[1].Value + " ";
+                FontStyle fs = Regex.IsMatch(attr, "\\sb\\s") ? FontStyle.Bold : FontStyle.Regular;
+                using (Font font = new Font("Arial", getReportNumber(attr, "s", 10), fs))
+                {
+                    e.Graphics.DrawString(m.Groups[2].Value, font, Brushes.Black,
+                        left + getReportNumber(attr, "x", 0), top + getReportNumber(attr, "y", 0));
+                }
+            }
+            prtPage++;
+            e.HasMorePages = prtPage < anz;
+            if (!e.HasMorePages)
+            {
+                prtPage = 0;
+            }
+        }
+
+        private static float getReportNumber(string attr, string name, float vorgabe)
+        {
+            Match m = Regex.Match(attr, "\\s" + name + "=(-?[0-9.,]+)");
+            return m.Success ? float.Parse(m.Groups[1].Value.Replace(',', '.'), CultureInfo.InvariantCulture) : vorgabe;
+        }
+
+        /// <summary>
+        /// Verschiebt alle Elemente eines Vorlagenteils um x/y (mm).
+        /// </summary>
+        private string setPositionsInReport(string text, float x, float y)
+        {
+            return Regex.Replace(text, "<t\\s[^>]*>", delegate (Match m)
+            {
+                string attr = " " + m.Value.Substring(3, m.Value.Length - 4) + " ";
+                attr = Regex.Replace(attr, "\\sx=-?[0-9.,]+", " x=" + (getReportNumber(attr, "x", 0) + x).ToString(CultureInfo.InvariantCulture));
+                attr = Regex.Replace(attr, "\\sy=-?[0-9.,]+", " y=" + (getReportNumber(attr, "y", 0) + y).ToString(CultureInfo.InvariantCulture));
+                return "<t " + attr.Trim() + ">";
+            });
+        }
+
+        /// <summary>
+        /// Kopfdaten des Turniers für die Druckvorlagen; "vaDatum" = Veranstaltungsdatum (von - bis)
+        /// </summary>
+        private string getPrintHeaderData(Turnier tu, string key)
+        {
+            string buf = "";
+            if (tu != null && key.Equals("vaDatum"))
+            {
+                string von = tu.getDatumVonAttr().toString();
+                string bis = tu.getDatumBisAttr().toString();
+                buf = Regex.Replace(von, @"(\d\d\d\d)(\d\d)(\d\d)", "$3.$2.$1");
+                if (!bis.Equals("") && !bis.Equals(von))
+                {
+                    buf = buf + " - " + Regex.Replace(bis, @"(\d\d\d\d)(\d\d)(\d\d)", "$3.$2.$1");
+                }
+            }
+            return buf;
+        }
+
+        private static string readReport(string fileName)
+        {
+            return String.Join("", File.ReadAllLines(fileName));
+        }
+
+        /// <summary>
+        /// Startliste, Einmessliste (Tag, Disziplin, Klasse aus gbPrtStartliste) und Identliste (gbPrtIdentListe)
+        /// </summary>
+        void btnPrtListe_Click(object sender, System.EventArgs e)
+        {
+            int posy, stepy, page, tag, nr, sec, pos;
+            string reportFn, header, kopf, footer, trailer, detail, format, gruppe, gruppeAlt;
+            float bot, mxz, hd_hy, sz;
+            double fz;
+            RadioButton[] rbTage;
+            DataTable dt;
+            Disziplinen dsz = null;
+            Klassen kl = null;
+
+            if (sender.Equals(btnPrtIdentListe))
+            {
+                reportFn = "identliste.rpc";
+                rbTage = new RadioButton[] { rbPrtIdDay1, rbPrtIdDay2, rbPrtIdDay3, rbPrtIdDay4, rbPrtIdDay5, rbPrtIdDay6, rbPrtIdDay7 };
+            }
+            else
+            {
+                reportFn = sender.Equals(btnEinmessenPrt) ? "einmessen.rpc" : "startliste.rpc";
+                rbTage = new RadioButton[] { rbPrtStTag1, rbPrtStTag2, rbPrtStTag3, rbPrtStTag4, rbPrtStTag5, rbPrtStTag6, rbPrtStTag7 };
+            }
+            tag = 0;
+            for (int i = 0; i < rbTage.Length; i++)
+            {
+                if (rbTage[i].Checked)
+                {
+                    tag = i + 1;
+                }
+            }
+            if (sender.Equals(btnPrtIdentListe) && !cbPrtIdDays.Checked)
+            {
+                tag = 0; // alle Tage
+            }
+            reportFn = ReportPath + "/" + reportFn;
+
+            if (File.Exists(reportFn))
+            {
+                report = "";
+                bufReport = readReport(reportFn);
+                prtDoc.DefaultPageSettings.Margins = new Margins(10, 10, 10, 10);
+                prtDlgOrg.Document = prtDoc;
+
+                if (prtDlgOrg.ShowDialog() == DialogResult.OK)
+                {
+                    kopf = Regex.Replace(bufReport, ".*?<head>(.*?)</head>.*$", "$1");
+                    footer = Regex.Replace(bufReport, ".*?<pages>(.*?)</pages>.*$", "$1");
+                    footer = Regex.Replace(footer, "\\$version", version);
+                    bufReport = Regex.Replace(bufReport, "<head>(.*?)</head>", "");
+                    bufReport = Regex.Replace(bufReport, "<pages>.*?</pages>", "");
+                    format = Regex.Replace(bufReport, "(?s)^(<format[^>]+>).*$", "$1");
+                    hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1"));
+                    sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1"));
+                    mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1"));
+                    bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1"));
+                    prtDoc.DefaultPageSettings.Landscape = !Regex.Replace(format, ".*?<format.*?o=([a-zA-Z]+).*$", "$1").Equals("portrait");
+                    bufReport = Regex.Replace(bufReport, "(?s)^<format[^>]+>(.*$)", "$1");
+                    detail = Regex.Replace(bufReport, ".*?<repeat.*?>(.*?)</repeat>.*$", "$1");
+                    trailer = Regex.Replace(bufReport, ".*?</repeat>(.*$)", "$1");
+                    stepy = (int)sz;
+                    fz = (prtDoc.DefaultPageSettings.Landscape ? 200 : 270) - bot - hd_hy;
+
+                    Turnier tu = Turnier.getTurnierById(dbCon, Form1.turnierId);
+                    Verein ve = Verein.getVereinById(dbCon, tu.getVeranstalterIdAttr().intValue());
+                    kopf = Regex.Replace(kopf, "\\$vaverein", ve != null ? ve.getVereinAttr().toString() : "");
+                    kopf = Regex.Replace(kopf, "\\$vaort", tu.getVeranstaltungsortAttr().toString());
+                    kopf = Regex.Replace(kopf, "\\$vadatum", getPrintHeaderData(tu, "vaDatum"));
+                    kopf = Regex.Replace(kopf, "\\$tag", tag > 0 ? tag.ToString() : "alle");
+
+                    if (sender.Equals(btnStartlistePrt))
+                    {
+                        dsz = Disziplinen.getDisziplinByName(dbConA, cbPrtStDisziplinen.Text, 1, Form1.turnierId);
+                        kl = Klassen.getKlasseByName(dbConA, cbPrtStClasses.Text, 1, Form1.turnierId);
+                        dt = TeilnehmerDisplay.getTeilnehmerListeByDisziplinClassAtDay(dbConA,
+                            dsz != null ? dsz.getDisziplinNrAttr().intValue() : 0, kl != null ? kl.getKlassenNrAttr().intValue() : 0, tag, Form1.turnierId);
+                        prtDoc.DocumentName = "startliste_" + cbPrtStDisziplinen.Text + "_" + cbPrtStClasses.Text;
+                    }
+                    else if (sender.Equals(btnEinmessenPrt))
+                    {
+                        dt = TeilnehmerDisplay.getTeilnehmerToMeasureIn(dbConA, tag, Form1.turnierId);
+                        prtDoc.DocumentName = "einmessen";
+                    }
+                    else
+                    {
+                        dt = TeilnehmerDisplay.getTeilnehmerByHfNameDayAndTurnierId(dbConA, "", tag, Form1.turnierId);
+                        prtDoc.DocumentName = "identliste";
+                    }
+                    DataView dv = new DataView(dt);
+                    dv.RowFilter = "startnr < 1000";
+
+                    page = 0;
+                    posy = 0;
+                    nr = 0;
+                    gruppeAlt = "";
+                    header = "";
+                    bufReport = "";
+                    foreach (DataRowView drv in dv)
+                    {
+                        TeilnehmerDisplay t = TeilnehmerDisplay.getTeilnehmerByTeamId(dbConA, Convert.ToInt32(drv["teamid"].ToString()), Form1.turnierId);
+                        Hundefuehrer hf = Hundefuehrer.getHundefuehrerById(dbCon, t.getHfIdAttr().intValue());
+                        Hund hd = Hund.getHundById(dbCon, t.getHundeIdAttr().intValue());
+                        Klassen klTeam = Klassen.getKlasseById(dbConA, t.getClassIdAttr().intValue());
+                        gruppe = "";
+                        if (sender.Equals(btnStartlistePrt))
+                        {
+                            dsz = Disziplinen.getDisziplinByDisziplinNr(dbConA, Convert.ToInt32(drv["disziplinsort"].ToString()), Form1.turnierId);
+                            gruppe = drv["tag"] + "/" + drv["disziplinsort"] + "/" + drv["classsort"];
+                        }
+
+                        // neue Seite bei voller Seite oder neuer Disziplin/Klasse
+                        if (posy >= fz || (!gruppeAlt.Equals("") && !gruppe.Equals(gruppeAlt)))
+                        {
+                            page = page + 1;
+                            report = report + header + bufReport + Regex.Replace(footer, "\\$page", page.ToString()) + "<morepages>";
+                            bufReport = "";
+                            posy = 0;
+                        }
+                        if (posy == 0)
+                        {
+                            nr = gruppe.Equals(gruppeAlt) ? nr : 0;
+                            header = Regex.Replace(kopf, "\\$disziplin", dsz != null ? dsz.getNameAttr().toString() : "");
+                            header = Regex.Replace(header, "\\$klasse", klTeam != null ? klTeam.getBezeichnungAttr().toString() : "");
+                        }
+                        gruppeAlt = gruppe;
+                        nr = nr + 1;
+
+                        string zeile = setPositionsInReport(detail, 0, posy);
+                        zeile = Regex.Replace(zeile, "\\$nr", nr.ToString());
+                        zeile = Regex.Replace(zeile, "\\$startnr", t.getStartNrAttr().toString());
+                        zeile = Regex.Replace(zeile, "\\$hfname", hf != null ? hf.getNachnameAttr().toString() + " " + hf.getVornameAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$hfverein", hf != null ? hf.getVereinAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$hdname", hd != null ? hd.getNameAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$rasse", hd != null ? hd.getRasseAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$chipnr", hd != null ? hd.getChipNrAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$taetonr", hd != null ? hd.getTaetoNrAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$lbnr", hd != null ? hd.getLbNrAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$klasse", klTeam != null ? klTeam.getBezeichnungAttr().toString() : "");
+                        bufReport = bufReport + zeile;
+                        posy = posy + stepy;
+                    }
+
+                    report = report + header + bufReport + trailer + Regex.Replace(footer, "\\$page", (page + 1).ToString()) + "<lastpage>";
+                    printBuf = report;
+                    sec = (int)Math.Round(mxz / 0.254);
+                    pos = (int)Math.Round(bot / 0.254);
+                    prtDoc.DefaultPageSettings.Margins.Left = (sec >= 0) ? sec : 0;
+                    prtDoc.DefaultPageSettings.Margins.Top = (pos >= 0) ? pos : 0;
+                    printPreviewDlg.Document = prtDoc;
+                    printPreviewDlg.ShowDialog();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Rangliste der Kombiwertung (Tab Kombi, Daten aus dgvAwResults)
+        /// </summary>
+        void btnPrintKombiWertung_Click(object sender, System.EventArgs e)
+        {
+            int posy, stepy, page, sec, pos;
+            string reportFn, header, footer, trailer, detail, format, jugend;
+            float bot, mxz, hd_hy, sz;
+            double fz;
+
+            reportFn = ReportPath + "/rangliste_Kombi.rpc";
+            if (File.Exists(reportFn))
+            {
+                report = "";
+                bufReport = readReport(reportFn);
+                prtDoc.DefaultPageSettings.Margins = new Margins(10, 10, 10, 10);
+                prtDlgOrg.Document = prtDoc;
+
+                if (prtDlgOrg.ShowDialog() == DialogResult.OK)
+                {
+                    header = Regex.Replace(bufReport, ".*?<head>(.*?)</head>.*$", "$1");
+                    footer = Regex.Replace(bufReport, ".*?<pages>(.*?)</pages>.*$", "$1");
+                    footer = Regex.Replace(footer, "\\$version", version);
+                    bufReport = Regex.Replace(bufReport, "<head>(.*?)</head>", "");
+                    bufReport = Regex.Replace(bufReport, "<pages>.*?</pages>", "");
+                    format = Regex.Replace(bufReport, "(?s)^(<format[^>]+>).*$", "$1");
+                    hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1"));
+                    sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1"));
+                    mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1"));
+                    bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1"));
+                    prtDoc.DefaultPageSettings.Landscape = !Regex.Replace(format, ".*?<format.*?o=([a-zA-Z]+).*$", "$1").Equals("portrait");
+                    bufReport = Regex.Replace(bufReport, "(?s)^<format[^>]+>(.*$)", "$1");
+                    detail = Regex.Replace(bufReport, ".*?<repeat.*?>(.*?)</repeat>.*$", "$1");
+                    trailer = Regex.Replace(bufReport, ".*?</repeat>(.*$)", "$1");
+                    stepy = (int)sz;
+                    fz = (prtDoc.DefaultPageSettings.Landscape ? 200 : 270) - bot - hd_hy;
+
+                    Turnier tu = Turnier.getTurnierById(dbCon, Form1.turnierId);
+                    Verein ve = Verein.getVereinById(dbCon, tu.getVeranstalterIdAttr().intValue());
+                    jugend = rbAwKombiJgd.Checked ? " Jugend" : "";
+                    header = Regex.Replace(header, "\\$disziplin1", cbAwKombiDisziplin1.Text);
+                    header = Regex.Replace(header, "\\$disziplin2", cbAwKombiDisziplin2.Text + jugend);
+                    header = Regex.Replace(header, "\\$klasse", cbAwKombiKlasse.Text);
+                    header = Regex.Replace(header, "\\$leistungsr1", tbAwLr1.Text);
+                    header = Regex.Replace(header, "\\$leistungsr2", tbAwLr2.Text);
+                    header = Regex.Replace(header, "\\$sollzeit1", tbAwSollZeit1.Text);
+                    header = Regex.Replace(header, "\\$sollzeit2", tbAwSollZeit2.Text);
+                    header = Regex.Replace(header, "\\$maxzeit1", tbAwMaxZeit1.Text);
+                    header = Regex.Replace(header, "\\$maxzeit2", tbAwMaxZeit2.Text);
+                    header = Regex.Replace(header, "\\$laenge1", tbAwLaenge1.Text);
+                    header = Regex.Replace(header, "\\$laenge2", tbAwLaenge2.Text);
+                    header = Regex.Replace(header, "\\$prfltg", tbAwPrfLtg.Text);
+                    header = Regex.Replace(header, "\\$vaverein", ve != null ? ve.getVereinAttr().toString() : "");
+                    header = Regex.Replace(header, "\\$vaort", tu.getVeranstaltungsortAttr().toString());
+                    header = Regex.Replace(header, "\\$vadatum", getPrintHeaderData(tu, "vaDatum"));
+                    header = Regex.Replace(header, "\\$anzahl", dgvAwResults.RowCount.ToString());
+
+                    page = 0;
+                    posy = 0;
+                    bufReport = "";
+                    foreach (DataRowView drv in (DataView)dgvAwResults.DataSource)
+                    {
+                        if (posy >= fz)
+                        {
+                            page = page + 1;
+                            report = report + header + bufReport + Regex.Replace(footer, "\\$page", page.ToString()) + "<morepages>";
+                            bufReport = "";
+                            posy = 0;
+                        }
+                        TeilnehmerDisplay t = TeilnehmerDisplay.getTeilnehmerByTeamId(dbConA, Convert.ToInt32(drv["teamid"].ToString()), Form1.turnierId);
+                        Hundefuehrer hf = Hundefuehrer.getHundefuehrerById(dbCon, t.getHfIdAttr().intValue());
+                        Hund hd = Hund.getHundById(dbCon, t.getHundeIdAttr().intValue());
+
+                        string zeile = setPositionsInReport(detail, 0, posy);
+                        zeile = Regex.Replace(zeile, "\\$rang", drv["rangges"].ToString());
+                        zeile = Regex.Replace(zeile, "\\$startnr", drv["startnr"].ToString());
+                        zeile = Regex.Replace(zeile, "\\$hfname", hf != null ? hf.getNachnameAttr().toString() + " " + hf.getVornameAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$hfverein", hf != null ? hf.getVereinAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$hdname", hd != null ? hd.getNameAttr().toString() : "");
+                        zeile = Regex.Replace(zeile, "\\$rasse", hd != null ? hd.getRasseAttr().toString() : "");
+                        foreach (string lauf in new string[] { "1", "2", "g" })
+                        {
+                            zeile = Regex.Replace(zeile, "\\$pf" + lauf, drv["pf" + lauf].ToString());
+                            zeile = Regex.Replace(zeile, "\\$vw" + lauf, drv["vw" + lauf].ToString());
+                            zeile = Regex.Replace(zeile, "\\$zf" + lauf, drv["zf" + lauf].ToString());
+                            zeile = Regex.Replace(zeile, "\\$lz" + lauf, drv["lz" + lauf].ToString());
+                            zeile = Regex.Replace(zeile, "\\$ges" + lauf, drv["ges" + lauf].ToString());
+                        }
+                        zeile = Regex.Replace(zeile, "\\$dis1", drv["dis1"].ToString());
+                        zeile = Regex.Replace(zeile, "\\$dis2", drv["dis2"].ToString());
+                        bufReport = bufReport + zeile;
+                        posy = posy + stepy;
+                    }
+
+                    report = report + header + bufReport + trailer + Regex.Replace(footer, "\\$page", (page + 1).ToString()) + "<lastpage>";
+                    printBuf = report;
+                    prtDoc.DocumentName = "rangliste_Kombi_" + cbAwKombiKlasse.Text;
+                    sec = (int)Math.Round(mxz / 0.254);
+                    pos = (int)Math.Round(bot / 0.254);
+                    prtDoc.DefaultPageSettings.Margins.Left = (sec >= 0) ? sec : 0;
+                    prtDoc.DefaultPageSettings.Margins.Top = (pos >= 0) ? pos : 0;
+                    printPreviewDlg.Document = prtDoc;
+                    printPreviewDlg.ShowDialog();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using DBFramework;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Helpers of the tests: new databases from the shipped schemas, the main window on them,
+// private members by name, and modal dialogs (MessageBox included) answered while a handler waits.
+public static class TestEnv
+{
+    public static string SchemaDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema");
+
+    // a new folder with both databases made from the shipped schemas
+    public static string NewDbFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "cydefen-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    public static DBConnect NewDb(string folder, string schema)
+    {
+        var con = new DBConnect(Path.Combine(folder, Path.GetFileNameWithoutExtension(schema) + ".db"));
+        SQLObjekt.executeUpdate(con, File.ReadAllText(Path.Combine(SchemaDir, schema)));
+        con.close();
+        return con;
+    }
+
+    // texts of the modal dialogs that were answered
+    public static List<string> Dialogs = new List<string>();
+    // answers a modal dialog; default: a MessageBox gets OK/Yes, other dialogs are closed
+    public static Func<Form, bool> OnDialog;
+
+    private static Timer dialogTimer;
+
+    public static void WatchDialogs()
+    {
+        if (dialogTimer != null) return;
+        dialogTimer = new Timer { Interval = 50 };
+        dialogTimer.Tick += (s, e) =>
+        {
+            foreach (Form f in new List<Form>(ApplicationOpenForms()))
+            {
+                if (!f.Modal || !f.Visible || f.Tag as string == "answered") continue;
+                if (OnDialog != null && OnDialog(f)) continue;
+                f.Tag = "answered";
+                Dialogs.Add(f.Text + ": " + AllText(f));
+                f.DialogResult = f.GetType().Name.Contains("MessageBox") ? DialogResult.Yes : DialogResult.Cancel;
+            }
+        };
+        dialogTimer.Start();
+    }
+
+    private static IEnumerable<Form> ApplicationOpenForms()
+    {
+        foreach (Form f in Application.OpenForms) yield return f;
+    }
+
+    public static string AllText(Control c)
+    {
+        string s = c.Text;
+        if (c.GetType().Name.Contains("MessageBox")) // Mono's MessageBox paints its text
+            foreach (FieldInfo fi in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                if (fi.FieldType == typeof(string)) s += " " + fi.GetValue(c);
+        foreach (Control k in c.Controls) s += " " + AllText(k);
+        return s;
+    }
+
+    public static T Get<T>(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            if (fi != null) return (T)fi.GetValue(fi.IsStatic ? null : o);
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+
+    public static object Call(object o, string name, params object[] args)
+    {
+        MethodInfo mi = o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        if (mi == null) throw new MissingMethodException(o.GetType().Name, name);
+        try { return mi.Invoke(mi.IsStatic ? null : o, args); }
+        catch (TargetInvocationException e) { throw e.InnerException; }
+    }
+}
