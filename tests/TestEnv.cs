@@ -71,6 +71,30 @@ public static class TestEnv
         return s;
     }
 
+    // the main window on new databases in a temporary folder, started as the program starts it
+    public static CydeFen.Form1 StartForm1(string dbFolder)
+    {
+        WatchDialogs();
+        Dialogs.Clear();
+        RegistryKey ttKey = Registry.Users.CreateSubKey(@".DEFAULT\Software\TT-Agility");
+        ttKey.SetValue("DB-Path", dbFolder);
+        ttKey.SetValue("Backup-Path", dbFolder);
+        ttKey.SetValue("Export-Path", dbFolder);
+        ttKey.SetValue("Report-Path", AppDomain.CurrentDomain.BaseDirectory + "Report");
+        ttKey.Close();
+        var form = new CydeFen.Form1();
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    public static System.Collections.Generic.List<string> ItemTexts(ComboBox cb)
+    {
+        var l = new List<string>();
+        foreach (object o in cb.Items) l.Add(cb.GetItemText(o));
+        return l;
+    }
+
     public static T Get<T>(object o, string name)
     {
         for (Type t = o.GetType(); t != null; t = t.BaseType)

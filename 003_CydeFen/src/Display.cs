@@ -29,6 +29,7 @@ namespace CydeFen
             try
             {
                 this.InitializeComponent();
+                SerialPortPoll.start(this, () => this.serPort, this.serPort_DataReceived);
                 string text = "";
                 if (this.tbCountDown.Text.Equals(""))
                 {

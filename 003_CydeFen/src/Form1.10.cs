@@ -20,7 +20,7 @@ namespace CydeFen
 			Settings settingsLocal;
 			if (cbBueroSync1.Checked)
 			{
-				if (lBueroSync1.Text.Equals("") || lBueroSync1.Text.Equals("ungesetzt ...klick mich") || !System.IO.File.Exists(lBueroSync1.Text + "\\tt-display-agility.db"))
+				if (lBueroSync1.Text.Equals("") || lBueroSync1.Text.Equals("ungesetzt ...klick mich") || !System.IO.File.Exists(lBueroSync1.Text + "/tt-display-agility.db"))
 				{
 					folderBrowserDlg.ShowDialog();
 					lBueroSync1.Text = folderBrowserDlg.SelectedPath;
@@ -30,10 +30,10 @@ namespace CydeFen
 
 				settingsLocal = Settings.getSettings(dbConA);
 
-				if (System.IO.File.Exists(lBueroSync1.Text + "\\tt-display-agility.db"))
+				if (System.IO.File.Exists(lBueroSync1.Text + "/tt-display-agility.db"))
 				{
 					lBueroSync1.ForeColor = Color.Green;
-					System.IO.File.Copy(lBueroSync1.Text + "\\tt-display-agility.db", DBPath + "\\tt-display-agility1.db", true);
+					System.IO.File.Copy(lBueroSync1.Text + "/tt-display-agility.db", DBPath + "/tt-display-agility1.db", true);
 					((DBAttrString)settingsLocal.getRemoteDB1Attr()).setValue(lBueroSync1.Text);
 					((DBAttrInt)settingsLocal.getSelRemoteDB1Attr()).setValue(1);
 				}
@@ -45,7 +45,7 @@ namespace CydeFen
 
 				settingsLocal.syncMitDB(dbConA);
 
-				DBConnect dbConRemote1 = new DBConnect(DBPath + "\\tt-display-agility1.db");
+				DBConnect dbConRemote1 = new DBConnect(DBPath + "/tt-display-agility1.db");
 				dbConARemote1 = dbConRemote1;
 
 				Settings settingsRemote1 = Settings.getSettings(dbConRemote1);
@@ -96,7 +96,7 @@ namespace CydeFen
 			}
 			if (cbBueroSync2.Checked)
 			{
-				if (lBueroSync2.Text.Equals("") || lBueroSync2.Text.Equals("ungesetzt ...klick mich") || !System.IO.File.Exists(lBueroSync2.Text + "\\tt-display-agility.db"))
+				if (lBueroSync2.Text.Equals("") || lBueroSync2.Text.Equals("ungesetzt ...klick mich") || !System.IO.File.Exists(lBueroSync2.Text + "/tt-display-agility.db"))
 				{
 					folderBrowserDlg.ShowDialog();
 					lBueroSync2.Text = folderBrowserDlg.SelectedPath;
@@ -106,10 +106,10 @@ namespace CydeFen
 
 				settingsLocal = Settings.getSettings(dbConA);
 
-				if (System.IO.File.Exists(lBueroSync2.Text + "\\tt-display-agility.db"))
+				if (System.IO.File.Exists(lBueroSync2.Text + "/tt-display-agility.db"))
 				{
 					lBueroSync2.ForeColor = Color.Green;
-					System.IO.File.Copy(lBueroSync2.Text + "\\tt-display-agility.db", DBPath + "\\tt-display-agility2.db", true);
+					System.IO.File.Copy(lBueroSync2.Text + "/tt-display-agility.db", DBPath + "/tt-display-agility2.db", true);
 					((DBAttrString)settingsLocal.getRemoteDB2Attr()).setValue(lBueroSync2.Text);
 					((DBAttrInt)settingsLocal.getSelRemoteDB2Attr()).setValue(1);
 				}
@@ -121,14 +121,14 @@ namespace CydeFen
 
 				settingsLocal.syncMitDB(dbConA);
 
-				DBConnect dbConRemote2 = new DBConnect(DBPath + "\\tt-display-agility2.db");
+				DBConnect dbConRemote2 = new DBConnect(DBPath + "/tt-display-agility2.db");
 				dbConARemote2 = dbConRemote2;
 
 				Settings settingsRemote2 = Settings.getSettings(dbConRemote2);
 				if (settingsRemote2 != null && settingsLocal.getWkIdAttr().intValue() == settingsRemote2.getWkIdAttr().intValue())
 				{
-					Disziplinen disziplin = Disziplinen.getDisziplinByName(dbConA, ((DBAttrString)settingsLocal.getDisziplinAttr()).toString(), 1, turnierId);
-					Klassen klasse = Klassen.getKlasseByName(dbConA, ((DBAttrString)settingsLocal.getGruppeAttr()).toString(), 1, turnierId);
+					Disziplinen disziplin = Disziplinen.getDisziplinByName(dbConA, ((DBAttrString)settingsRemote2.getDisziplinAttr()).toString(), 1, turnierId);
+					Klassen klasse = Klassen.getKlasseByName(dbConA, ((DBAttrString)settingsRemote2.getGruppeAttr()).toString(), 1, turnierId);
 
 					cbBueroDisziplin.SelectedItem = ((DBAttrString)disziplin.getNameAttr()).toString();
 					cbBueroKlasse.SelectedItem = ((DBAttrString)klasse.getBezeichnungAttr()).toString();
@@ -147,7 +147,7 @@ namespace CydeFen
 			}
 			if (cbBueroSync3.Checked)
 			{
-				if (lBueroSync3.Text.Equals("") || lBueroSync3.Text.Equals("ungesetzt ...klick mich") || !System.IO.File.Exists(lBueroSync3.Text + "\\tt-display-agility.db"))
+				if (lBueroSync3.Text.Equals("") || lBueroSync3.Text.Equals("ungesetzt ...klick mich") || !System.IO.File.Exists(lBueroSync3.Text + "/tt-display-agility.db"))
 				{
 					folderBrowserDlg.ShowDialog();
 					lBueroSync3.Text = folderBrowserDlg.SelectedPath;
@@ -157,10 +157,10 @@ namespace CydeFen
 
 				settingsLocal = Settings.getSettings(dbConA);
 
-				if (System.IO.File.Exists(lBueroSync3.Text + "\\tt-display-agility.db"))
+				if (System.IO.File.Exists(lBueroSync3.Text + "/tt-display-agility.db"))
 				{
 					lBueroSync3.ForeColor = Color.Green;
-					System.IO.File.Copy(lBueroSync3.Text + "\\tt-display-agility.db", DBPath + "\\tt-display-agility3.db", true);
+					System.IO.File.Copy(lBueroSync3.Text + "/tt-display-agility.db", DBPath + "/tt-display-agility3.db", true);
 					((DBAttrString)settingsLocal.getRemoteDB3Attr()).setValue(lBueroSync3.Text);
 					((DBAttrInt)settingsLocal.getSelRemoteDB3Attr()).setValue(1);
 				}
@@ -172,15 +172,15 @@ namespace CydeFen
 
 				settingsLocal.syncMitDB(dbConA);
 
-				DBConnect dbConRemote3 = new DBConnect(DBPath + "\\tt-display-agility3.db");
+				DBConnect dbConRemote3 = new DBConnect(DBPath + "/tt-display-agility3.db");
 				dbConARemote3 = dbConRemote3;
 
 				Settings settingsRemote3 = Settings.getSettings(dbConRemote3);
 				if (settingsRemote3 != null && settingsLocal.getWkIdAttr().intValue() == settingsRemote3.getWkIdAttr().intValue())
 				{
 
-					Disziplinen disziplin = Disziplinen.getDisziplinByName(dbConA, ((DBAttrString)settingsLocal.getDisziplinAttr()).toString(), 1, turnierId);
-					Klassen klasse = Klassen.getKlasseByName(dbConA, ((DBAttrString)settingsLocal.getGruppeAttr()).toString(), 1, turnierId);
+					Disziplinen disziplin = Disziplinen.getDisziplinByName(dbConA, ((DBAttrString)settingsRemote3.getDisziplinAttr()).toString(), 1, turnierId);
+					Klassen klasse = Klassen.getKlasseByName(dbConA, ((DBAttrString)settingsRemote3.getGruppeAttr()).toString(), 1, turnierId);
 
 					cbBueroDisziplin.SelectedItem = ((DBAttrString)disziplin.getNameAttr()).toString();
 					cbBueroKlasse.SelectedItem = ((DBAttrString)klasse.getBezeichnungAttr()).toString();
@@ -323,7 +323,7 @@ namespace CydeFen
 								}
 							}
 							dv.RowFilter = strFilterSave;
-							dgvBuero.DataSource = dv;
+							dgvBuero.DataSource = bsBuero;
 						}
 					} //Ende drvLocal
 
@@ -395,8 +395,8 @@ namespace CydeFen
 		private void btnZdbAktualisieren(object sender, EventArgs e)
 		{
 
-			System.IO.File.Copy(zdbPath + "\\tt-display-agility.db", DBPath + "\\tt-display-agility_zdb.db", true);
-			DBConnect dbConZdb = new DBConnect(DBPath + "\\tt-display-agility_zdb.db");
+			System.IO.File.Copy(zdbPath + "/tt-display-agility.db", DBPath + "/tt-display-agility_zdb.db", true);
+			DBConnect dbConZdb = new DBConnect(DBPath + "/tt-display-agility_zdb.db");
 
 			DataTable dtZDBResults = Results.getResultList(dbConZdb, "", 0, 0, 0, 0, turnierId);
 

@@ -358,7 +358,7 @@ namespace CydeFen
                 var laenge = Convert.ToInt32(tbBueroLaenge.Text);
                 tbBueroLr.BackColor = tbBueroLr.Text.Equals("") ? Color.Red : Color.Gainsboro;
                 tbBueroLaenge.BackColor = (laenge < 70) ? Color.Red : Color.Gainsboro;
-                dgvBuero.Enabled = (laenge >= 70 || !tbBueroLr.Text.Equals("")) ? true : false;
+                dgvBuero.Enabled = (laenge >= 70 && !tbBueroLr.Text.Equals("")) ? true : false;
             }
             else
             {
@@ -518,7 +518,7 @@ namespace CydeFen
 
         private void dgvBuero_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.ColumnIndex >= 0 && dgvBuero.Columns[e.ColumnIndex].Name.Equals("disq")) btnDis_Click(btnDis, null);
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && dgvBuero.Columns[e.ColumnIndex].Name.Equals("disq")) btnDis_Click(btnDis, null);
         }
     }
 }

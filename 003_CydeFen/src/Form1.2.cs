@@ -449,7 +449,7 @@ namespace CydeFen
                         if (bueroDataSaved) idx = tbBueroLaenge.Text;
                         else idx = fWk.tbLaenge.Text;
                         lWkLaenge.Text = idx;
-                        bool wkact = bueroDataSaved ? tbBueroFaktor.Text.Equals("0.00")
+                        bool wkact = bueroDataSaved ? !tbBueroFaktor.Text.Equals("0,00")
                                 : !this.lWkFaktor.Text.Equals("0,00");
                         pWkFaktor.Enabled = wkact;
                         float mseck;
@@ -483,7 +483,7 @@ namespace CydeFen
                             this.fWk.tbStdZeit.Text = this.tbBueroSollzeit.Text;
                             this.fWk.tbMaxZeit.Text = this.tbBueroMaxzeit.Text;
                             this.fWk.tbFaktor.Text = this.tbBueroFaktor.Text;
-                            mseck = Convert.ToSingle(tbBueroMsek.Text);
+                            mseck = Convert.ToSingle(tbBueroLaenge.Text);
                             fWk.tbMSec.Text = String.Format("{0:f2}", Convert.ToSingle(mseck / Convert.ToSingle(tbBueroSollzeit.Text)));
                             tbBueroAnzahl.Text = dgvBuero.RowCount.ToString();
                         }
@@ -499,7 +499,7 @@ namespace CydeFen
                 FormWettkampf.chgDszClass = false;
             }
             if (!FormWettkampf.wkActive
-                && !this.tabControlWk.SelectedTab.Equals("tabBuero"))
+                && !this.tabControlWk.SelectedTab.Equals(tabWkBuero))
             {
                 timer.Enabled = false;
                 fWk = null;

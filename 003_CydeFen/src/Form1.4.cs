@@ -56,7 +56,7 @@ namespace CydeFen
 
                 if (sender.Equals(btnAwPrtRangliste))
                 {
-                    reportFn = ReportPath + "rangliste.rpc";
+                    reportFn = ReportPath + "/rangliste.rpc";
                 }
 
                 if (File.Exists(reportFn))
@@ -64,6 +64,7 @@ namespace CydeFen
                     FileStream fs = new FileStream(reportFn, FileMode.Open);
                     StreamReader reader = new StreamReader((Stream)fs);
                     bufReport = "";
+                    report = "";
 
                     if (reader.Peek() != -1)
                     {
@@ -284,7 +285,6 @@ namespace CydeFen
                                 reportSubt = page;
                                 report = report + header + bufReport + Regex.Replace(footer, "\\$page", reportSubt.ToString()) + "<morepages>";
                                 bufReport = "";
-                                bufReport = header;
                                 nr = 0;
                             }
 

@@ -93,6 +93,8 @@ namespace CydeFen
             else { anm = "Offenes Turnier"; }
             string vaType = anm;
             if (prtDlg == null) { prtDlg = new PrintDlg(); }
+            prtDlg.cbLuStartNr.Items.Clear();
+            prtDlg.cbLuStarter.Items.Clear();
             dts.Select("", "startnr DESC");
             arrStarter = new ArrayList();
             foreach (DataRow row1 in dts.Rows)
@@ -158,7 +160,7 @@ namespace CydeFen
                 }
                 string tmp;
                 if (ReportPath.EndsWith("\\")) { tmp = rowBuf; }
-                else { tmp = @"\" + rowBuf; }
+                else { tmp = "/" + rowBuf; }
                 string strReportBuf = ReportPath + tmp;
                 if (File.Exists(strReportBuf))
                 {
@@ -236,6 +238,7 @@ namespace CydeFen
                         ageFilter += switchAge;
                         dvResult.RowFilter = ageFilter;
                         bufReport = "";
+                        report = "";
                         dvResult.Sort = "startnr";
                         foreach (DataRowView row1 in dvResult)
                         {
@@ -309,13 +312,13 @@ namespace CydeFen
                                 if (hf != null) { tmpVa = hf.getVerbandAttr().toString(); }
                                 else { tmpVa = ""; }
                                 bufReport = Regex.Replace(bufReport, "(?s)\\$verband", tmpVa);
-                                bufReport = Regex.Replace(bufReport, "(?s)\\$datum", datum);
+                                bufReport = Regex.Replace(bufReport, "(?s)\\$datum", Regex.Replace(cbAwTag.Text, @"\d+\s+(.*?)", "$1"));
                                 bufReport = Regex.Replace(bufReport, "(?s)\\$vatyp", vaType);
                                 bufReport = Regex.Replace(bufReport, "(?s)\\$klasse", klasseDb.getBezeichnungAttr().toString());
                                 bufReport = Regex.Replace(bufReport, "(?s)\\$dszkuerzel", dszDb.getKuerzelAttr().toString());
                                 bufReport = Regex.Replace(bufReport, "(?s)\\$ofall", dvResult.Count.ToString());
                                 bufReport = Regex.Replace(bufReport, "(?s)\\$note",
-                                    Regex.Replace(row1["note"].ToString(), "\\d+\\+s", ""));
+                                    Regex.Replace(row1["note"].ToString(), "\\d+\\s+", ""));
                                 if (disq) { tmpVa = ""; }
                                 else { tmpVa = String.Format("{0:f2}", Convert.ToSingle(row1["gesamt"].ToString())); }
                                 bufReport = Regex.Replace(bufReport, "(?s)\\$gesamt", tmpVa);
@@ -358,7 +361,7 @@ namespace CydeFen
                             }
                         }
                         double rowMax = (double)exRowBufY + (double)rowLengthY;
-                        if (rowMax > 0.0 && rowMax < 287.0 && !bufReport.Equals(""))
+                        if (rowMax > 0.0 && rowMax < 287.0 && !(report + bufReport).Equals(""))
                         {
                             report += bufReport + "<lastpage>";
                             printBuf = report;

@@ -39,6 +39,8 @@ namespace CydeFen {
 			if ( prtDlg == null ) {
 				prtDlg = new PrintDlg();
 			}
+			prtDlg.cbLuStartNr.Items.Clear();
+			prtDlg.cbLuStarter.Items.Clear();
 
 			DataView dv = (DataView)dgvAwResults.DataSource;
 
@@ -108,7 +110,7 @@ namespace CydeFen {
 				if( ReportPath.EndsWith("\\") ) {
 					fn = fileName;
 				} else {
-					fn = "\\" + fileName;
+					fn = "/" + fileName;
 				}
 				fileName = ReportPath + fn;
 
@@ -190,6 +192,7 @@ namespace CydeFen {
 						int cond2 = Results.getCountByDisziplinAndKlasse(dbConA, dis2.getDisziplinIdAttr().intValue(), kl.getKlassenIdAttr().intValue(), vorlage, turnierId );
 						int di1 = ((DBAttrInt)dis1.getDisziplinNrAttr()).intValue();
 						int di2 = ((DBAttrInt)dis2.getDisziplinNrAttr()).intValue();
+						report = "";
 						
 						foreach (DataGridViewRow dr in dgvAwResults.Rows){
 							bool dis1IsNull, dis2IsNull, isDis;
@@ -384,7 +387,7 @@ namespace CydeFen {
 							}
 						}
 						double f = (double) vsp + (double) txtHeight;
-						if( f > (double)0 && f < (double)287 && !bufReport.Equals("") ) {
+						if( f > (double)0 && f < (double)287 && !(report + bufReport).Equals("") ) {
 							report = report + bufReport + "<lastpage>";
 							printBuf = report;
 							prtDoc.DocumentName = "LU_Kombiwertung_" + cbAwKombiKlasse.Text;

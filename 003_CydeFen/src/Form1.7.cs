@@ -22,6 +22,7 @@ namespace CydeFen {
                 DBConnect.BackupDatabase(dbCon, dbConF);
                 DBConnect.BackupDatabase(dbConA, dbConAF);
 
+                this.initDgvAwResults();
                 DataView dvResults = (DataView)this.dgvAwResults.DataSource;
                 Disziplinen disz = Disziplinen.getDisziplinByName(dbConAF, this.cbAwElDisziplin.Text, 1, turnierId);
                 Klassen klasse = Klassen.getKlasseByName(dbConAF, this.cbAwElKlasse.Text, 1, turnierId);
@@ -76,7 +77,7 @@ namespace CydeFen {
                         }
                         this.tbAwSollZeit1.Text = stdZeit.ToString();
                         this.tbAwSollZeit2.Text = "";
-                        this.tbAwMaxZeit1.Text = Math.Ceiling(this.maxFaktor * (float)stdZeit).ToString();
+                        this.tbAwMaxZeit1.Text = Math.Ceiling(Form1.maxFaktor * (float)stdZeit).ToString();
                         this.tbAwMaxZeit2.Text = "";
                         this.tbAwLaenge1.Text = ps.getLaengeAttr().toString();
                         this.tbAwLaenge2.Text = "";
@@ -88,6 +89,7 @@ namespace CydeFen {
                         this.tbAwMinMSek2.Text = "";
                     }
                     this.calculateResults(disz, klasse, tag, this.dgvAwResults, true);
+                    dvResults.RowFilter = filter;
 
                     if (dvResults.Count > 0) {
                         int key = 1;
@@ -226,6 +228,10 @@ namespace CydeFen {
                 int dis = 0x0;
 
                 foreach (DataGridViewRow iRow in this.dgvAwResults.Rows) {
+                    if (!iDr["teamid"].ToString().Equals(iRow.Cells["teamid"].Value.ToString())) {
+                        iDr = dtCombiResults.NewRow();
+                        dis = 0x0;
+                    }
                     TeilnehmerDisplay td = TeilnehmerDisplay.getTeilnehmerByTeamId(dbConAF, Convert.ToInt32(iRow.Cells["teamid"].Value.ToString()), turnierId);
                     Hundefuehrer hf = (td != null ? Hundefuehrer.getHundefuehrerById(dbConF, td.getHfIdAttr().intValue()) : null);
                     Hund h = (td != null ? Hund.getHundById(dbConF, td.getHundeIdAttr().intValue()) : null);
@@ -319,8 +325,8 @@ namespace CydeFen {
 
                     int maxZeit1 = ps1.getMaxZeitAttr().intValue();
                     int maxZeit2 = ps2.getMaxZeitAttr().intValue();
-                    if (iGesamt <= 0) iGesamt = Convert.ToSingle(iRow.Cells["ges1"].Value.ToString());
-                    if (jGesamt <= 0) jGesamt = Convert.ToSingle(iRow.Cells["ges2"].Value.ToString());
+                    iGesamt = Convert.ToSingle(iRow.Cells["ges1"].Value.ToString());
+                    jGesamt = Convert.ToSingle(iRow.Cells["ges2"].Value.ToString());
                     float iLz = res1.getLaufzeitAttr().realValue();
                     float jLz = res2.getLaufzeitAttr().realValue();
 
@@ -445,10 +451,10 @@ namespace CydeFen {
                     this.tbAwMinMSek1.Text = String.Format("{0:f2}", Convert.ToSingle(psDisz1.getMinMsecAttr().toString()));
                     this.tbAwMinMSek2.Text = String.Format("{0:f2}", Convert.ToSingle(psDisz2.getMinMsecAttr().toString()));
                 }
+                DBConnect.BackupDatabase(dbConF, dbCon);
+                DBConnect.BackupDatabase(dbConAF, dbConA);
             }
             this.dgvAwResults_Resize(this.dgvAwResults, null);
-            DBConnect.BackupDatabase(dbConF, dbCon);
-            DBConnect.BackupDatabase(dbConAF, dbConA);
        }
     }
 }

@@ -128,7 +128,7 @@ public partial class Form1 : Form
       {
           statFile = "statistik_dvg.rpc";
       }
-      string fileName = ReportPath + statFile;
+      string fileName = ReportPath + "/" + statFile;
       if (File.Exists(fileName))
       {
          FileStream   aFile = new FileStream(fileName, FileMode.Open);
@@ -342,8 +342,8 @@ public partial class Form1 : Form
             rptLine = Regex.Replace(rptLine, "\\$large_e", awRow.Cells["large_e"].Value.ToString());
             rptLine = Regex.Replace(rptLine, "\\$large_j", awRow.Cells["large_j"].Value.ToString());
             rptLine = Regex.Replace(rptLine, "\\$note_v", awRow.Cells["V"].Value.ToString());
-            rptLine = Regex.Replace(rptLine, "\\$note_sg", awRow.Cells[" SG"].Value.ToString());
-            rptLine = Regex.Replace(rptLine, "\\$note_g", awRow.Cells[" G"].Value.ToString());
+            rptLine = Regex.Replace(rptLine, "\\$note_sg", awRow.Cells["SG"].Value.ToString());
+            rptLine = Regex.Replace(rptLine, "\\$note_g", awRow.Cells["G"].Value.ToString());
             rptLine = Regex.Replace(rptLine, "\\$note_ob", awRow.Cells["OB"].Value.ToString());
             rptLine = Regex.Replace(rptLine, "\\$note_dis", awRow.Cells["Dis"].Value.ToString());
             rptLine = Regex.Replace(rptLine, "\\$dsz_ges", awRow.Cells["ges"].Value.ToString());

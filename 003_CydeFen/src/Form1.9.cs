@@ -112,6 +112,10 @@ namespace CydeFen
                 dt = Results.getResultList(this.dbConAF, "", 0, 0, 0, 0, turnierId);
             }
 
+            // Datenbanken synchronisieren
+            DBConnect.BackupDatabase(this.dbConF, this.dbCon, "main", "main", -1, null, 0);
+            DBConnect.BackupDatabase(this.dbConAF, this.dbConA, "main", "main", -1, null, 0);
+
             // Editieren der Werte
             dgvBuero.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
 
@@ -346,11 +350,6 @@ namespace CydeFen
 
             this.dgvBuero.Columns["rang"].Visible = false;
 
-
-            // Datenbanken synchronisieren
-            DBConnect.BackupDatabase(this.dbConF, this.dbCon, "main", "main", -1, null, 0);
-            DBConnect.BackupDatabase(this.dbConAF, this.dbConA, "main", "main", -1, null, 0);
-
         }
 
 
@@ -368,7 +367,7 @@ namespace CydeFen
                 else
                     hmdbh_Offs = 0;
 
-                this.dgvBuero.Columns["hundname"].Width = this.dgvBueroColWidth[2] - hmdbh_Offs;
+                this.dgvBuero.Columns["hundname"].Width = this.dgvBueroColWidth[3] - hmdbh_Offs;
             }
         }
 

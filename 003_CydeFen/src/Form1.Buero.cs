@@ -156,9 +156,8 @@ namespace CydeFen
 
             Disziplinen selectedDisziplin = Disziplinen.getDisziplinByName(dbConA, cbBueroDisziplin.Text, 1, turnierId);
             Klassen selectedKlasse = Klassen.getKlasseByName(dbConA, cbBueroKlasse.Text, 1, turnierId);
-            string auswahlFilter = (selectedDisziplin != null && selectedKlasse != null && !cbBueroTag.Text.Equals(""))
-                ? "disziplinsort=" + selectedDisziplin.getDisziplinNrAttr().toString() + " AND classsort="
-                  + selectedKlasse.getKlassenNrAttr().toString() + " AND tag=" + cbBueroTag.Text
+            string auswahl = (selectedDisziplin != null && selectedKlasse != null && !cbBueroTag.Text.Equals(""))
+                ? selectedDisziplin.getDisziplinNrAttr().toString() + "/" + selectedKlasse.getKlassenNrAttr().toString() + "/" + cbBueroTag.Text
                 : "";
 
             DataView dvZdb = new DataView(dtZdbResults);
@@ -231,13 +230,12 @@ namespace CydeFen
                     dv.RowFilter = strFilterSave;
                 }
 
-                dvLocal.RowFilter = auswahlFilter.Equals("") ? "resultid=0" : "(" + dvLocal.RowFilter + ") AND " + auswahlFilter;
-                if (dvLocal.Count > 0)
+                if (auswahl.Equals(drvZdb["disziplinsort"] + "/" + drvZdb["classsort"] + "/" + drvZdb["tag"]))
                     result = zdbResult;
             }
 
             // Rangliste der Büro-Auswahl neu aufbauen
-            if (cnt > 0 && dvLive != null && !auswahlFilter.Equals(""))
+            if (cnt > 0 && dvLive != null && !auswahl.Equals(""))
             {
                 DataTable dtRanking = Results.getResultList(dbConA, "gestartet desc, disq, gesamt, laufzeit", 0, 0, 0, 0, turnierId);
                 DataView dvLiveNew = new DataView(dtRanking);

@@ -266,7 +266,7 @@ namespace CydeFen
                     {
                         if (dgv.Rows[rIdx].Cells["Dyn"].Value.ToString().Equals("True"))
                         {
-                            dgv.Rows[rIdx].Cells["Dyn"].Value = "" ;
+                            dgv.Rows[rIdx].Cells["Dyn"].Value = false;
                         }
                         else
                         {
@@ -277,7 +277,7 @@ namespace CydeFen
                     {
                         if (dgv.Rows[rIdx].Cells["mFaktor"].Value.ToString().Equals("True"))
                         {
-                            dgv.Rows[rIdx].Cells["faktor"].Value = "";
+                            dgv.Rows[rIdx].Cells["mFaktor"].Value = false;
                         }
                         else
                         {
@@ -344,14 +344,14 @@ namespace CydeFen
 
         private void bNavClassAdd_Click(object sender, EventArgs e)
         {
-            VerwaltungDbBib.Klasse klasse;
+            AgilityDbBib.Klassen klasse;
             this.bNavClassAdd.Enabled = true;
              int idx = 0;
             string suffix;
             do
             {
                 suffix = idx > 0 ? " " + (idx + 1).ToString() : "";
-                klasse = VerwaltungDbBib.Klasse.getNeueKlasse(dbConA, "Neue Klasse" + suffix, 1);
+                klasse = AgilityDbBib.Klassen.getNeueKlasse(dbConA, "Neue Klasse" + suffix, 1, 0);
                 ++idx;
             } 
             while (klasse == null);
@@ -364,9 +364,9 @@ namespace CydeFen
 
         private void bNavClassDelete_MouseDown(object sender, MouseEventArgs e)
         {
-            VerwaltungDbBib.Klasse klasse;
+            AgilityDbBib.Klassen klasse;
             int idx = Convert.ToInt32(this.bNavClassPos.Text) - 1;
-            klasse = VerwaltungDbBib.Klasse.getKlasseById(dbConA, Convert.ToInt32(this.dgvStammClass.Rows[idx].Cells["klassenid"].Value.ToString()));
+            klasse = AgilityDbBib.Klassen.getKlasseById(dbConA, Convert.ToInt32(this.dgvStammClass.Rows[idx].Cells["klassenid"].Value.ToString()));
             klasse.loeschen();
             klasse.syncMitDB(dbConA);
         }

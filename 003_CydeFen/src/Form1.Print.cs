@@ -98,6 +98,31 @@ namespace CydeFen
         }
 
         /// <summary>
+        /// Disziplinen und Klassen des Turniers für die Startliste (leer = alle)
+        /// </summary>
+        private void panelDrucken_VisibleChanged(object sender, EventArgs e)
+        {
+            if (panelDrucken.Visible)
+            {
+                cbPrtStDisziplinen.Items.Clear();
+                cbPrtStClasses.Items.Clear();
+                cbPrtStDisziplinen.Items.Add("");
+                cbPrtStClasses.Items.Add("");
+                foreach (DataRow row in Disziplinen.getDisziplinListeByTurnierId(dbConA, Form1.turnierId).Rows)
+                {
+                    cbPrtStDisziplinen.Items.Add(row["name"].ToString());
+                }
+                foreach (DataRow row in Klassen.getKlassenListeByTurnierId(dbConA, Form1.turnierId).Rows)
+                {
+                    if (!row["name"].ToString().Equals("Gesamt"))
+                    {
+                        cbPrtStClasses.Items.Add(row["name"].ToString());
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Startliste, Einmessliste (Tag, Disziplin, Klasse aus gbPrtStartliste) und Identliste (gbPrtIdentListe)
         /// </summary>
         void btnPrtListe_Click(object sender, System.EventArgs e)
@@ -200,7 +225,7 @@ namespace CydeFen
                         TeilnehmerDisplay t = TeilnehmerDisplay.getTeilnehmerByTeamId(dbConA, Convert.ToInt32(drv["teamid"].ToString()), Form1.turnierId);
                         Hundefuehrer hf = Hundefuehrer.getHundefuehrerById(dbCon, t.getHfIdAttr().intValue());
                         Hund hd = Hund.getHundById(dbCon, t.getHundeIdAttr().intValue());
-                        Klassen klTeam = Klassen.getKlasseById(dbConA, t.getClassIdAttr().intValue());
+                        Klassen klTeam = Klassen.getKlasseById(dbConA, Convert.ToInt32(drv["classid"].ToString()));
                         gruppe = "";
                         if (sender.Equals(btnStartlistePrt))
                         {

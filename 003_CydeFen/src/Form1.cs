@@ -47,7 +47,7 @@ namespace CydeFen
                     tabControlWk.SelectedTab = tabWkAktiv;
 
                     if (fWk == null || dgvRanking.DataSource == null)
-                        fWk = new FormWettkampf();
+                        fWk = new FormWettkampf(false);
 
                     FormWettkampf.DBPath = DBPath;
                     FormWettkampf.ReportPath = ReportPath;
@@ -77,8 +77,8 @@ namespace CydeFen
                             zdbPath = (ecoKo.GetValue("Center-DB-Path") == null) ? "C:\\" : ecoKo.GetValue("Center-DB-Path").ToString();
                         }
 
-                        fWk.btnResyncZDB.Visible = (fWk != null && !zdbPath.Equals("") && System.IO.File.Exists(zdbPath + @"\tt-display-agility.db")) ? true : false;
-                        btnSyncZDB.Visible = (fWk != null && !zdbPath.Equals("") && System.IO.File.Exists(zdbPath + @"\tt-display-agility.db")) ? true : false;
+                        fWk.btnResyncZDB.Visible = (fWk != null && !zdbPath.Equals("") && System.IO.File.Exists(zdbPath + "/tt-display-agility.db")) ? true : false;
+                        btnSyncZDB.Visible = (fWk != null && !zdbPath.Equals("") && System.IO.File.Exists(zdbPath + "/tt-display-agility.db")) ? true : false;
 
                     }
                     catch (Exception)
@@ -186,9 +186,9 @@ namespace CydeFen
                         cbBueroSync2.Checked = (((DBAttrInt)settings.getSelRemoteDB2Attr()).intValue() != 0) ? true : false;
                         cbBueroSync3.Checked = (((DBAttrInt)settings.getSelRemoteDB3Attr()).intValue() != 0) ? true : false;
 
-                        lBueroSync1.ForeColor = System.IO.File.Exists(lBueroSync1.Text + @"\tt-display-agility.db") ? Color.Green : Color.Red;
-                        lBueroSync2.ForeColor = System.IO.File.Exists(lBueroSync2.Text + @"\tt-display-agility.db") ? Color.Green : Color.Red;
-                        lBueroSync3.ForeColor = System.IO.File.Exists(lBueroSync3.Text + @"\tt-display-agility.db") ? Color.Green : Color.Red;
+                        lBueroSync1.ForeColor = System.IO.File.Exists(lBueroSync1.Text + "/tt-display-agility.db") ? Color.Green : Color.Red;
+                        lBueroSync2.ForeColor = System.IO.File.Exists(lBueroSync2.Text + "/tt-display-agility.db") ? Color.Green : Color.Red;
+                        lBueroSync3.ForeColor = System.IO.File.Exists(lBueroSync3.Text + "/tt-display-agility.db") ? Color.Green : Color.Red;
 
                         cbBueroTag.SelectedItem = ((DBAttrInt)settings.getDurchgangAttr()).toString();
 

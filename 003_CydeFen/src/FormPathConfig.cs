@@ -331,11 +331,11 @@ namespace CydeFen
                         foreach (string xsFile in xstrFiles)
                         {
                             string xsextension = Path.GetFileName(xsFile);
-                            if (File.Exists(xsPathNeu + @"\" + xsextension))
+                            if (File.Exists(xsPathNeu + "/" + xsextension))
                             {
-                                File.Delete(xsPathNeu + @"\" + xsextension);
+                                File.Delete(xsPathNeu + "/" + xsextension);
                             }
-                            File.Copy(xsFile, xsPathNeu + @"\" + xsextension);
+                            File.Copy(xsFile, xsPathNeu + "/" + xsextension);
                         }
                         //PFade übernehmen
                         RegistryKey ttKey = Registry.Users.OpenSubKey(@".DEFAULT\Software\TT-Agility", true);

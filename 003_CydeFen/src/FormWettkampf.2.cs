@@ -692,7 +692,7 @@ namespace CydeFen
             {
                 if (hour > 0)
                 {
-                    int tHour = (min + hour) * 60;
+                    int tHour = (min + hour * 60) * 60;
                     lcdLine4 = string.Format("{0:0}.{1:00}", (sec + tHour), msec);
                 }
                 else
@@ -708,7 +708,7 @@ namespace CydeFen
             {
                 if (hour > 0)
                 {
-                    int tHour = (min + hour) * 60;
+                    int tHour = (min + hour * 60) * 60;
                     lcdLine4 = string.Format("{0:0}.{1:00}", (sec + tHour), msec);
                 }
                 else
@@ -723,7 +723,7 @@ namespace CydeFen
             {
                 if (hour > 0)
                 {
-                    int tHour = (min + hour) * 60;
+                    int tHour = (min + hour * 60) * 60;
                     lcdLine4 = string.Format("{0:0}.{1:00}", (sec + tHour), msec);
                 }
                 else
@@ -796,7 +796,7 @@ namespace CydeFen
 
                         int xx = min * 60;
                         dgvTeilnehmer.SelectedRows[0].Cells["laufzeit"].Value =
-                            Convert.ToSingle(string.Format("{0:0},{1:00}", (sec + xx), msec));
+                            (float)(sec + xx) + msec / 100f;
                         dgvTeilnehmer.SelectedRows[0].Cells["disq"].Value = "";
 
                     }

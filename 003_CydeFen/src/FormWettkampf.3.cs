@@ -256,15 +256,15 @@ namespace CydeFen
                     float minMSekunden = Convert.ToSingle(tbMinMsec.Text);
                     float stdZeit = Convert.ToSingle(tbStdZeit.Text);
                     double zeit = (double)len / minMSekunden;
-                    double optV = (double)faktor * 0.0;
+                    double optV = (double)faktor * ((DBAttrReal)result.getLaufzeitAttr()).realValue();
                     float opt = (float)Math.Ceiling(optV);
                     maxFaktor = Convert.ToSingle(tbMaxFaktor.Text);
-                    double msek = ((!((double)len / (float)opt < (double)minMSekunden)) ? ((double)opt) : Math.Floor(zeit));
+                    double msek = ((opt > 0f && !((double)len / (float)opt < (double)minMSekunden)) ? ((double)opt) : Math.Floor(zeit));
                     float ms = (float)msek;
                     ((DBAttrReal)param.getMsecAttr()).setValue((float)((double)len / ms));
                     double stdzt = Math.Ceiling(optV);
                     getDisziplinText();
-                    setMSecText(String.Format("{0:f2}", len / 0f));
+                    setMSecText(String.Format("{0:f2}", len / ms));
                     if ((len == 0f || len > 70f) && (float)((DBAttrInt)param.getLaengeAttr()).intValue() != len)
                     {
                         ((DBAttrInt)param.getLaengeAttr()).setValue((int)(double)len);

@@ -418,7 +418,7 @@ namespace CydeFen
                 rxBuf = serialPort1.ReadExisting();
                 if (rxBuf.IndexOf("\r") == -1)
                 {
-                    while (rxBuf.IndexOf("+++") == -1)
+                    while (rxBuf.IndexOf("+++") == -1 && !rxBuf.Equals(""))
                     {
                         if (!rxBuf.Equals(""))
                         {

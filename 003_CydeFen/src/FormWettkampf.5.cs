@@ -34,14 +34,14 @@ namespace CydeFen
       /***************************** In-Memory Datenbank ***************/
       dbConA = new DBConnect( ":memory:" );
       // File-Speicher Datenbank
-      string filepath = DBPath + "\\tt-display-agility.db";
+      string filepath = DBPath + "/tt-display-agility.db";
       dbConAF = new DBConnect( filepath );
       DBConnect.BackupDatabase( dbConAF, dbConA, "main", "main", -1, null, 0 );
 
       /***************************** InMemory DB *********************/
       dbCon = new DBConnect( ":memory:" );
       // File-Speicher
-      filepath = DBPath + "\\Agility-SelraLor.sqlite";
+      filepath = DBPath + "/Agility-SelraLor.sqlite";
 
       dbConF = new DBConnect( filepath );
       DBConnect.BackupDatabase( dbConF, dbCon, "main", "main", -1, null, 0 );
@@ -58,7 +58,8 @@ namespace CydeFen
       Disziplinen disziplin = null;
       Klassen     gruppe    = null;
 
-      Parcours ps = Parcours.getParamSetById( dbConA, 0 );
+      DataTable psList = Parcours.getParamListById( dbConA, 0, 0, 0, turnierId );
+      Parcours ps = Parcours.getParamSetById( dbConA, ( psList.Rows.Count > 0 ) ? Convert.ToInt32( psList.Rows[0]["parcoursid"] ) : 0 );
       if( ps != null )
       {
         maxFaktor     = Convert.ToSingle( ps.getMaxFaktorAttr().toString() );

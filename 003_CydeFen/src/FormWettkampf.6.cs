@@ -29,7 +29,7 @@ namespace CydeFen
             Disziplinen disziplin_original = Disziplinen.getDisziplinByKuerzel(dbConA, dsz_orig_kuerzel, 1, turnierId);
 
             undDiszParcours = Parcours.getParamSetByIds(dbConA, ((DBAttrInt)dsz.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasse.getKlassenNrAttr()).intValue(), tag, turnierId);
-            mixParcours = Parcours.getNeuesParamSet(dbConA, ((DBAttrInt)disziplin_original.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasse.getKlassenNrAttr()).intValue(), tag, turnierId);
+            mixParcours = (disziplin_original == null) ? null : Parcours.getNeuesParamSet(dbConA, ((DBAttrInt)disziplin_original.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasse.getKlassenNrAttr()).intValue(), tag, turnierId);
             if (undDiszParcours != null && mixParcours != null && disziplin_original != null && dsz != null)
             {
                 ((DBAttrReal)mixParcours.getFaktorAttr()).setValue(((DBAttrReal)undDiszParcours.getFaktorAttr()).realValue());

@@ -48,15 +48,15 @@ namespace CydeFen
             }
             if (!eingabeVerworfen)
             {
-                Disziplinen disziplinByName = Disziplinen.getDisziplinByName(this.dbConA, this.cbDisziplin.Text, 1, this.turnierId);
-                Klassen klasseByName = Klassen.getKlasseByName(this.dbConA, this.cbGruppe.Text, 1, this.turnierId);
+                Disziplinen disziplinByName = Disziplinen.getDisziplinByName(this.dbConA, this.cbDisziplin.Text, 1, FormWettkampf.turnierId);
+                Klassen klasseByName = Klassen.getKlasseByName(this.dbConA, this.cbGruppe.Text, 1, FormWettkampf.turnierId);
                 if (disziplinByName != null && ((DBAttrInt)disziplinByName.getDynamischAttr()).intValue() > 0 && (sender.Equals(this.tbFaktor) || sender.Equals(this.tbMinMsec) || sender.Equals(this.tbMSec) || sender.Equals(this.tbStdZeit)))
                 {
                     e.Handled = true;
                     return;
                 }
                 e.Handled = false;
-                Parcours paramSetByIds = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByName.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(this.lTurniertag.Text), this.turnierId);
+                Parcours paramSetByIds = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByName.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(this.lTurniertag.Text), FormWettkampf.turnierId);
                 float stdZeitEingabe;
                 if (sender.Equals(this.tbStdZeit))
                 {
@@ -154,7 +154,7 @@ namespace CydeFen
                 {
                     maxFaktorText = this.tbMaxFaktor.Text;
                 }
-                this.maxFaktor = System.Convert.ToSingle(maxFaktorText);
+                FormWettkampf.maxFaktor = System.Convert.ToSingle(maxFaktorText);
                 if ((double)laenge > 70.0 || laenge == 0f)
                 {
                     if (disziplinByName != null)
@@ -186,7 +186,7 @@ namespace CydeFen
                                 }
                                 else
                                 {
-                                    neueMSec = (float)this.defaultMSec;
+                                    neueMSec = (float)FormWettkampf.defaultMSec;
                                 }
                                 mSec = neueMSec;
                                 stdZeit = (float)System.Math.Ceiling(stdZeitRoh);
@@ -212,7 +212,7 @@ namespace CydeFen
                                     }
                                     else
                                     {
-                                        laengeMSec = (float)this.defaultMSec;
+                                        laengeMSec = (float)FormWettkampf.defaultMSec;
                                     }
                                     mSec = laengeMSec;
                                 }
@@ -228,15 +228,15 @@ namespace CydeFen
                                 if (sender.Equals(this.tbMaxFaktor))
                                 {
                                     float eingegebenerMaxFaktor;
-                                    if (this.maxFaktor > 0f)
+                                    if (FormWettkampf.maxFaktor > 0f)
                                     {
-                                        eingegebenerMaxFaktor = this.maxFaktor;
+                                        eingegebenerMaxFaktor = FormWettkampf.maxFaktor;
                                     }
                                     else
                                     {
-                                        eingegebenerMaxFaktor = this.defaultFaktor;
+                                        eingegebenerMaxFaktor = FormWettkampf.defaultFaktor;
                                     }
-                                    this.maxFaktor = eingegebenerMaxFaktor;
+                                    FormWettkampf.maxFaktor = eingegebenerMaxFaktor;
                                 }
                                 if (!sender.Equals(this.tbMaxFaktor))
                                 {
@@ -248,9 +248,9 @@ namespace CydeFen
                                     }
                                     else
                                     {
-                                        neuerMaxFaktor = (float)this.maxFaktor;
+                                        neuerMaxFaktor = (float)FormWettkampf.maxFaktor;
                                     }
-                                    this.maxFaktor = neuerMaxFaktor;
+                                    FormWettkampf.maxFaktor = neuerMaxFaktor;
                                 }
                             }
                         }
@@ -262,7 +262,7 @@ namespace CydeFen
                     }
                     else
                     {
-                        maxZeitWert = (float)System.Math.Ceiling((double)this.maxFaktor * (double)stdZeit);
+                        maxZeitWert = (float)System.Math.Ceiling((double)FormWettkampf.maxFaktor * (double)stdZeit);
                     }
                     float maxZeit = maxZeitWert;
                     if (paramSetByIds != null && (double)laenge > 70.0)
@@ -287,7 +287,7 @@ namespace CydeFen
                         ((DBAttrReal)paramSetByIds.getMsecAttr()).setValue((float)((double)((float)((double)laenge / (double)stdZeit))));
                         ((DBAttrReal)paramSetByIds.getMinMsecAttr()).setValue(minMsec);
                         ((DBAttrReal)paramSetByIds.getFaktorAttr()).setValue(faktor);
-                        ((DBAttrReal)paramSetByIds.getMaxFaktorAttr()).setValue(this.maxFaktor);
+                        ((DBAttrReal)paramSetByIds.getMaxFaktorAttr()).setValue(FormWettkampf.maxFaktor);
                         ((DBAttrInt)paramSetByIds.getStdZeitAttr()).setValue((int)stdZeit);
                         ((DBAttrInt)paramSetByIds.getMaxZeitAttr()).setValue((int)maxZeit);
                         int modusWert;
@@ -303,7 +303,7 @@ namespace CydeFen
                         ((DBAttrInt)paramSetByIds.getModusAttr()).setValue(value);
                         ((DBAttrInt)paramSetByIds.getTagAttr()).setValue(this.lTurniertag.Text);
                         paramSetByIds.syncMitDB(this.dbConA);
-                        paramSetByIds = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByName.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(this.lTurniertag.Text), this.turnierId);
+                        paramSetByIds = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByName.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(this.lTurniertag.Text), FormWettkampf.turnierId);
                         this.setParcoursParameterForDisziplin(paramSetByIds);
                         if (this.cbAllParcours.Checked)
                         {
@@ -317,8 +317,8 @@ namespace CydeFen
                             {
                                 partnerKuerzel = kuerzel + "J";
                             }
-                            Disziplinen disziplinByKuerzel = Disziplinen.getDisziplinByKuerzel(this.dbConA, partnerKuerzel, 1, this.turnierId);
-                            Parcours partnerParamSet = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByKuerzel.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(this.lTurniertag.Text), this.turnierId);
+                            Disziplinen disziplinByKuerzel = Disziplinen.getDisziplinByKuerzel(this.dbConA, partnerKuerzel, 1, FormWettkampf.turnierId);
+                            Parcours partnerParamSet = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByKuerzel.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(this.lTurniertag.Text), FormWettkampf.turnierId);
                             if (partnerParamSet != null)
                             {
                                 ((DBAttrReal)partnerParamSet.getFaktorAttr()).setValue(((DBAttrReal)paramSetByIds.getFaktorAttr()).realValue());
@@ -331,7 +331,7 @@ namespace CydeFen
                                 ((DBAttrInt)partnerParamSet.getLrIdAttr()).setValue(((DBAttrInt)paramSetByIds.getLrIdAttr()).intValue());
                                 partnerParamSet.syncMitDB(this.dbConA);
                                 this.quelle = sender;
-                                this.paramsChanged = true;
+                                FormWettkampf.paramsChanged = true;
                             }
                         }
                     }
@@ -341,7 +341,7 @@ namespace CydeFen
                     }
                     if (!sender.Equals(this.tbMaxFaktor))
                     {
-                        this.tbMaxFaktor.Text = string.Format("{0:f2}", this.maxFaktor);
+                        this.tbMaxFaktor.Text = string.Format("{0:f2}", FormWettkampf.maxFaktor);
                     }
                     if (!sender.Equals(this.tbMSec))
                     {
@@ -370,7 +370,7 @@ namespace CydeFen
                 if (this.dvRanking.Count >= 0)
                 {
                     this.quelle = sender;
-                    this.paramsChanged = true;
+                    FormWettkampf.paramsChanged = true;
                 }
             }
             if (System.Convert.ToInt16(this.tbLaenge.Text) > 70 && !this.cbLeistungsrichter.Text.Equals("") && this.dgvRanking.Rows.Count > 0)
@@ -381,7 +381,7 @@ namespace CydeFen
 
         private void btnRunning_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            this.received = false;
+            FormWettkampf.received = false;
             if (this.btnRunning.Text.Equals("Start freigeben"))
             {
                 this.button_Click(this.button12, new System.EventArgs());
@@ -493,8 +493,8 @@ namespace CydeFen
                 {
                     if (disq.ToString().Equals("") || disq.ToString().Equals("1"))
                     {
-                        this.disqual = true;
-                        this.received = false;
+                        FormWettkampf.disqual = true;
+                        FormWettkampf.received = false;
                         this.runningStop();
                         dataGridViewRow.Cells["disq"].Value = "X";
                         dataGridViewRow.Cells["laufzeit"].Value = 0;
@@ -505,7 +505,7 @@ namespace CydeFen
                         ((DBAttrString)resultById.getDisqAttr()).setValue("X");
                         ((DBAttrInt)resultById.getGestartetAttr()).setValue(1);
                         this.savedResult = resultById;
-                        this.dataSaved = true;
+                        FormWettkampf.dataSaved = true;
                         if (this.serialPort1.IsOpen)
                         {
                             this.serialPort1.Write(string.Concat("<20 80 25 ", string.Format("{0,8:D8}", 1), ">\r"));
@@ -529,7 +529,7 @@ namespace CydeFen
                         ((DBAttrInt)resultById.getGestartetAttr()).setValue(value);
                         ((DBAttrString)resultById.getDisqAttr()).setValue("");
                         this.savedResult = resultById;
-                        this.dataSaved = true;
+                        FormWettkampf.dataSaved = true;
                         float laufzeit = ((DBAttrReal)resultById.getLaufzeitAttr()).realValue();
                         int fehler = ((DBAttrInt)resultById.getFehlerAttr()).intValue();
                         int verweigerung = ((DBAttrInt)resultById.getVerweigerungAttr()).intValue();
@@ -570,15 +570,15 @@ namespace CydeFen
         private void cbDisziplin_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             this.dgvRanking.Visible = false;
-            this.saveResult = false;
-            this.bestBuf = 20000;
+            FormWettkampf.saveResult = false;
+            FormWettkampf.bestBuf = 20000;
             this.cbWhiteDog.Checked = false;
-            this.failuresA3 = 99;
+            FormWettkampf.failuresA3 = 99;
             if (sender.Equals(this.cbDisziplin))
             {
-                this.laengeBuf = "";
+                FormWettkampf.laengeBuf = "";
                 this.cbGruppe.Items.Clear();
-                Disziplinen disziplinByName = Disziplinen.getDisziplinByName(this.dbConA, this.cbDisziplin.Text, 1, this.turnierId);
+                Disziplinen disziplinByName = Disziplinen.getDisziplinByName(this.dbConA, this.cbDisziplin.Text, 1, FormWettkampf.turnierId);
                 int value;
                 if (disziplinByName != null)
                 {
@@ -589,10 +589,10 @@ namespace CydeFen
                     value = -1;
                 }
                 int disziplinId = value;
-                foreach (DataRow dataRow in Klassen.getKlassenListeByTurnierId(this.dbConA, this.turnierId).Rows)
+                foreach (DataRow dataRow in Klassen.getKlassenListeByTurnierId(this.dbConA, FormWettkampf.turnierId).Rows)
                 {
                     Klassen klasseById = Klassen.getKlasseById(this.dbConA, System.Convert.ToInt32(dataRow["klassenid"].ToString()));
-                    if (klasseById != null && Results.getResultList(this.dbConA, "classsort ASC", System.Convert.ToInt32(dataRow["klassenid"].ToString()), disziplinId, 0, System.Convert.ToInt32(this.lTurniertag.Text), this.turnierId).Rows.Count > 0)
+                    if (klasseById != null && Results.getResultList(this.dbConA, "classsort ASC", System.Convert.ToInt32(dataRow["klassenid"].ToString()), disziplinId, 0, System.Convert.ToInt32(this.lTurniertag.Text), FormWettkampf.turnierId).Rows.Count > 0)
                     {
                         this.cbGruppe.Items.Add(((DBAttrString)klasseById.getBezeichnungAttr()).toString());
                     }
@@ -620,44 +620,44 @@ namespace CydeFen
             }
             if (this.serialPort1.IsOpen)
             {
-                this.serialPort1.Write(string.Concat("<20 80 24 ", string.Format("{0,8:D8}", this.verweigerungen), ">\r"));
+                this.serialPort1.Write(string.Concat("<20 80 24 ", string.Format("{0,8:D8}", FormWettkampf.verweigerungen), ">\r"));
             }
         }
 
         private void timer1_Tick(object sender, System.EventArgs e)
         {
             int splitTime = 10;
-            if (!this.serDebug.Equals(""))
+            if (!FormWettkampf.serDebug.Equals(""))
             {
                 try
                 {
-                    if (this.serDebug.Length > 3 && this.serDebug[0] == '<' && this.serDebug[3] == '>')
+                    if (FormWettkampf.serDebug.Length > 3 && FormWettkampf.serDebug[0] == '<' && FormWettkampf.serDebug[3] == '>')
                     {
-                        int lsAdresse = System.Convert.ToInt32(this.serDebug.Substring(1, 2));
-                        if (this.lsNo == 2)
+                        int lsAdresse = System.Convert.ToInt32(FormWettkampf.serDebug.Substring(1, 2));
+                        if (FormWettkampf.lsNo == 2)
                         {
                             int[] adressen = this.lsAdr;
                             if (lsAdresse == adressen[0])
                             {
-                                this.statusBarL1.Text = string.Format("Start-LS: {0} {1}", lsAdresse, this.serDebug);
+                                this.statusBarL1.Text = string.Format("Start-LS: {0} {1}", lsAdresse, FormWettkampf.serDebug);
                             }
                             else
                             {
                                 if (lsAdresse == adressen[1])
                                 {
-                                    this.statusBarL2.Text = string.Format("Ziel-LS: {0} {1}", lsAdresse, this.serDebug);
+                                    this.statusBarL2.Text = string.Format("Ziel-LS: {0} {1}", lsAdresse, FormWettkampf.serDebug);
                                 }
                             }
                         }
                         else
                         {
-                            if (this.lsNo == 1)
+                            if (FormWettkampf.lsNo == 1)
                             {
-                                this.statusBarL1.Text = string.Format("Start/Ziel-LS: {0} {1}", lsAdresse, this.serDebug);
+                                this.statusBarL1.Text = string.Format("Start/Ziel-LS: {0} {1}", lsAdresse, FormWettkampf.serDebug);
                                 this.statusBarL2.Text = "";
                             }
                         }
-                        this.serDebug = "";
+                        FormWettkampf.serDebug = "";
                     }
                 }
                 catch (System.ComponentModel.Win32Exception)
@@ -666,9 +666,9 @@ namespace CydeFen
             }
             if (this.cbWkAutomatik.Checked)
             {
-                if (this.running == 0 && !this.bereit && this.btnRunning.Text.Equals("Start freigeben"))
+                if (FormWettkampf.running == 0 && !FormWettkampf.bereit && this.btnRunning.Text.Equals("Start freigeben"))
                 {
-                    this.autoCnt = this.autoCnt + 1;
+                    FormWettkampf.autoCnt = FormWettkampf.autoCnt + 1;
                     int letzteZeile = this.dgvTeilnehmer.Rows.Count - 1;
                     if (this.dgvTeilnehmer.CurrentCell.RowIndex == letzteZeile)
                     {
@@ -679,22 +679,22 @@ namespace CydeFen
                         decimal splitTimeWert = (decimal)splitTime;
                         decimal wartezeit = this.numWkAutoCnt.Value * splitTimeWert;
                         decimal grenze = (decimal)splitTime + wartezeit;
-                        if ((decimal)this.autoCnt > grenze)
+                        if ((decimal)FormWettkampf.autoCnt > grenze)
                         {
                             this.btnRunning_MouseDown(this.btnRunning, null);
-                            this.autoCnt = 0;
+                            FormWettkampf.autoCnt = 0;
                         }
                     }
                 }
                 else
                 {
-                    this.autoCnt = 0;
+                    FormWettkampf.autoCnt = 0;
                 }
             }
             if (this.cbWhiteDog.Checked)
             {
-                this.cbCnt = this.cbCnt + 1;
-                if (this.cbCnt > 10)
+                FormWettkampf.cbCnt = FormWettkampf.cbCnt + 1;
+                if (FormWettkampf.cbCnt > 10)
                 {
                     if (this.pWhiteDog.BackColor == System.Drawing.Color.Red)
                     {
@@ -704,74 +704,74 @@ namespace CydeFen
                     {
                         this.pWhiteDog.BackColor = System.Drawing.Color.Red;
                     }
-                    this.cbCnt = 0;
+                    FormWettkampf.cbCnt = 0;
                 }
             }
-            if (this.scanned)
+            if (FormWettkampf.scanned)
             {
-                this.scanned = false;
+                FormWettkampf.scanned = false;
             }
-            if (this.modus == -1)
+            if (FormWettkampf.modus == -1)
             {
                 if (this.serialPort1.IsOpen)
                 {
                     this.serialPort1.WriteLine("<20 00 99 00000001>");
                 }
                 this.panelVorschau.Visible = false;
-                this.modus = 0;
+                FormWettkampf.modus = 0;
             }
-            if (this.msecCnt == 10)
+            if (FormWettkampf.msecCnt == 10)
             {
-                this.msecCnt = 0;
+                FormWettkampf.msecCnt = 0;
             }
-            this.msecCnt = this.msecCnt + 1;
-            if (this.msecCnt == 10 && (this.ls1LowCnt > 9 || this.ls2LowCnt > 9))
+            FormWettkampf.msecCnt = FormWettkampf.msecCnt + 1;
+            if (FormWettkampf.msecCnt == 10 && (FormWettkampf.ls1LowCnt > 9 || FormWettkampf.ls2LowCnt > 9))
             {
-                if (this.ls1LowCnt > 1)
+                if (FormWettkampf.ls1LowCnt > 1)
                 {
                     this.ls1LED.BackgroundImage = this.imgList.Images[3];
                 }
-                if (this.ls2LowCnt > 9)
+                if (FormWettkampf.ls2LowCnt > 9)
                 {
                     this.ls2LED.BackgroundImage = this.imgList.Images[3];
                 }
             }
-            if (this.running != 0 && (this.modus == 1 || this.modus == 2))
+            if (FormWettkampf.running != 0 && (FormWettkampf.modus == 1 || FormWettkampf.modus == 2))
             {
-                System.TimeSpan timeSpan = new System.TimeSpan(System.DateTime.Now.Ticks - this.startTime.Ticks);
-                this.msec = timeSpan.Milliseconds;
-                this.msec /= 10;
-                this.sec = timeSpan.Seconds;
-                this.min = timeSpan.Minutes;
-                this.hour = timeSpan.Hours;
+                System.TimeSpan timeSpan = new System.TimeSpan(System.DateTime.Now.Ticks - FormWettkampf.startTime.Ticks);
+                FormWettkampf.msec = timeSpan.Milliseconds;
+                FormWettkampf.msec /= 10;
+                FormWettkampf.sec = timeSpan.Seconds;
+                FormWettkampf.min = timeSpan.Minutes;
+                FormWettkampf.hour = timeSpan.Hours;
                 this.showTime();
-                if (!this.startSended && this.cbLiveStreaming.Checked)
+                if (!FormWettkampf.startSended && this.cbLiveStreaming.Checked)
                 {
                     this.sendLiveStart();
-                    this.startSended = true;
+                    FormWettkampf.startSended = true;
                 }
             }
-            if (this.txtChanged)
+            if (FormWettkampf.txtChanged)
             {
                 this.lLsAdr0.Text = this.lsAdr[0].ToString();
                 this.lLsAdr1.Text = this.lsAdr[1].ToString();
-                this.LCD1.Text = this.lcdLine0;
-                this.LCD2.Text = this.lcdLine1;
-                this.LCD3.Text = this.lcdLine2;
-                this.LCD4.Text = this.lcdLine3;
-                this.LCD4_1.Text = this.lcdLine3_1;
-                this.LCD4_2.Text = this.lcdLine3_2;
-                this.LCD4_3.Text = this.lcdLine3_3;
-                this.LCD5_2.Text = this.lcdLine4;
+                this.LCD1.Text = FormWettkampf.lcdLine0;
+                this.LCD2.Text = FormWettkampf.lcdLine1;
+                this.LCD3.Text = FormWettkampf.lcdLine2;
+                this.LCD4.Text = FormWettkampf.lcdLine3;
+                this.LCD4_1.Text = FormWettkampf.lcdLine3_1;
+                this.LCD4_2.Text = FormWettkampf.lcdLine3_2;
+                this.LCD4_3.Text = FormWettkampf.lcdLine3_3;
+                this.LCD5_2.Text = FormWettkampf.lcdLine4;
                 this.LCD5_1.Text = this.LCD2.Text;
                 this.dgvTeilnehmer.CurrentRow.Height = 36;
                 this.panelTime.Visible = (this.LCD2.Text.StartsWith("Läuft:") || this.LCD2.Text.StartsWith("Bereit:") || this.LCD2.Text.StartsWith("Laufzeit:"));
-                this.txtChanged = false;
+                FormWettkampf.txtChanged = false;
             }
-            if (this.automatik != this.cbWkAutomatik.Checked || this.numWkAutoCnt.Value != (decimal)this.autoTime)
+            if (FormWettkampf.automatik != this.cbWkAutomatik.Checked || this.numWkAutoCnt.Value != (decimal)FormWettkampf.autoTime)
             {
-                this.cbWkAutomatik.Checked = this.automatik;
-                decimal autoTimeWert = (decimal)this.autoTime;
+                this.cbWkAutomatik.Checked = FormWettkampf.automatik;
+                decimal autoTimeWert = (decimal)FormWettkampf.autoTime;
                 this.numWkAutoCnt.Value = autoTimeWert;
             }
         }
@@ -801,18 +801,18 @@ namespace CydeFen
 
         private void btnConnect_Click(object sender, System.EventArgs e)
         {
-            if (!this.portFound)
+            if (!FormWettkampf.portFound)
             {
                 this.portNames = new System.Collections.ArrayList();
-                System.Collections.ArrayList gefundenePorts = this.ComPortNames(this.VID1, this.PID1);
+                System.Collections.ArrayList gefundenePorts = this.ComPortNames(FormWettkampf.VID1, FormWettkampf.PID1);
                 this.portNames = gefundenePorts;
                 if (gefundenePorts.Count < 1)
                 {
-                    this.portNames = this.ComPortNames(this.VID, this.PID);
+                    this.portNames = this.ComPortNames(FormWettkampf.VID, FormWettkampf.PID);
                 }
                 foreach (string portName in this.portNames)
                 {
-                    if (System.Convert.ToInt32(portName.Substring(3)) > 1 && !this.portFound)
+                    if (System.Convert.ToInt32(portName.Substring(3)) > 1 && !FormWettkampf.portFound)
                     {
                         try
                         {
@@ -822,7 +822,7 @@ namespace CydeFen
                             }
                             System.Threading.Thread.Sleep(10);
                             this.serialPort1.PortName = portName;
-                            this.portFound = this.getBetriebsModus();
+                            FormWettkampf.portFound = this.getBetriebsModus();
                         }
                         catch (System.Exception ex)
                         {
@@ -843,7 +843,7 @@ namespace CydeFen
             {
                 this.serialPort2.Close();
             }
-            this.wkActive = false;
+            FormWettkampf.wkActive = false;
         }
 
         private void tbFaktor_Enter(object sender, System.EventArgs e)
@@ -862,10 +862,10 @@ namespace CydeFen
         private void rbModusTeam_Click(object sender, System.EventArgs e)
         {
             System.Windows.Forms.RadioButton radioButton = (System.Windows.Forms.RadioButton)sender;
-            Disziplinen disziplinByName = Disziplinen.getDisziplinByName(this.dbConA, this.cbDisziplin.Text, 1, this.turnierId);
-            Klassen klasseByName = Klassen.getKlasseByName(this.dbConA, this.cbGruppe.Text, 1, this.turnierId);
+            Disziplinen disziplinByName = Disziplinen.getDisziplinByName(this.dbConA, this.cbDisziplin.Text, 1, FormWettkampf.turnierId);
+            Klassen klasseByName = Klassen.getKlasseByName(this.dbConA, this.cbGruppe.Text, 1, FormWettkampf.turnierId);
             int tag = System.Convert.ToInt16(this.lTurniertag.Text);
-            Parcours paramSetByIds = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByName.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), tag, this.turnierId);
+            Parcours paramSetByIds = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByName.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), tag, FormWettkampf.turnierId);
             int value;
             if (radioButton.Equals(this.rbModusTeam) && radioButton.Checked)
             {

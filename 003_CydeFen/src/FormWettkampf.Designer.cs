@@ -201,7 +201,7 @@ namespace CydeFen
                             this.tbMaxFaktor.Text = string.Format("{0:f2}", FormWettkampf.maxFaktor);
                             byIds.getStdZeitAttr().setValue(this.tbStdZeit.Text);
                             byIds.getMaxZeitAttr().setValue(this.tbMaxZeit.Text);
-                            byIds.getBestZeitAttr().setValue((double)num2);
+                            byIds.getBestZeitAttr().setValue(num2);
                             byIds.syncMitDB(this.dbConA);
                             string text = "main";
                             DBConnect.BackupDatabase(this.dbConA, this.dbConAF, text, text, -1, null, 0);

@@ -5,6 +5,10 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.Threading;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using Microsoft.Win32;
 
 using AgilityDbBib;
 using DBFramework;
@@ -285,8 +289,49 @@ namespace CydeFen
         /// </summary>
         public FormWettkampf(bool monitor)
         {
+            InitializeComponent();
             savedResult = null;
             quelle = null;
+
+            // Kennungen der USB-Seriell-Wandler der Basisstation (wie Display)
+            VID = "2341"; PID = "0010"; VID1 = "0403"; PID1 = "6001";
+            rxBuf = ""; serDebug = ""; wertBuf = ""; txBuf = "";
+            lrBuf = ""; laengeBuf = ""; stdBuf = ""; maxBuf = "";
+            lcdLine0 = ""; lcdLine1 = ""; lcdLine2 = ""; lcdLine3 = ""; lcdLine3_1 = ""; lcdLine3_2 = ""; lcdLine3_3 = ""; lcdLine4 = "";
+            portFound = false;      // serialPort1 ist neu und noch zu
+            lsAdr = new int[2];     // [0] Start-LS, [1] Ziel-LS
+            lsVoltage = new int[2]; lsLow = new bool[2]; lsEmpty = new bool[2]; lsSerNo = new string[2];
+            zubAdr = new int[2];    // Sender
+            zubVoltage = new int[2]; zubLow = new bool[2]; zubEmpty = new bool[2]; zubSerNo = new string[2];
+        }
+
+        // Live-Meldung zum Start des Teams an UDP_Client (Port 62756). Zieladresse: Registry-Wert "Live-Host"
+        // unter HKEY_USERS\.DEFAULT\Software\TT-Agility, ohne Eintrag dieser Rechner.
+        private void sendLiveStart()
+        {
+            string host = "localhost";
+            RegistryKey ttKey = Registry.Users.OpenSubKey(".DEFAULT\\Software\\TT-Agility");
+            if (ttKey != null && ttKey.GetValue("Live-Host") != null && !ttKey.GetValue("Live-Host").ToString().Equals(""))
+                host = ttKey.GetValue("Live-Host").ToString();
+            if (dgvTeilnehmer.SelectedRows.Count > 0)
+            {
+                DataGridViewRow row = dgvTeilnehmer.SelectedRows[0];
+                string hf = Regex.Replace(row.Cells["hfname"].Value.ToString(), "([^\r\n]+)\r\n.*$", "$1");
+                string hund = Regex.Replace(row.Cells["hundname"].Value.ToString(), "([^\r\n]+)\r\n.*$", "$1");
+                string text = string.Format("Start {0} {1} / {2} ({3} {4})", row.Cells["startnr"].Value, hf, hund, cbDisziplin.Text, cbGruppe.Text);
+                byte[] data = Encoding.ASCII.GetBytes(text);
+                try
+                {
+                    using (UdpClient udp = new UdpClient())
+                    {
+                        udp.Send(data, data.Length, host, 62756);
+                    }
+                }
+                catch (SocketException ex)
+                {
+                    statusBarL2.Text = "Live-Meldung: " + ex.Message;
+                }
+            }
         }
 
         private void lhi()

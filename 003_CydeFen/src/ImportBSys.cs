@@ -7,7 +7,7 @@ namespace CydeFen
     using System.Collections;
     using System.ComponentModel;
     using System.Data;
-    using System.Data.OleDb;
+    using JetOleDb;
     using System.Diagnostics;
     using System.Drawing;
     using System.IO;
@@ -111,11 +111,290 @@ namespace CydeFen
 
         private void ImportBSys_Shown(object sender, EventArgs e)
         {
+            dbCon = new DBConnect(DBPath + "/Agility-SelraLor.sqlite");
+            dbConA = new DBConnect(DBPath + "/tt-display-agility.db");
+            RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Jet\4.0\Engines\Text", false);
+            if (key != null)
+            {
+                orgDelimiter = key.GetValue("Format").ToString();
+                key.Close();
+            }
+            btnReady.Enabled = true;
         }
 
         private void btnReady_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        // B-Sys-Meldedatei (CSV, ';', UTF-8, 1. Zeile Feldnamen, eine Zeile je Start) importieren.
+        // Die Feldnamen der Datei werden über die Tabelle importfields (extfieldname) den Feldern zugeordnet.
+        private void btnImpBsys_Click(object sender, EventArgs e)
+        {
+            ofdlg.Filter = "B-Sys (*.csv)|*.csv|Alle Dateien (*.*)|*.*";
+            if (ofdlg.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            btnReady.Enabled = false;
+            lStep.Text = "Einlesen";
+            lStepDesc.Text = "Einlesen der B-Sys-Datei";
+            pgbarGesamt.Maximum = 3;
+            pgbarGesamt.Value = 1;
+            DataTable dataTable = new DataTable();
+            File.Copy(ofdlg.FileName, Path.GetTempPath() + "/import.csv", true);
+            RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Jet\4.0\Engines\Text", true);
+            if (key != null)
+            {
+                key.SetValue("Format", "Delimited(;)");
+                key.Close();
+            }
+            con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.GetTempPath() + "; " + "Extended Properties='" + "text;HDR=Yes;FMT=Delimited;CharacterSet=65001';");
+            try
+            {
+                con.Open();
+                new OleDbDataAdapter("Select * From import.csv", con).Fill(dataTable);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            con.Close();
+            key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Jet\4.0\Engines\Text", true);
+            if (key != null)
+            {
+                key.SetValue("Format", orgDelimiter);
+                key.Close();
+            }
+
+            // Spalte der Datei je Feld "tabelle.feld"
+            Hashtable felder = new Hashtable();
+            foreach (DataColumn col in dataTable.Columns)
+            {
+                Import feld = Import.getImportFieldByExtName(dbCon, col.ColumnName);
+                if (feld != null)
+                {
+                    felder[((DBAttrString)feld.getTabelleAttr()).toString() + "." + ((DBAttrString)feld.getFieldNameAttr()).toString()] = col.ColumnName;
+                }
+            }
+
+            Hashtable teams = new Hashtable();
+            hfHash.Clear();
+            hdHash.Clear();
+            hfNeu = hfUpd = hdNeu = hdUpd = teamsNeu = teamsUpd = 0;
+            Turnier turnier = null;
+            string[] sizes = new string[] { "Small", "Medium", "Large" };
+            pgbarPart.Maximum = dataTable.Rows.Count;
+            pgbarPart.Value = 0;
+            foreach (DataRow row in dataTable.Rows)
+            {
+                pgbarPart.Value++;
+                if (turnier == null)
+                {
+                    pgbarGesamt.Value = 2;
+                    lStep.Text = "Turnier";
+                    lStepDesc.Text = "Turnier anlegen";
+                    turnierName = wert(row, felder, "turnier.bezeichnung");
+                    string datumVon = Regex.Replace(wert(row, felder, "turnier.datum_von"), @"(\d{2})\.(\d{2})\.(\d{4}).*$", "$3$2$1");
+                    turnier = Turnier.getNeuesTurnier(dbCon, turnierName, datumVon, -1, 1);
+                    if (turnier != null)
+                    {
+                        ((DBAttrString)turnier.getAngelegtAttr()).setValue(DateTime.Today.ToString("yyyyMMdd"));
+                        ((DBAttrString)turnier.getDatumBisAttr()).setValue(datumVon);
+                        ((DBAttrString)turnier.getDatumTag1Attr()).setValue(datumVon);
+                        ((DBAttrInt)turnier.getSchutzTageAttr()).setValue(1);
+                        turnier.syncMitDB(dbCon);
+                    }
+                    DataTable turniere = Turnier.getTurnierlisteByNameAndTurnierArtId(dbCon, turnierName, 1);
+                    if (turniere.Rows.Count == 0)
+                    {
+                        MessageBox.Show("Das Turnier '" + turnierName + "' konnte nicht angelegt werden.", "Import");
+                        break;
+                    }
+                    turnierId = Convert.ToInt32(turniere.Rows[0]["turnierid"].ToString());
+                    turnier = Turnier.getTurnierById(dbCon, turnierId);
+                    lTitle.Text = turnierName;
+                    string[] tage = ((DBAttrString)turnier.getTurDisziplinenAttr()).toString().Split(';');
+                    for (int i = 0; i < tDsz.Length; i++)
+                    {
+                        tDsz[i] = (i < tage.Length && tage[i].Length == 20) ? tage[i] : "00000000000000000000";
+                    }
+                    foreach (string size in sizes)
+                    {
+                        DataTable klassenListe = Klassen.getKlassenListeByTurnierId(dbConA, turnierId);
+                        Klassen neueKlasse = Klassen.getNeueKlasse(dbConA, size, 1, turnierId);
+                        if (neueKlasse != null)
+                        {
+                            ((DBAttrInt)neueKlasse.getKlassenNrAttr()).setValue(klassenListe.Rows.Count + 2);
+                            neueKlasse.syncMitDB(dbConA);
+                        }
+                    }
+                    pgbarGesamt.Value = 3;
+                    lStep.Text = "Teams";
+                    lStepDesc.Text = "Hundeführer, Hunde und Teams importieren";
+                }
+
+                Klassen klasse = Klassen.getKlasseByName(dbConA, wert(row, felder, "ttdisplayklassen.name"), 1, turnierId);
+                string kuerzel = wert(row, felder, "ttdisplaydisziplinen.kuerzel");
+                string startNrText = wert(row, felder, "ttdisplayteilnehmer.startnr");
+                string tagText = wert(row, felder, "ttdisplayresults.tag");
+                int tag = Regex.IsMatch(tagText, @"^\d$") ? Convert.ToInt32(tagText) : 1;
+                if (klasse == null || kuerzel.Equals("") || !Regex.IsMatch(startNrText, @"^\d+$") || tag < 1 || tag > 7)
+                {
+                    continue;
+                }
+                int klassenNr = ((DBAttrInt)klasse.getKlassenNrAttr()).intValue();
+                int startNr = Convert.ToInt32(startNrText);
+
+                // Hundeführer
+                string vorname = wert(row, felder, "hfb.vorname");
+                string nachname = wert(row, felder, "hfb.nachname");
+                string mitglNr = wert(row, felder, "hfb.mitglnr");
+                if (mitglNr.Equals(""))
+                {
+                    mitglNr = nachname + "_" + vorname;
+                }
+                Hundefuehrer fuehrer = Hundefuehrer.getHundefuehrerByMitgliedsnr(dbCon, mitglNr);
+                if (!hfHash.ContainsKey(mitglNr))
+                {
+                    if (fuehrer == null) lHfNeu.Text = (++hfNeu).ToString();
+                    else lHfUpd.Text = (++hfUpd).ToString();
+                }
+                if (fuehrer == null)
+                {
+                    fuehrer = Hundefuehrer.getNeuenHundefuehrer(dbCon, vorname, nachname, mitglNr);
+                }
+                if (fuehrer == null)
+                {
+                    continue;
+                }
+                ((DBAttrString)fuehrer.getVornameAttr()).setValue(vorname);
+                ((DBAttrString)fuehrer.getNachnameAttr()).setValue(nachname);
+                ((DBAttrString)fuehrer.getVereinAttr()).setValue(wert(row, felder, "hfb.verein"));
+                ((DBAttrInt)fuehrer.getIsFuehrerAttr()).setValue(1);
+                fuehrer.syncMitDB(dbCon);
+                fuehrer = Hundefuehrer.getHundefuehrerByMitgliedsnr(dbCon, mitglNr);
+                int hfId = fuehrer.getHundefuehrerIdAttr().intValue();
+                hfHash[mitglNr] = hfId;
+
+                // Hund
+                string hundName = wert(row, felder, "hund.name");
+                string chipNr = wert(row, felder, "hund.chipnr");
+                string identNr = chipNr.Equals("") ? mitglNr + "_" + hundName : chipNr;
+                Hund hund = Hund.getHundByIdentNr(dbCon, identNr);
+                if (!hdHash.ContainsKey(identNr))
+                {
+                    if (hund == null) lHdNeu.Text = (++hdNeu).ToString();
+                    else lHdUpd.Text = (++hdUpd).ToString();
+                }
+                if (hund == null)
+                {
+                    hund = Hund.getNeuenHund(dbCon, hundName, identNr, "", "", "");
+                }
+                if (hund == null)
+                {
+                    continue;
+                }
+                ((DBAttrString)hund.getNameAttr()).setValue(hundName);
+                ((DBAttrString)hund.getRasseAttr()).setValue(wert(row, felder, "hund.rasse"));
+                ((DBAttrInt)hund.getMinMaxAttr()).setValue(klassenNr);
+                ((DBAttrInt)hund.getBesitzerIdAttr()).setValue(hfId);
+                hund.syncMitDB(dbCon);
+                hund = Hund.getHundByIdentNr(dbCon, identNr);
+                int hundId = hund.getHundeIdAttr().intValue();
+                hdHash[identNr] = hundId;
+
+                // Disziplin des Turniers, im Turnier am Tag gemeldet
+                Disziplinen disziplin = Disziplinen.getDisziplinByKuerzel(dbConA, kuerzel, 1, turnierId);
+                if (disziplin == null)
+                {
+                    int anzahl = Disziplinen.getDisziplinListeByTurnierId(dbConA, turnierId).Rows.Count;
+                    string name = wert(row, felder, "ttdisplaydisziplinen.name");
+                    disziplin = Disziplinen.getNeueDisziplin(dbConA, name.Equals("") ? kuerzel : name, kuerzel, 1, turnierId);
+                    ((DBAttrInt)disziplin.getDisziplinNrAttr()).setValue(anzahl + 1);
+                    ((DBAttrInt)disziplin.getMitNoteAttr()).setValue(1);
+                    disziplin.syncMitDB(dbConA);
+                    disziplin = Disziplinen.getDisziplinByKuerzel(dbConA, kuerzel, 1, turnierId);
+                }
+                int disziplinNr = ((DBAttrInt)disziplin.getDisziplinNrAttr()).intValue();
+                tDsz[tag - 1] = tDsz[tag - 1].Substring(0, disziplinNr) + "1" + tDsz[tag - 1].Substring(disziplinNr + 1);
+
+                // Team
+                TeilnehmerDisplay teilnehmer = TeilnehmerDisplay.getTeilnehmerByHfHundAndTurnierId(dbConA, hfId, hundId, turnierId);
+                string teamKey = hfId + "/" + hundId;
+                if (!teams.ContainsKey(teamKey))
+                {
+                    teams[teamKey] = 1;
+                    if (teilnehmer == null) lTeamsNeu.Text = (++teamsNeu).ToString();
+                    else lTeamsUpd.Text = (++teamsUpd).ToString();
+                }
+                int teamNr;
+                if (teilnehmer == null)
+                {
+                    teamNr = Math.Max(1, TeilnehmerDisplay.getNextFreeTeamNr(dbConA, turnierId));
+                    teilnehmer = TeilnehmerDisplay.getNeuenTeilnehmer(dbConA, startNr, vorname, nachname, hundName, turnierId);
+                    ((DBAttrInt)teilnehmer.getTeamNrAttr()).setValue(teamNr);
+                    ((DBAttrInt)teilnehmer.getTeamIdAttr()).setValue(teamNr);
+                }
+                teamNr = ((DBAttrInt)teilnehmer.getTeamNrAttr()).intValue();
+                ((DBAttrInt)teilnehmer.getStartNrAttr()).setValue(startNr);
+                ((DBAttrInt)teilnehmer.getStartPosAttr()).setValue(startNr);
+                ((DBAttrInt)teilnehmer.getHfIdAttr()).setValue(hfId);
+                ((DBAttrInt)teilnehmer.getHundeIdAttr()).setValue(hundId);
+                ((DBAttrInt)teilnehmer.getKlassenIdAttr()).setValue(klasse.getKlassenIdAttr().intValue());
+                ((DBAttrString)teilnehmer.getGruppeAttr()).setValue(klassenNr == 4 ? "Large" : (klassenNr == 3 ? "Medium" : "Small"));
+                ((DBAttrInt)teilnehmer.getGemeldetAttr()).setValue(1);
+                ((DBAttrInt)teilnehmer.getWartendAttr()).setValue(0);
+                string[] capTage = ((DBAttrString)teilnehmer.getCapDiszNrAttr()).toString().Split(';');
+                if (capTage.Length < tag)
+                {
+                    Array.Resize(ref capTage, tag);
+                }
+                string capTag = (capTage[tag - 1] == null || capTage[tag - 1].Length != 20) ? "00000000000000000000" : capTage[tag - 1];
+                capTage[tag - 1] = capTag.Substring(0, disziplinNr) + "1" + capTag.Substring(disziplinNr + 1);
+                for (int i = 0; i < capTage.Length; i++)
+                {
+                    if (capTage[i] == null || capTage[i].Length != 20) capTage[i] = "00000000000000000000";
+                }
+                ((DBAttrString)teilnehmer.getCapDiszNrAttr()).setValue(string.Join(";", capTage));
+                teilnehmer.syncMitDB(dbConA);
+
+                // Startzeile (Ergebnis) des Teams in der Disziplin am Tag
+                Results result = Results.getNeuesResult(dbConA, klasse.getKlassenIdAttr().intValue(), disziplin.getDisziplinIdAttr().intValue(), teamNr, tag, turnierId);
+                if (result == null)
+                {
+                    result = Results.getResultByTeamIdForDisziplin(dbConA, tag, teamNr, klasse.getKlassenIdAttr().intValue(), disziplin.getDisziplinIdAttr().intValue(), turnierId);
+                }
+                ((DBAttrInt)result.getClassSortAttr()).setValue(klassenNr);
+                ((DBAttrInt)result.getDisziplinSortAttr()).setValue(disziplinNr);
+                ((DBAttrInt)result.getStartNrAttr()).setValue(startNr);
+                ((DBAttrInt)result.getStartPosAttr()).setValue(startNr);
+                ((DBAttrString)result.getHfNameAttr()).setValue(vorname + " " + nachname);
+                ((DBAttrString)result.getHundNameAttr()).setValue(hundName);
+                ((DBAttrInt)result.getHfIdAttr()).setValue(hfId);
+                ((DBAttrInt)result.getHdIdAttr()).setValue(hundId);
+                result.syncMitDB(dbConA);
+            }
+            if (turnier != null)
+            {
+                int tagCount = 1;
+                for (int i = 0; i < tDsz.Length; i++)
+                {
+                    if (tDsz[i].IndexOf("1") > -1) tagCount = i + 1;
+                }
+                ((DBAttrString)turnier.getTurDisziplinenAttr()).setValue(string.Join(";", tDsz, 0, tagCount));
+                turnier.syncMitDB(dbCon);
+            }
+            pgbarGesamt.Value = 0;
+            pgbarPart.Value = 0;
+            lStepDesc.Text = "Import beendet";
+            btnReady.Enabled = true;
+        }
+
+        // Wert des Feldes "tabelle.feld" in der Zeile, "" wenn die Datei das Feld nicht hat
+        private static string wert(DataRow row, Hashtable felder, string feld)
+        {
+            return felder.ContainsKey(feld) ? row[(string)felder[feld]].ToString().Trim() : "";
         }
 
         private void btnExpWkEl_Click(object sender, EventArgs e)
@@ -126,7 +405,8 @@ namespace CydeFen
 
             dlg.OverwritePrompt = false;
             dlg.CheckFileExists = false;
-            dlg.InitialDirectory = ofdlg.FileName.Substring(0, ofdlg.FileName.Length - ofdlg.SafeFileName.Length - 1);
+            if (!ofdlg.FileName.Equals(""))
+                dlg.InitialDirectory = ofdlg.FileName.Substring(0, ofdlg.FileName.Length - ofdlg.SafeFileName.Length - 1);
             dlg.Filter = "Alle Dateien (*.*)|*.*|Excel (*.xls)|*.xls|Excel V8.0 (*.xlsx)|*.xslx";
             dlg.FilterIndex = 1;
             string tagFlieger = ((DBAttrString)VerwaltungDbBib.Turnier.getTurnierById(dbCon, turnierId).getTurDisziplinenAttr()).toString();
@@ -235,7 +515,7 @@ namespace CydeFen
                             while (cntflieger < tagCount)
                             {
                                 string baseStmt;
-                                if (sqlString.EndsWith(","))
+                                if (sqlString.Equals(""))
                                 {
                                     baseStmt = "''";
                                 }
@@ -248,7 +528,7 @@ namespace CydeFen
                             }
                             Klassen kl;
                             kl = Klassen.getKlasseByKlassenNr(dbConA, Convert.ToInt16(drv["classsort"].ToString()), 1, turnierId);
-                            sqlStmt = sqlStmt + ", " + sqlString;
+                            sqlStmt = sqlStmt + (sqlString.Equals("") ? "" : ", " + sqlString);
                             string base1 = (kl != null) ? ((DBAttrString)kl.getBezeichnungAttr()).toString().Replace("'", "''") + "'" : "'";
                             sqlStmt = sqlStmt + ", '" + base1;
                             try

@@ -5,7 +5,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -321,9 +321,12 @@ namespace CydeFen
 			DataTable dataTable = new DataTable();
 			OleDbConnection oleDbConnection = null;
 			OleDbDataAdapter oleDbDataAdapter = null;
-			dbCon = new DBConnect(DBPath + "\\Agility-SelraLor.sqlite");
-			dbConA = new DBConnect(DBPath + "\\tt-display-agility.db");
+			dbCon = new DBConnect(DBPath + "/Agility-SelraLor.sqlite");
+			dbConA = new DBConnect(DBPath + "/tt-display-agility.db");
 			btnReady.Enabled = false;
+			datum = DateTime.Today.ToString("dd.MM.yyyy");
+			lstLr = new Hashtable();
+			tDszCoded = "00000000000000000000";
 			OpenFileDialog open = new OpenFileDialog();
 			open.Filter = "CSV|*.csv|Excel|*.xls|allfiles|*.*";
 			bool fileOpened = false;
@@ -333,6 +336,7 @@ namespace CydeFen
 				if (registryKey != null)
 				{
 					orgFormat = registryKey.GetValue("Format").ToString();
+					orgDelimiter = orgFormat;
 					registryKey.SetValue("Format", "Delimited(;)");
 					registryKey.Close();
 				}
@@ -345,7 +349,7 @@ namespace CydeFen
 					}
 					if (File.Exists(open.FileName))
 					{
-						File.Copy(open.FileName, Path.GetTempPath() + "\\import.csv", true);
+						File.Copy(open.FileName, Path.GetTempPath() + "/import.csv", true);
 					}
 					fileName = "import.csv";
 					try
@@ -473,16 +477,6 @@ namespace CydeFen
 					}
 				}
 			}
-			foreach (DataRow parcoursRow in Parcours.getParamListById(dbConA, 0, 0, 0, turnierId).Rows)
-			{
-				int parcoursId = Convert.ToInt32(parcoursRow["parcoursid"].ToString());
-				Parcours paramSetById = Parcours.getParamSetById(dbConA, parcoursId);
-				if (paramSetById != null)
-				{
-					paramSetById.loeschen();
-					paramSetById.syncMitDB(dbConA);
-				}
-			}
 			pgbarPart.Value = 0;
 			pgbarPart.Maximum = eventTable.Rows.Count;
 			pgbarGesamt.Value++;
@@ -490,6 +484,16 @@ namespace CydeFen
 			foreach (DataRow eventRow in eventTable.Rows)
 			{
 				turnierId = Convert.ToInt32(eventRow["event_id"].ToString());
+				foreach (DataRow parcoursRow in Parcours.getParamListById(dbConA, 0, 0, 0, turnierId).Rows)
+				{
+					int parcoursId = Convert.ToInt32(parcoursRow["parcoursid"].ToString());
+					Parcours paramSetById = Parcours.getParamSetById(dbConA, parcoursId);
+					if (paramSetById != null)
+					{
+						paramSetById.loeschen();
+						paramSetById.syncMitDB(dbConA);
+					}
+				}
 				Verein verein = Verein.getNeuenVerein(dbCon, eventRow["og"].ToString());
 				if (verein == null)
 				{

@@ -161,7 +161,7 @@ namespace CydeFen
             this.gbHfDetail.TabIndex = 0;
             this.gbHfDetail.TabStop = false;
             this.gbHfDetail.Text = "Hundeführer";
-            this.gbHfDetail.Click += new System.Windows.Forms.EventHandler(this.closeListboxes);
+            this.gbHfDetail.Click += new System.EventHandler(this.closeListboxes);
             // 
             // lbHfd
             // 
@@ -174,8 +174,8 @@ namespace CydeFen
             this.lbHfd.Name = "lbHfd";
             this.lbHfd.Size = new System.Drawing.Size(390, 18);
             this.lbHfd.TabIndex = 0;
-            this.lbHfd.Click += new System.Windows.Forms.EventHandler(this.listbox_Click);
-            this.lbHfd.Leave += new System.Windows.Forms.EventHandler(this.closeListboxes);
+            this.lbHfd.Click += new System.EventHandler(this.listbox_Click);
+            this.lbHfd.Leave += new System.EventHandler(this.closeListboxes);
             // 
             // label14
             // 
@@ -253,7 +253,7 @@ namespace CydeFen
             this.cbHfdVerband.Size = new System.Drawing.Size(201, 22);
             this.cbHfdVerband.TabIndex = 8;
             this.cbHfdVerband.KeyUp += new System.Windows.Forms.KeyEventHandler(this.tbHfDetails_KeyUp);
-            this.cbHfdVerband.SelectedIndexChanged += new System.Windows.Forms.EventHandler(this.cbHfdVerband_SelectedIndexChanged);
+            this.cbHfdVerband.SelectedIndexChanged += new System.EventHandler(this.cbHfdVerband_SelectedIndexChanged);
             // 
             // label19
             // 
@@ -328,7 +328,7 @@ namespace CydeFen
             this.rbHfdMann.Size = new System.Drawing.Size(67, 18);
             this.rbHfdMann.TabIndex = 0;
             this.rbHfdMann.Text = "männlich";
-            this.rbHfdMann.CheckedChanged += new System.Windows.Forms.EventHandler(this.rbHfdMann_CheckedChanged);
+            this.rbHfdMann.CheckedChanged += new System.EventHandler(this.rbHfdMann_CheckedChanged);
             // 
             // rbHfdFrau
             // 
@@ -340,7 +340,7 @@ namespace CydeFen
             this.rbHfdFrau.Size = new System.Drawing.Size(65, 18);
             this.rbHfdFrau.TabIndex = 1;
             this.rbHfdFrau.Text = "weiblich";
-            this.rbHfdFrau.CheckedChanged += new System.Windows.Forms.EventHandler(this.rbHfdMann_CheckedChanged);
+            this.rbHfdFrau.CheckedChanged += new System.EventHandler(this.rbHfdMann_CheckedChanged);
             // 
             // label18
             // 
@@ -490,7 +490,7 @@ namespace CydeFen
             this.gbHd.TabIndex = 1;
             this.gbHd.TabStop = false;
             this.gbHd.Text = "Hund";
-            this.gbHd.Click += new System.Windows.Forms.EventHandler(this.closeListboxes);
+            this.gbHd.Click += new System.EventHandler(this.closeListboxes);
             // 
             // lbHd
             // 
@@ -503,8 +503,8 @@ namespace CydeFen
             this.lbHd.Name = "lbHd";
             this.lbHd.Size = new System.Drawing.Size(383, 18);
             this.lbHd.TabIndex = 0;
-            this.lbHd.Click += new System.Windows.Forms.EventHandler(this.listbox_Click);
-            this.lbHd.Leave += new System.Windows.Forms.EventHandler(this.closeListboxes);
+            this.lbHd.Click += new System.EventHandler(this.listbox_Click);
+            this.lbHd.Leave += new System.EventHandler(this.closeListboxes);
             // 
             // label107
             // 
@@ -759,7 +759,7 @@ namespace CydeFen
             this.rbHdMini.Size = new System.Drawing.Size(65, 18);
             this.rbHdMini.TabIndex = 0;
             this.rbHdMini.Text = "Small";
-            this.rbHdMini.CheckedChanged += new System.Windows.Forms.EventHandler(this.rbHdNotMes_CheckedChanged);
+            this.rbHdMini.CheckedChanged += new System.EventHandler(this.rbHdNotMes_CheckedChanged);
             // 
             // rbHdMidi
             // 
@@ -771,7 +771,7 @@ namespace CydeFen
             this.rbHdMidi.Size = new System.Drawing.Size(65, 18);
             this.rbHdMidi.TabIndex = 1;
             this.rbHdMidi.Text = "Medium";
-            this.rbHdMidi.CheckedChanged += new System.Windows.Forms.EventHandler(this.rbHdNotMes_CheckedChanged);
+            this.rbHdMidi.CheckedChanged += new System.EventHandler(this.rbHdNotMes_CheckedChanged);
             // 
             // rbHdMaxi
             // 
@@ -783,7 +783,7 @@ namespace CydeFen
             this.rbHdMaxi.Size = new System.Drawing.Size(65, 18);
             this.rbHdMaxi.TabIndex = 2;
             this.rbHdMaxi.Text = "Large";
-            this.rbHdMaxi.CheckedChanged += new System.Windows.Forms.EventHandler(this.rbHdNotMes_CheckedChanged);
+            this.rbHdMaxi.CheckedChanged += new System.EventHandler(this.rbHdNotMes_CheckedChanged);
             // 
             // gbHdGeschlecht
             // 
@@ -807,7 +807,7 @@ namespace CydeFen
             this.rbHdRüde.Size = new System.Drawing.Size(53, 18);
             this.rbHdRüde.TabIndex = 0;
             this.rbHdRüde.Text = "Rüde";
-            this.rbHdRüde.CheckedChanged += new System.Windows.Forms.EventHandler(this.rbHdNotMes_CheckedChanged);
+            this.rbHdRüde.CheckedChanged += new System.EventHandler(this.rbHdNotMes_CheckedChanged);
             // 
             // rbHdHuendin
             // 
@@ -819,7 +819,7 @@ namespace CydeFen
             this.rbHdHuendin.Size = new System.Drawing.Size(63, 18);
             this.rbHdHuendin.TabIndex = 1;
             this.rbHdHuendin.Text = "Hündin";
-            this.rbHdHuendin.CheckedChanged += new System.Windows.Forms.EventHandler(this.rbHdNotMes_CheckedChanged);
+            this.rbHdHuendin.CheckedChanged += new System.EventHandler(this.rbHdNotMes_CheckedChanged);
             // 
             // gbHdBesitzer
             // 
@@ -924,7 +924,7 @@ namespace CydeFen
             this.btnHfIsHb.Size = new System.Drawing.Size(220, 26);
             this.btnHfIsHb.TabIndex = 28;
             this.btnHfIsHb.Text = "Hundeführer ist Eigentümer";
-            this.btnHfIsHb.Click += new System.Windows.Forms.EventHandler(this.btnHfIsHb_Click);
+            this.btnHfIsHb.Click += new System.EventHandler(this.btnHfIsHb_Click);
             // 
             // cbHdNeu
             // 
@@ -983,8 +983,8 @@ namespace CydeFen
             this.cbTeamStartnr.Name = "cbTeamStartnr";
             this.cbTeamStartnr.Size = new System.Drawing.Size(80, 22);
             this.cbTeamStartnr.TabIndex = 1;
-            this.cbTeamStartnr.SelectedIndexChanged += new System.Windows.Forms.EventHandler(this.cbTeamStartnr_SelectedIndexChanged);
-            this.cbTeamStartnr.TextChanged += new System.Windows.Forms.EventHandler(this.cbTeamStartnr_TextChanged);
+            this.cbTeamStartnr.SelectedIndexChanged += new System.EventHandler(this.cbTeamStartnr_SelectedIndexChanged);
+            this.cbTeamStartnr.TextChanged += new System.EventHandler(this.cbTeamStartnr_TextChanged);
             // 
             // lTeamStartnr
             // 
@@ -1035,8 +1035,8 @@ namespace CydeFen
             this.cbTeamGemeldet.Size = new System.Drawing.Size(75, 24);
             this.cbTeamGemeldet.TabIndex = 6;
             this.cbTeamGemeldet.Text = "gemeldet";
-            this.cbTeamGemeldet.CheckedChanged += new System.Windows.Forms.EventHandler(this.cbTeam_CheckedChanged);
-            this.cbTeamGemeldet.Click += new System.Windows.Forms.EventHandler(this.cbTeamGemeldet_Click);
+            this.cbTeamGemeldet.CheckedChanged += new System.EventHandler(this.cbTeam_CheckedChanged);
+            this.cbTeamGemeldet.Click += new System.EventHandler(this.cbTeamGemeldet_Click);
             // 
             // cbTeamBezahlt
             // 
@@ -1049,7 +1049,7 @@ namespace CydeFen
             this.cbTeamBezahlt.Size = new System.Drawing.Size(75, 24);
             this.cbTeamBezahlt.TabIndex = 7;
             this.cbTeamBezahlt.Text = "bezahlt";
-            this.cbTeamBezahlt.CheckedChanged += new System.Windows.Forms.EventHandler(this.cbTeam_CheckedChanged);
+            this.cbTeamBezahlt.CheckedChanged += new System.EventHandler(this.cbTeam_CheckedChanged);
             // 
             // cbTeamErmaessigt
             // 
@@ -1062,7 +1062,7 @@ namespace CydeFen
             this.cbTeamErmaessigt.Size = new System.Drawing.Size(75, 24);
             this.cbTeamErmaessigt.TabIndex = 8;
             this.cbTeamErmaessigt.Text = "ermäßigt";
-            this.cbTeamErmaessigt.CheckedChanged += new System.Windows.Forms.EventHandler(this.cbTeam_CheckedChanged);
+            this.cbTeamErmaessigt.CheckedChanged += new System.EventHandler(this.cbTeam_CheckedChanged);
             // 
             // cbHundLaeufig
             // 
@@ -1075,7 +1075,7 @@ namespace CydeFen
             this.cbHundLaeufig.Size = new System.Drawing.Size(75, 24);
             this.cbHundLaeufig.TabIndex = 9;
             this.cbHundLaeufig.Text = "läufig";
-            this.cbHundLaeufig.CheckedChanged += new System.Windows.Forms.EventHandler(this.cbTeam_CheckedChanged);
+            this.cbHundLaeufig.CheckedChanged += new System.EventHandler(this.cbTeam_CheckedChanged);
             // 
             // cbHundMeasure
             // 
@@ -1088,8 +1088,8 @@ namespace CydeFen
             this.cbHundMeasure.Size = new System.Drawing.Size(75, 24);
             this.cbHundMeasure.TabIndex = 10;
             this.cbHundMeasure.Text = "einmessen";
-            this.cbHundMeasure.Click += new System.Windows.Forms.EventHandler(this.cbHundMeasure_Click);
-            this.cbHundMeasure.CheckedChanged += new System.Windows.Forms.EventHandler(this.cbHdNotMes_CheckedChanged);
+            this.cbHundMeasure.Click += new System.EventHandler(this.cbHundMeasure_Click);
+            this.cbHundMeasure.CheckedChanged += new System.EventHandler(this.cbHdNotMes_CheckedChanged);
             // 
             // dgvTeamStart
             // 
@@ -1127,7 +1127,7 @@ namespace CydeFen
             this.btnTeamCancel.Size = new System.Drawing.Size(128, 33);
             this.btnTeamCancel.TabIndex = 3;
             this.btnTeamCancel.Text = "Abbrechen";
-            this.btnTeamCancel.Click += new System.Windows.Forms.EventHandler(this.btnTeamCancel_Click);
+            this.btnTeamCancel.Click += new System.EventHandler(this.btnTeamCancel_Click);
             // 
             // btnTeamSave
             // 
@@ -1141,7 +1141,7 @@ namespace CydeFen
             this.btnTeamSave.Size = new System.Drawing.Size(186, 33);
             this.btnTeamSave.TabIndex = 4;
             this.btnTeamSave.Text = "Team zu Turnier melden";
-            this.btnTeamSave.Click += new System.Windows.Forms.EventHandler(this.btnTeamSave_Click);
+            this.btnTeamSave.Click += new System.EventHandler(this.btnTeamSave_Click);
             // 
             // DisziplinId
             // 
