@@ -259,9 +259,26 @@ CREATE TABLE IF NOT EXISTS disziplinen (
 CREATE TABLE IF NOT EXISTS importfields (
     id        INTEGER PRIMARY KEY,
     fieldname TEXT,
+    extfieldname TEXT,
     db        TEXT,
     tablename TEXT
 );
+-- Feldnamen der B-Sys-Meldedatei (extfieldname) -> Feld und Tabelle (ImportBSys.btnImpBsys_Click)
+INSERT OR IGNORE INTO importfields (id, fieldname, extfieldname, db, tablename) VALUES
+    (1, 'bezeichnung', 'Turnier', 'Agility-SelraLor', 'turnier'),
+    (2, 'datum_von', 'Datum', 'Agility-SelraLor', 'turnier'),
+    (3, 'startnr', 'StartNr', 'tt-display-agility', 'ttdisplayteilnehmer'),
+    (4, 'vorname', 'Vorname', 'Agility-SelraLor', 'hfb'),
+    (5, 'nachname', 'Nachname', 'Agility-SelraLor', 'hfb'),
+    (6, 'mitglnr', 'MitglNr', 'Agility-SelraLor', 'hfb'),
+    (7, 'verein', 'Verein', 'Agility-SelraLor', 'hfb'),
+    (8, 'name', 'Hund', 'Agility-SelraLor', 'hund'),
+    (9, 'chipnr', 'ChipNr', 'Agility-SelraLor', 'hund'),
+    (10, 'rasse', 'Rasse', 'Agility-SelraLor', 'hund'),
+    (11, 'name', 'Klasse', 'tt-display-agility', 'ttdisplayklassen'),
+    (12, 'kuerzel', 'Kuerzel', 'tt-display-agility', 'ttdisplaydisziplinen'),
+    (13, 'name', 'Disziplin', 'tt-display-agility', 'ttdisplaydisziplinen'),
+    (14, 'tag', 'Tag', 'tt-display-agility', 'ttdisplayresults');
 
 -- VerwaltungDbBib.Landesgrp
 CREATE TABLE IF NOT EXISTS landesgruppe (

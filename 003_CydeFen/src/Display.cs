@@ -302,6 +302,7 @@ namespace CydeFen
 
         private void Display_Resize(object sender, EventArgs e)
         {
+            if (this.baseFontSize == 0f) return;   // Mono skaliert schon in InitializeComponent, die Grundgroessen kommen danach
             float minWidth = Convert.ToSingle(this.MinimumSize.Width);
             float minHeight = Convert.ToSingle(this.MinimumSize.Height);
             float widthRatio = ((float)base.Size.Width) / minWidth;

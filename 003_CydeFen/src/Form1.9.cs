@@ -170,6 +170,8 @@ namespace CydeFen
             Klassen sp_klasse = Klassen.getKlasseByName(this.dbConAF, this.cbBueroKlasse.Text, 1, Form1.turnierId);
 
             DataView dv = new DataView(dt);
+            this.bsBuero = new BindingSource();
+            this.bsBuero.DataSource = dv;
 
             this.dvLive = new DataView(dt);
             foreach (DataRowView drv in dv)
@@ -211,8 +213,6 @@ namespace CydeFen
             dvLive.Sort = "disq, gesamt, laufzeit, startnr";
             dv.Sort = "startpos";
 
-            this.bsBuero = new BindingSource();
-            this.bsBuero.DataSource = dv;
             this.navBuero.BindingSource = this.bsBuero;
 
             this.dgvBuero.DataSource = this.bsBuero;

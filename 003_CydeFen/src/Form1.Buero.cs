@@ -94,28 +94,32 @@ namespace CydeFen
 
         /// <summary>
         /// Disziplin, Klasse oder Tag im Büro gewechselt: Auswahl in den Settings merken und die Liste neu aufbauen.
-        /// (initDgvBuero stellt die Auswahl aus den Settings ein.)
+        /// (initDgvBuero stellt die Auswahl aus den Settings ein; dort fehlende Werte werden mit gemerkt.)
         /// </summary>
         private void cbBuero_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cbBueroDisziplin.Text.Equals("") || cbBueroKlasse.Text.Equals("") || cbBueroTag.Text.Equals(""))
                 return;
 
-            ComboBox cb = (ComboBox)sender;
             Settings settings = Settings.getSettings(dbConA);
+            bool geaendert = (settings == null);
             if (settings == null)
-            {
                 settings = Settings.getNeueSettings(dbConA, turnierId, 1, cbBueroDisziplin.Text, cbBueroKlasse.Text, 0,
                     Convert.ToInt32(cbBueroTag.Text));
-            }
-            else
+
+            ComboBox[] auswahl = { cbBueroDisziplin, cbBueroKlasse, cbBueroTag };
+            DBAttrBasis[] gemerkt = { settings.getDisziplinAttr(), settings.getGruppeAttr(), settings.getDurchgangAttr() };
+            for (int i = 0; i < auswahl.Length; i++)
             {
-                DBAttrBasis auswahl = sender.Equals(cbBueroDisziplin) ? (DBAttrBasis)settings.getDisziplinAttr()
-                    : (sender.Equals(cbBueroKlasse) ? (DBAttrBasis)settings.getGruppeAttr() : settings.getDurchgangAttr());
-                if (auswahl.toString().Equals(cb.Text))
-                    return;
-                auswahl.setValue(cb.Text);
+                if ((sender.Equals(auswahl[i]) || !auswahl[i].Items.Contains(gemerkt[i].toString()))
+                    && !gemerkt[i].toString().Equals(auswahl[i].Text))
+                {
+                    gemerkt[i].setValue(auswahl[i].Text);
+                    geaendert = true;
+                }
             }
+            if (!geaendert)
+                return;
             settings.syncMitDB(dbConA);
 
             initDgvBuero();

@@ -386,7 +386,7 @@ namespace CydeFen
             this.tbTurnierAuswahl.TextChanged += this.tbTurnierAuswahl_TextChanged;
             cap(this.gbTurnier, "Landesgruppe:", 10, 82, 90);
             this.cbTurnierLandesGrp = put(this.gbTurnier, new ComboBox(), "", 100, 82, 250, 21);
-            this.cbTurnierLandesGrp.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbTurnierLandesGrp.DropDownStyle = ComboBoxStyle.DropDown;
             this.cbTurnierLandesGrp.Enabled = false;
             cap(this.gbTurnier, "Verein:", 370, 82, 60);
             this.tbTurnierVerein = put(this.gbTurnier, new TextBox() { Enabled = false }, "", 430, 82, 290, 20);

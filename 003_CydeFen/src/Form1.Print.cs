@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
@@ -31,9 +32,9 @@ namespace CydeFen
             {
                 prtPage = 0;
             }
-            e.Graphics.PageUnit = GraphicsUnit.Millimeter;
-            float left = (float)(e.MarginBounds.Left * 0.254);
-            float top = (float)(e.MarginBounds.Top * 0.254);
+            // Seiteneinheit 1/100 Zoll, die Vorlage gibt mm an
+            float left = e.MarginBounds.Left;
+            float top = e.MarginBounds.Top;
 
             foreach (Match m in Regex.Matches(pages[prtPage], "<t\\s([^>]*)>(.*?)</t>"))
             {
@@ -41,8 +42,11 @@ namespace CydeFen
                 FontStyle fs = Regex.IsMatch(attr, "\\sb\\s") ? FontStyle.Bold : FontStyle.Regular;
                 using (Font font = new Font("Arial", getReportNumber(attr, "s", 10), fs))
                 {
-                    e.Graphics.DrawString(m.Groups[2].Value, font, Brushes.Black,
-                        left + getReportNumber(attr, "x", 0), top + getReportNumber(attr, "y", 0));
+                    // über die Transformation positionieren: Mono druckt die Koordinaten von DrawString sonst in Punkt
+                    GraphicsState gs = e.Graphics.Save();
+                    e.Graphics.TranslateTransform(left + getReportNumber(attr, "x", 0) / 0.254f, top + getReportNumber(attr, "y", 0) / 0.254f);
+                    e.Graphics.DrawString(m.Groups[2].Value, font, Brushes.Black, 0, 0);
+                    e.Graphics.Restore(gs);
                 }
             }
             prtPage++;
@@ -50,6 +54,27 @@ namespace CydeFen
             if (!e.HasMorePages)
             {
                 prtPage = 0;
+            }
+        }
+
+        // Mono: der Druckknopf der Vorschau druckt nicht, hier druckt er auf den gewählten Drucker
+        private void printPreviewDlg_Shown(object sender, EventArgs e)
+        {
+            foreach (Control c in printPreviewDlg.Controls)
+            {
+                ToolBar tb = c as ToolBar;
+                if (tb != null && tb.Tag == null)
+                {
+                    tb.Tag = "drucken";
+                    tb.ButtonClick += delegate (object s, ToolBarButtonClickEventArgs a)
+                    {
+                        if (a.Button == tb.Buttons[0])
+                        {
+                            prtDoc.PrintController = new StandardPrintController();
+                            prtDoc.Print();
+                        }
+                    };
+                }
             }
         }
 

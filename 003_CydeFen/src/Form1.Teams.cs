@@ -30,6 +30,8 @@ namespace CydeFen
             dtTeams.Columns.Add("bezahlt", typeof(bool));
             if (turnierId > 0)
             {
+                // erste Zeile (st.nr. 0): gewählt meldet "Team neu/bearbeiten" ein neues Team (dgTurTeams_Click)
+                dtTeams.Rows.Add(0, "neues Team", "", "", "", DBNull.Value, DBNull.Value);
                 DataTable dtKlassen = Klassen.getKlassenListeByTurnierId(dbConA, turnierId);
                 foreach (DataRow teamRow in TeilnehmerDisplay.getAllTeilnehmerByWkId(dbConA, "startnr", turnierId).Rows)
                 {
@@ -128,6 +130,7 @@ namespace CydeFen
             cbHundMeasure.Checked = false;
             btnTeamRemove.Enabled = false;
             btnTeamEdit.Enabled = turnierId > 0;
+            fillDataGridTeamStart(0, "");
         }
 
         /// <summary>
@@ -217,6 +220,7 @@ namespace CydeFen
             teamEdit.db = new SQLiteConnection(dbCon.getCon().ConnectionString);
             teamEdit.dbA = new SQLiteConnection(dbConA.getCon().ConnectionString);
             TeamEdit.turnierId = turnierId;
+            TeamEdit.newTeamDsz = "";
             TeilnehmerDisplay td = null;
             if (!lTeamStartnr.Text.Equals("") && Convert.ToInt32(lTeamStartnr.Text) > 0)
             {
@@ -230,6 +234,7 @@ namespace CydeFen
                 teamEdit.cbTeamStartnr.Text = td.getStartNrAttr().toString();
                 teamEdit.lTeamStartnr.Text = td.getStartNrAttr().toString();
                 teamEdit.cbTeamGemeldet.Checked = td.getGemeldetAttr().intValue() != 0;
+                teamEdit.tbTeamStartgebuehr.Text = td.getStartgebuehrAttr().toString();
             }
             teamEdit.ShowDialog(this);
             teamEdit.Dispose();

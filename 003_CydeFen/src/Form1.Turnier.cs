@@ -21,11 +21,11 @@ namespace CydeFen
         protected override void OnLoad(EventArgs e)
         {
             cap(this.gbTurnier, "Datum:", 370, 112, 60);
-            put(this.gbTurnier, this.dtpTurnierVon, "", 430, 112, 110, 20).Name = "dtpTurnierVon";
+            put(this.gbTurnier, this.dtpTurnierVon, "", 430, 112, 110, 20);
             cap(this.gbTurnier, "bis", 550, 112, 30);
-            put(this.gbTurnier, this.dtpTurnierBis, "", 580, 112, 110, 20).Name = "dtpTurnierBis";
+            put(this.gbTurnier, this.dtpTurnierBis, "", 580, 112, 110, 20);
             cap(this.gbTurnier, "Leistungsrichter:", 540, 52, 105);
-            put(this.gbTurnier, this.tbTurnierLr, "", 645, 52, 315, 20).Name = "tbTurnierLr";
+            put(this.gbTurnier, this.tbTurnierLr, "", 645, 52, 315, 20);
             for (int i = 0; i < 7; i++)
             {
                 cap(this.panelTerminschutz, "Tag " + (i + 1), 10 + i * 135, 45, 40);
@@ -157,8 +157,8 @@ namespace CydeFen
                 }
                 else if (!cbTurnierEdit.Checked)
                 {
-                    // Bearbeiten beendet: die gespeicherten Daten anzeigen
-                    cbTurnierAuswahl_SelectedIndexChanged(sender, e);
+                    // Bearbeiten beendet: das Turnier mit den gespeicherten Daten anzeigen
+                    selectTurnier(turnierId);
                 }
             }
             else if (sender.Equals(cbHfdEdit) && !cbHfdEdit.Checked)
@@ -349,18 +349,26 @@ namespace CydeFen
             }
 
             // Auswahlliste erneuern, das gespeicherte Turnier wählen und das Bearbeiten beenden
-            DataTable dtTurniere = Turnier.getAllTurniereByVeranstalterIdAndTurnierArtId(dbCon, 0, 1);
-            cbTurnierAuswahl.DataSource = dtTurniere;
-            for (int i = 0; i < dtTurniere.Rows.Count; i++)
+            int gespeichert = turnierId;
+            cbTurnierAuswahl.DataSource = Turnier.getAllTurniereByVeranstalterIdAndTurnierArtId(dbCon, 0, 1);
+            selectTurnier(gespeichert);
+            cbTurnierNeu.Checked = false;
+            cbTurnierEdit.Checked = true;
+            btnEdit_Click(btnTurEdit, null);
+        }
+
+        // Turnier in der Auswahlliste wählen und anzeigen
+        private void selectTurnier(int id)
+        {
+            DataTable dtTurniere = cbTurnierAuswahl.DataSource as DataTable;
+            for (int i = 0; dtTurniere != null && i < dtTurniere.Rows.Count; i++)
             {
-                if (dtTurniere.Rows[i]["turnierid"].ToString().Equals(turnierId.ToString()))
+                if (dtTurniere.Rows[i]["turnierid"].ToString().Equals(id.ToString()))
                 {
                     cbTurnierAuswahl.SelectedIndex = i;
                 }
             }
-            cbTurnierNeu.Checked = false;
-            cbTurnierEdit.Checked = true;
-            btnEdit_Click(btnTurEdit, null);
+            cbTurnierAuswahl_SelectedIndexChanged(cbTurnierAuswahl, EventArgs.Empty);
         }
 
         // Richter nach Vor- und Nachnamen, wird angelegt wenn es ihn noch nicht gibt (lr = 1: Leistungsrichter)
@@ -426,6 +434,7 @@ namespace CydeFen
         /// </summary>
         private void fillDataGrid(DataGridView dgv, int tId)
         {
+            dgv.EndEdit();      // eine offene Eingabe gehört zur bisherigen Zeile
             DataTable dt = new DataTable();
             dt.Columns.Add("disziplinid", typeof(int));
             dt.Columns.Add("fixed", typeof(int));
@@ -463,6 +472,7 @@ namespace CydeFen
         /// </summary>
         private void fillKlassenDataGrid(DataGridView dgv)
         {
+            dgv.EndEdit();
             DataTable dt = new DataTable();
             dt.Columns.Add("klassenid", typeof(int));
             dt.Columns.Add("klassennr", typeof(int));

@@ -798,6 +798,7 @@ namespace CydeFen
                         dgvTeilnehmer.SelectedRows[0].Cells["laufzeit"].Value =
                             (float)(sec + xx) + msec / 100f;
                         dgvTeilnehmer.SelectedRows[0].Cells["disq"].Value = "";
+                        dgvTeilnehmer.RefreshEdit();   // Mono traegt den Wert sonst nicht ins offene Eingabefeld, EndEdit schriebe 0 zurueck
 
                     }
                 }

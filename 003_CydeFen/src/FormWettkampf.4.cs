@@ -727,11 +727,12 @@ namespace CydeFen
                 lChannel.Text = (Convert.ToInt32(channel, 16) - 12).ToString();
                 serialPort1.Write("<20 99 70 0000000" + lChannel.Text + ">" + "\r");
                 Thread.Sleep(1000);
-                rxBuf = serialPort1.ReadExisting();
+                // nur lesen, was da ist: Monos ReadExisting wartet sonst auf das naechste Zeichen
+                rxBuf = (serialPort1.BytesToRead > 0) ? serialPort1.ReadExisting() : "";
                 do
                 {
                     Thread.Sleep(1000);
-                    rxBuf = serialPort1.ReadExisting();
+                    rxBuf = (serialPort1.BytesToRead > 0) ? serialPort1.ReadExisting() : "";
                     if (rxBuf.Equals(""))
                     {
                         i = 0;
@@ -741,7 +742,7 @@ namespace CydeFen
                         {
                             Thread.Sleep(1);
                             // Warten auf OK des Funkmoduls
-                            rxBuf += serialPort1.ReadExisting();
+                            rxBuf += (serialPort1.BytesToRead > 0) ? serialPort1.ReadExisting() : "";
                             if (rxBuf.Contains("OK")) break;
                         } while (i++ <= 200);
                         if (rxBuf.Contains("OK")) break;

@@ -377,7 +377,8 @@ namespace CydeFen
         float factor = (float)((float)Convert.ToSingle( dgvTeilnehmer.Width - dgvTeilnehmer.RowHeadersWidth ) - horiz_scroll_width ) / 100;
         for( int s = 0; s < colWidth.Length; s++ )
         {
-          dgvTeilnehmer.Columns[s].Width = Convert.ToInt32((float)colWidth[s] * factor);
+          if( colWidth[s] > 0 )   // Breite 0: ausgeblendete Spalte (showResultList)
+            dgvTeilnehmer.Columns[s].Width = Convert.ToInt32((float)colWidth[s] * factor);
         }
       }
     }

@@ -639,6 +639,7 @@ namespace CydeFen
                             int[] adressen = this.lsAdr;
                             if (lsAdresse == adressen[0])
                             {
+                                FormWettkampf.ls1CntRx++;   // Antwort der Start-LS auf <STATUS> (timer2_Tick)
                                 this.statusBarL1.Text = string.Format("Start-LS: {0} {1}", lsAdresse, FormWettkampf.serDebug);
                             }
                             else
@@ -653,6 +654,7 @@ namespace CydeFen
                         {
                             if (FormWettkampf.lsNo == 1)
                             {
+                                FormWettkampf.ls1CntRx++;
                                 this.statusBarL1.Text = string.Format("Start/Ziel-LS: {0} {1}", lsAdresse, FormWettkampf.serDebug);
                                 this.statusBarL2.Text = "";
                             }

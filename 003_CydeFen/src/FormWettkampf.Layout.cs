@@ -288,8 +288,9 @@ namespace CydeFen
             lay(this.pGifAnimation, "", 380, 320, 32, 32);
 
             // ---------------- Wettkampf ----------------
+            // sichtbar, damit die Tabellen ihr Handle mit dem Fenster bekommen: Mono legt die Spalten
+            // gebundener Tabellen beim Erzeugen des Handles neu an (Breiten und Titel aus Shown gingen verloren)
             this.panelWk.Dock = DockStyle.Fill;
-            this.panelWk.Visible = false;
             this.panelWk.Controls.AddRange(new Control[] { this.label1, this.cbDisziplin, this.label2, this.cbGruppe, this.label3, this.cbTurniertag,
                 this.lTurniertag, this.label20, this.cbSort, this.cbAllParcours, this.cbLiveStreaming, this.groupBox6, this.gbTeilnehmerliste, this.gbStartRf,
                 this.panelNotConnected, this.panelDisplayHg, this.panelInfo, this.pKeyboard, this.panelErgebnisse, this.btnRankingHide, this.label21,
@@ -436,6 +437,9 @@ namespace CydeFen
             this.dgvTeilnehmer.RowHeadersWidth = 40;
             this.dgvTeilnehmer.RowTemplate.Height = 20;
             this.dgvTeilnehmer.BackgroundColor = Color.WhiteSmoke;
+            // Spalten schmal anlegen: showResultList gibt den sichtbaren ihre Breite, Mono zaehlt beim
+            // Blaettern zur aktuellen Zelle auch die Breite ausgeblendeter Spalten mit
+            this.dgvTeilnehmer.ColumnAdded += (s, e) => e.Column.Width = 5;
             this.dgvTeilnehmer.KeyPress += new KeyPressEventHandler(this.dgvTeilnehmer_KeyPress);
             this.dgvTeilnehmer.KeyUp += new KeyEventHandler(this.dgvTeilnehmer_KeyUp);
             this.dgvTeilnehmer.CellEndEdit += new DataGridViewCellEventHandler(this.dgvTeilnehmer_CellEndEdit);
@@ -538,7 +542,7 @@ namespace CydeFen
             this.panelInfo.Controls.AddRange(new Control[] { this.label97, this.label25, this.label26, this.label96, this.label93, this.pAkkuBasis,
                 this.lBasis, this.label94, this.ls1LED, this.lLsAdr0, this.pAkkuLS1, this.lLs1, this.label95, this.ls2LED, this.lLsAdr1, this.pAkkuLS2,
                 this.lLs2, this.label23, this.lChannel, this.btnChgStartZiel, this.scnLED });
-            lay(this.label97, "Gerät", 8, 4, 80, 16);
+            lay(this.label97, "Gerät", 8, 4, 70, 16);
             lay(this.label25, "Adr.", 84, 4, 30, 16);
             lay(this.label26, "Akku", 120, 4, 60, 16);
             lay(this.label96, "Spannung", 276, 4, 80, 16);
@@ -677,7 +681,7 @@ namespace CydeFen
             this.dgvRanking.RowHeadersVisible = false;
             this.dgvRanking.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvRanking.BackgroundColor = Color.WhiteSmoke;
-            this.dgvRanking.Visible = false;
+            this.dgvRanking.ColumnAdded += (s, e) => e.Column.Width = 5;
 
             // Zeitgeber: timer1 Uhr und Anzeige (1/10 s), timer2 Akkus und Lichtschranken-Verbindung
             this.timer1.Interval = 100;

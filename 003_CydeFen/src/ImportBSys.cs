@@ -200,8 +200,7 @@ namespace CydeFen
                     if (turnier != null)
                     {
                         ((DBAttrString)turnier.getAngelegtAttr()).setValue(DateTime.Today.ToString("yyyyMMdd"));
-                        ((DBAttrString)turnier.getDatumBisAttr()).setValue(datumVon);
-                        ((DBAttrString)turnier.getDatumTag1Attr()).setValue(datumVon);
+                        ((DBAttrString)turnier.getDatumVonAttr()).setValue(datumVon);
                         ((DBAttrInt)turnier.getSchutzTageAttr()).setValue(1);
                         turnier.syncMitDB(dbCon);
                     }
@@ -383,6 +382,17 @@ namespace CydeFen
                     if (tDsz[i].IndexOf("1") > -1) tagCount = i + 1;
                 }
                 ((DBAttrString)turnier.getTurDisziplinenAttr()).setValue(string.Join(";", tDsz, 0, tagCount));
+                DBAttrStringMitDB[] datumTag = { turnier.getDatumTag1Attr(), turnier.getDatumTag2Attr(), turnier.getDatumTag3Attr(), turnier.getDatumTag4Attr(),
+                                                 turnier.getDatumTag5Attr(), turnier.getDatumTag6Attr(), turnier.getDatumTag7Attr() };
+                DateTime von;
+                if (DateTime.TryParseExact(turnier.getDatumVonAttr().toString(), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out von))
+                {
+                    for (int i = 0; i < tagCount; i++)
+                    {
+                        datumTag[i].setValue(von.AddDays(i).ToString("yyyyMMdd"));
+                    }
+                    turnier.getDatumBisAttr().setValue(von.AddDays(tagCount - 1).ToString("yyyyMMdd"));
+                }
                 turnier.syncMitDB(dbCon);
             }
             pgbarGesamt.Value = 0;

@@ -437,7 +437,7 @@ namespace CydeFen
                 {
                     DateTimePicker dp = (DateTimePicker)gb.Controls[i];
                     DateTime dateTime = DateTime.Now;
-                    dp.Text = dateTime.ToString();
+                    dp.Value = dateTime;
                 }
             }
             if (gb.Equals(gbHd))

@@ -355,6 +355,7 @@ namespace CydeFen
                 tbHdBesitzerMtglNr.Text = d.tbHfdMtglNr.Text;
 
                 hfTeam = Hundefuehrer.getHundefuehrerByMitgliedsnr(dbCon, tbHdBesitzerMtglNr.Text, true);
+                if (hfTeam == null) return;
                 hfTeam.getIsBesitzerAttr().setValue(1);
                 hfTeam.syncMitDB(dbCon);
             }

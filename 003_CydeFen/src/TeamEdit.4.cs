@@ -319,7 +319,7 @@ namespace CydeFen
                         }
                     }
                 }
-                else if (cbHfdNeu.Checked && hfGefunden == null && !tbHfdName.Text.Equals("") && !tbHfdVorname.Text.Equals(""))
+                else if (cbHfdNeu.Checked && hfGefunden == null && Hundefuehrer.getHundefuehrerByMitgliedsnr(dbCon, tbHfdMtglNr.Text) == null && !tbHfdName.Text.Equals("") && !tbHfdVorname.Text.Equals(""))
                 {
                     if (tbHfdMtglNr.Text.Equals("") || tbHfdMtglNr.Text.StartsWith($"{turnierId}_"))
                     {
@@ -337,7 +337,7 @@ namespace CydeFen
         private void hundDetail_KeyUp(object sender, KeyEventArgs e)
         {
             var lb = lbHd;
-            var text = lb.GetItemText(lb.SelectedItem);
+            var text = lb.SelectedItem == null ? "" : lb.GetItemText(lb.SelectedItem);
             string chip = null, besitzerNr = null;
             Hund hund = null;
             DataTable liste;

@@ -68,6 +68,16 @@ namespace CydeFen
                 ipendPoint = new IPEndPoint(IPAddress.Any, 0);
                 for (int i = 0; i < 10; i++)
                 {
+                    // bis eine Meldung da ist, bleibt das Fenster bedienbar (Receive hielte es an)
+                    while (udpClient.Available == 0 && this.Visible)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                    if (!this.Visible)
+                    {
+                        break;
+                    }
                     array = udpClient.Receive(ref ipendPoint);
                     text = Encoding.ASCII.GetString(array);
                     this.listBox1.Items.Add(text + " " + i.ToString());

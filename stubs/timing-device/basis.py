@@ -155,8 +155,11 @@ class Basis:
                 self.to_both(4, 0)
             elif c == "stop":
                 t = int(round(float(words[1].replace(",", ".")) * 100)) if len(words) > 1 else self.elapsed()
+                if self.t0:
+                    self.to_both(5, t)
+                else:
+                    self.to_pc("<00 20 05 %08d>" % t)   # barrier without a start: the display's clock is not running
                 self.t0 = None
-                self.to_both(5, t)
             elif c == "key":
                 self.to_both(3, 0)
             elif c == "reset":
