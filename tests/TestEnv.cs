@@ -80,7 +80,7 @@ public static class TestEnv
         ttKey.SetValue("DB-Path", dbFolder);
         ttKey.SetValue("Backup-Path", dbFolder);
         ttKey.SetValue("Export-Path", dbFolder);
-        ttKey.SetValue("Report-Path", AppDomain.CurrentDomain.BaseDirectory + "Report");
+        ttKey.SetValue("Report-Path", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Report"));
         ttKey.Close();
         var form = new CydeFen.Form1();
         form.Show();

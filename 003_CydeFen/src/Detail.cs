@@ -1517,6 +1517,7 @@ namespace CydeFen {
 
         private void btnHfdSave_Click(object sender, EventArgs e) {
             Hundefuehrer newHf = Hundefuehrer.getNeuenHundefuehrer(dbCon, tbHfdVorname.Text, tbHfdName.Text, tbHfdMtglNr.Text);
+            if (mtbHfdGeburtstag.Text.Equals("  .  .")) mtbHfdGeburtstag.Text = "01.01.1980";
             newHf.getGeburtstagAttr().setValue(Regex.Replace(mtbHfdGeburtstag.Text, "(\\d{2}).(\\d{2}).(\\d{4})", "$3$2$1"));
             newHf.getGeburtsjahrAttr().setValue(Regex.Replace(mtbHfdGeburtstag.Text, "(\\d{2}).(\\d{2}).(\\d{4})", "$3"));
 

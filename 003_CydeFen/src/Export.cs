@@ -233,7 +233,7 @@ namespace CydeFen
 		// in der DB x100 gespeicherte Werte (Zeiten, Geschwindigkeiten, Faktoren)
 		private static string hundertstel(object wert)
 		{
-			return (Convert.ToDouble(wert) / 100.0).ToString("0.00");
+			return Convert.ToDouble(wert).ToString("0.00");
 		}
 
 		private void zeile(params string[] felder)

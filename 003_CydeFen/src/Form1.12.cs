@@ -338,7 +338,7 @@ namespace CydeFen
             foreach (DataRow teamRow in teamView.Rows)
             {
                 var dogTeam = TeilnehmerDisplay.getTeilnehmerByTeamId(dbConA,
-                    Convert.ToInt32(teamRow["teamnr"].ToString()), turnierId);
+                    Convert.ToInt32(teamRow["teamid"].ToString()), turnierId);
                 if (dogTeam != null)
                 {
                     var klasseId = Convert.ToInt32(teamRow["classId"].ToString());

@@ -431,7 +431,7 @@ namespace CydeFen
                                         + (this.tbPrfLtgStrasse.Text.Equals("") ? "" : ", ") + this.tbPrfLtgStrasse.Text
                                         + (this.tbPrfLtgPlz.Text.Equals("") ? "" : ", ") + this.tbPrfLtgPlz.Text
                                         + (this.tbPrfLtgOrt.Text.Equals("") ? "" : " ") + this.tbPrfLtgOrt.Text;        // Leistungsrichter
-                        if (bueroDataSaved) idx = cbBueroLr.Text;
+                        if (bueroDataSaved) idx = tbBueroLr.Text;
                         else idx = fWk.lLeistungsrichter.Text;
                         lWkRichter.Text = idx;
                         if (bueroDataSaved) idx = tbBueroFaktor.Text;

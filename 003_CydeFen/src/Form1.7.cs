@@ -77,7 +77,7 @@ namespace CydeFen {
                         }
                         this.tbAwSollZeit1.Text = stdZeit.ToString();
                         this.tbAwSollZeit2.Text = "";
-                        this.tbAwMaxZeit1.Text = Math.Ceiling(Form1.maxFaktor * (float)stdZeit).ToString();
+                        this.tbAwMaxZeit1.Text = Math.Ceiling(ps.getMaxFaktorAttr().realValue() * (float)stdZeit).ToString();
                         this.tbAwMaxZeit2.Text = "";
                         this.tbAwLaenge1.Text = ps.getLaengeAttr().toString();
                         this.tbAwLaenge2.Text = "";

@@ -295,7 +295,7 @@ namespace CydeFen
                     string[] sVals = getLeistungsrichterNamen(((DBAttrString)richter.getNachnameAttr()).toString() + " "
                                     + ((DBAttrString)richter.getVornameAttr()).toString());
                     string strBuf = sVals[0] + " " + sVals[1];
-                    this.cbBueroLr.Text = strBuf;
+                    this.tbBueroLr.Text = strBuf;
                 }
 
                 this.tbBueroFaktor.Text = string.Format("{0:f2}", ((DBAttrReal)xParcours.getFaktorAttr()).realValue());

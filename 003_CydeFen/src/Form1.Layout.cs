@@ -330,6 +330,7 @@ namespace CydeFen
             this.printPreviewDlg = new PrintPreviewDialog();
             this.printPreviewDlg.Document = this.prtDoc;
             this.printPreviewDlg.Size = new Size(900, 700);
+            this.printPreviewDlg.Shown += this.printPreviewDlg_Shown;
 
             // Menü
             this.menuStrip1 = new MenuStrip();
@@ -615,25 +616,25 @@ namespace CydeFen
                 cb.SelectedIndexChanged += this.cbBuero_SelectedIndexChanged;
             this.cbBueroAllParcours = put(p, new CheckBox(), "alle Parcours", 610, 8, 150, 21);
             cap(p, "Länge (m):", 8, 38, 70);
-            this.tbBueroLaenge = put(p, new TextBox(), "", 78, 38, 55, 20);
+            this.tbBueroLaenge = put(p, new TextBox(), "0", 78, 38, 55, 20);
             cap(p, "m/s:", 143, 38, 35);
-            this.tbBueroMsek = put(p, new TextBox(), "", 178, 38, 50, 20);
+            this.tbBueroMsek = put(p, new TextBox(), "0", 178, 38, 50, 20);
             cap(p, "Sollzeit (s):", 238, 38, 75);
-            this.tbBueroSollzeit = put(p, new TextBox(), "", 313, 38, 50, 20);
+            this.tbBueroSollzeit = put(p, new TextBox(), "0", 313, 38, 50, 20);
             cap(p, "Max-Faktor:", 373, 38, 75);
-            this.tbBueroMaxFaktor = put(p, new TextBox(), "", 448, 38, 50, 20);
+            this.tbBueroMaxFaktor = put(p, new TextBox(), "1,50", 448, 38, 50, 20);
             cap(p, "Maxzeit (s):", 508, 38, 75);
-            this.tbBueroMaxzeit = put(p, new TextBox(), "", 583, 38, 50, 20);
+            this.tbBueroMaxzeit = put(p, new TextBox(), "0", 583, 38, 50, 20);
             cap(p, "Leistungsrichter:", 645, 38, 105);
             this.tbBueroLr = put(p, new TextBox(), "", 750, 38, 215, 20);
             this.cbBueroLr = put(p, new ComboBox(), "", 750, 38, 215, 21);
             this.cbBueroLr.BringToFront();
             cap(p, "Faktor:", 8, 66, 70);
-            this.tbBueroFaktor = put(p, new TextBox() { ReadOnly = true }, "", 78, 66, 55, 20);
+            this.tbBueroFaktor = put(p, new TextBox() { ReadOnly = true }, "0", 78, 66, 55, 20);
             cap(p, "min. m/s:", 143, 66, 60);
-            this.tbBueroMinMsek = put(p, new TextBox() { ReadOnly = true }, "", 203, 66, 50, 20);
+            this.tbBueroMinMsek = put(p, new TextBox() { ReadOnly = true }, "0", 203, 66, 50, 20);
             cap(p, "Anzahl:", 263, 66, 50);
-            this.tbBueroAnzahl = put(p, new TextBox() { ReadOnly = true }, "", 313, 66, 50, 20);
+            this.tbBueroAnzahl = put(p, new TextBox() { ReadOnly = true }, "0", 313, 66, 50, 20);
             foreach (TextBox tb in new TextBox[] { this.tbBueroLaenge, this.tbBueroSollzeit, this.tbBueroMsek, this.tbBueroMaxFaktor })
             {
                 tb.KeyUp += this.tbBueroLaenge_KeyUp;
@@ -803,6 +804,7 @@ namespace CydeFen
             // ---------------- Drucken ----------------
             this.panelDrucken = put(this, new Panel() { Visible = false }, "", X0, Y0, W, H);
             this.panelDrucken.Anchor = tbl;
+            this.panelDrucken.VisibleChanged += this.panelDrucken_VisibleChanged;
             this.gbPrtStartliste = put(this.panelDrucken, new GroupBox(), "Startliste und Einmessliste", 5, 5, 600, 165);
             cap(this.gbPrtStartliste, "Disziplin:", 10, 24, 70);
             this.cbPrtStDisziplinen = put(this.gbPrtStartliste, new ComboBox(), "", 80, 24, 250, 21);
@@ -821,7 +823,7 @@ namespace CydeFen
                 this.rbPrtIdDay1 = new RadioButton() { Checked = true }, this.rbPrtIdDay2 = new RadioButton(), this.rbPrtIdDay3 = new RadioButton(),
                 this.rbPrtIdDay4 = new RadioButton(), this.rbPrtIdDay5 = new RadioButton(), this.rbPrtIdDay6 = new RadioButton(), this.rbPrtIdDay7 = new RadioButton() };
             for (int i = 0; i < idTag.Length; i++) put(this.gbPrtIdentListe, idTag[i], (i + 1).ToString(), 80 + i * 45, 24, 42, 20);
-            this.cbPrtIdDays = put(this.gbPrtIdentListe, new CheckBox(), "alle Tage", 400, 24, 120, 20);
+            this.cbPrtIdDays = put(this.gbPrtIdentListe, new CheckBox(), "nur gewählter Tag", 400, 24, 140, 20);
             this.btnPrtIdentListe = put(this.gbPrtIdentListe, new Button(), "Identliste drucken", 10, 60, 160, 32);
             foreach (Button b in new Button[] { this.btnStartlistePrt, this.btnEinmessenPrt, this.btnPrtIdentListe })
                 b.Click += this.btnPrtListe_Click;

@@ -16,7 +16,7 @@ namespace CydeFen
         public static string version = Application.ProductVersion;
         public static bool istAnlage;
         public static float maxFaktor = 1.5f;
-        public static string stdBuf = "", maxBuf = "", laengeBuf = "";
+        public static string stdBuf, maxBuf, laengeBuf;
 
         private string zdbPath = "";
         private string lrBuf = "";
@@ -51,6 +51,8 @@ namespace CydeFen
             }
             RegistryKey ttKey = Registry.Users.OpenSubKey(@".DEFAULT\Software\TT-Agility");
             BackupPath = ttKey.GetValue("Backup-Path").ToString();
+            istAnlage = "Anlage".Equals(ttKey.GetValue("Betriebsmodus"));
+            setAnlagenModus(istAnlage);
             ttKey.Close();
 
             Directory.CreateDirectory(DBPath);

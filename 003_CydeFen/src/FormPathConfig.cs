@@ -57,7 +57,7 @@ namespace CydeFen
             if (ttKey.GetValue("Report-Path") == null || ttKey.GetValue("Report-Path").ToString().Equals(""))
             {
                 //Voreinstellung des Vorlagenordner
-                ttKey.SetValue("Report-Path", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/TT-Agility" + "/Report");
+                ttKey.SetValue("Report-Path", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Report")); // die Vorlagen liegen beim Programm
             }
             if (ttKey.GetValue("Export-Path") == null || ttKey.GetValue("Export-Path").ToString().Equals(""))
             {

@@ -435,7 +435,8 @@ namespace CydeFen
                     split = rxBuf.Split('>');
                     for (int z = 0; z < split.Length - 1; z++)
                     {
-                        string tst2 = string.Concat(split[z].Trim(), ">");
+                        // ab dem letzten '<': Text, der im selben Block davor steht (z.B. "<01>OK" der LS), gehoert nicht zur Meldung
+                        string tst2 = string.Concat(split[z].Substring(Math.Max(0, split[z].LastIndexOf('<'))).Trim(), ">");
 
                         // Datenmeldung und Gültigkeit prüfen
                         if (Regex.IsMatch(tst2, @"^<\d\d \d\d \d\d .{8}[^>]*>$"))
@@ -456,7 +457,11 @@ namespace CydeFen
                             }
                             if (c0 == 4 || c0 == 4)
                             {
-                                ls1Ausgeloest();
+                                // schreibt in die Starterliste, deren Tabelle das Hauptfenster zugleich auswertet: im Fenster-Thread
+                                if (this.InvokeRequired)
+                                    this.Invoke(new MethodInvoker(ls1Ausgeloest));
+                                else
+                                    ls1Ausgeloest();
                                 received = true;
                             }
                             else

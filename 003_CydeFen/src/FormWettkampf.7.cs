@@ -504,6 +504,8 @@ namespace CydeFen
                         dataGridViewRow.Cells["gestartet"].Value = 1;
                         ((DBAttrString)resultById.getDisqAttr()).setValue("X");
                         ((DBAttrInt)resultById.getGestartetAttr()).setValue(1);
+                        resultById.syncMitDB(this.dbConA);   // wie dgvTeilnehmer_CellEndEdit
+                        DBConnect.BackupDatabase(this.dbConA, this.dbConAF, "main", "main", -1, null, 0);
                         this.savedResult = resultById;
                         FormWettkampf.dataSaved = true;
                         if (this.serialPort1.IsOpen)
@@ -528,6 +530,8 @@ namespace CydeFen
                         }
                         ((DBAttrInt)resultById.getGestartetAttr()).setValue(value);
                         ((DBAttrString)resultById.getDisqAttr()).setValue("");
+                        resultById.syncMitDB(this.dbConA);   // wie dgvTeilnehmer_CellEndEdit
+                        DBConnect.BackupDatabase(this.dbConA, this.dbConAF, "main", "main", -1, null, 0);
                         this.savedResult = resultById;
                         FormWettkampf.dataSaved = true;
                         float laufzeit = ((DBAttrReal)resultById.getLaufzeitAttr()).realValue();

@@ -1089,7 +1089,7 @@ namespace CydeFen
 					((DBAttrString)result.getCanivaClassAttr()).setValue(dataRowView["agility"].ToString());
 					((DBAttrInt)result.getStartNrAttr()).setValue(startNr);
 					((DBAttrInt)result.getStartPosAttr()).setValue(((DBAttrInt)teilnehmer.getStartPosAttr()).intValue());
-					double laufzeit = (dataRowView["time"].ToString().Equals("") ? 0.0 : Math.Round(Convert.ToSingle(dataRowView["time"].ToString()) * 100.0));
+					double laufzeit = (dataRowView["time"].ToString().Equals("") ? 0.0 : Math.Round(Convert.ToSingle(dataRowView["time"].ToString()) * 100.0) / 100.0);
 					((DBAttrReal)result.getLaufzeitAttr()).setValue((float)laufzeit);
 					int verweigerungen = ((!dataRowView["dismiss"].ToString().Equals("")) ? Convert.ToInt32(dataRowView["dismiss"].ToString()) : 0);
 					((DBAttrInt)result.getVerweigerungAttr()).setValue(verweigerungen);
@@ -1097,12 +1097,12 @@ namespace CydeFen
 					((DBAttrInt)result.getFehlerAttr()).setValue(fehler);
 					string disq = (isDisqualified ? "X" : "");
 					((DBAttrString)result.getDisqAttr()).setValue(disq);
-					double mSec = (dataRowView["speed"].ToString().Equals("") ? 0.0 : Math.Round(Convert.ToSingle(dataRowView["speed"].ToString()) * 100.0));
+					double mSec = (dataRowView["speed"].ToString().Equals("") ? 0.0 : Math.Round(Convert.ToSingle(dataRowView["speed"].ToString()) * 100.0) / 100.0);
 					((DBAttrReal)result.getMSecAttr()).setValue((float)mSec);
 					float gesamtfehler = Convert.ToSingle(Regex.IsMatch(dataRowView["total"].ToString(), "[0-9,.]") ? dataRowView["total"].ToString() : "0");
 					float zeitfehler = Convert.ToSingle(Regex.IsMatch(dataRowView["time_fault"].ToString(), "[0-9,.]") ? dataRowView["time_fault"].ToString() : "0");
-					((DBAttrReal)result.getGesamtfehlerAttr()).setValue((float)Math.Round(gesamtfehler * 100.0));
-					((DBAttrReal)result.getZeitfehlerAttr()).setValue((float)Math.Round(zeitfehler * 100.0));
+					((DBAttrReal)result.getGesamtfehlerAttr()).setValue((float)(Math.Round(gesamtfehler * 100.0) / 100.0));
+					((DBAttrReal)result.getZeitfehlerAttr()).setValue((float)(Math.Round(zeitfehler * 100.0) / 100.0));
 					try
 					{
 						((DBAttrInt)result.getRangAttr()).setValue(Regex.IsMatch(dataRowView["rank"].ToString(), "[0-9]") ? Convert.ToInt16(dataRowView["rank"].ToString()) : 0);
@@ -1138,15 +1138,15 @@ namespace CydeFen
 							((DBAttrInt)neuesParamSet.getModusAttr()).setValue(parcoursRow["type"].ToString().Equals("2") ? 1 : 0);
 							double laenge = ((!parcoursRow["length"].ToString().Equals("")) ? Math.Round((double)Convert.ToSingle(parcoursRow["length"].ToString())) : 0.0);
 							((DBAttrInt)neuesParamSet.getLaengeAttr()).setValue((int)laenge);
-							double msec = ((!parcoursRow["speed"].ToString().Equals("")) ? Math.Round(Convert.ToSingle(parcoursRow["speed"].ToString()) * 100.0) : 0.0);
+							double msec = ((!parcoursRow["speed"].ToString().Equals("")) ? Math.Round(Convert.ToSingle(parcoursRow["speed"].ToString()) * 100.0) / 100.0 : 0.0);
 							((DBAttrReal)neuesParamSet.getMsecAttr()).setValue((float)msec);
 							double stdZeit = ((!parcoursRow["targettime"].ToString().Equals("")) ? Math.Round((double)Convert.ToSingle(parcoursRow["targettime"].ToString())) : 0.0);
 							((DBAttrInt)neuesParamSet.getStdZeitAttr()).setValue((int)stdZeit);
 							double maxZeit = ((!parcoursRow["maxtime"].ToString().Equals("")) ? Math.Round((double)Convert.ToSingle(parcoursRow["maxtime"].ToString())) : 0.0);
 							((DBAttrInt)neuesParamSet.getMaxZeitAttr()).setValue((int)maxZeit);
-							double maxFaktor = ((!parcoursRow["factor"].ToString().Equals("")) ? Math.Round(Convert.ToSingle(parcoursRow["factor"].ToString()) * 100.0) : 0.0);
+							double maxFaktor = ((!parcoursRow["factor"].ToString().Equals("")) ? Math.Round(Convert.ToSingle(parcoursRow["factor"].ToString()) * 100.0) / 100.0 : 0.0);
 							((DBAttrReal)neuesParamSet.getMaxFaktorAttr()).setValue((float)maxFaktor);
-							double faktor = ((!parcoursRow["setOffFactor"].ToString().Equals("")) ? Math.Round(Convert.ToSingle(parcoursRow["setOffFactor"].ToString()) * 100.0) : 0.0);
+							double faktor = ((!parcoursRow["setOffFactor"].ToString().Equals("")) ? Math.Round(Convert.ToSingle(parcoursRow["setOffFactor"].ToString()) * 100.0) / 100.0 : 0.0);
 							((DBAttrReal)neuesParamSet.getFaktorAttr()).setValue((float)faktor);
 							((DBAttrString)neuesParamSet.getCanivaClassAttr()).setValue(parcoursRow["Parcour"].ToString());
 							float minMsec = ((disziplinByName != null) ? ((DBAttrReal)disziplinByName.getMinMSecAttr()).realValue() : 0f);

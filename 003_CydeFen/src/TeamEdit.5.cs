@@ -304,7 +304,7 @@ namespace CydeFen
             for(tag = 0; tag < capDszArray.Length; tag++)
             {
                 string capDszArrayDszs = capDszArray[tag];
-                int dszBinaer = 0x4000;
+                int dszBinaer = 0x80000;
                 for (sT = 0; sT < capDszArrayDszs.Length; sT++)
                 {
                     var rBasT = ((capDszArrayDszs[sT] - '0') > 0 ? dszBinaer : 0);

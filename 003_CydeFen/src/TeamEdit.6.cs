@@ -124,7 +124,7 @@ namespace CydeFen
                             dbA.Open();
 
                             cmd.CommandText = "Update ttdisplayteilnehmer set HfVorname=@hfVorname, HfNachname=@hfNachname, HundName=@hundName," +
-                                " hfid=@newHfId, hundid=@newHundId where hfid=@oldHfId AND wkid=@wkId;";
+                                " hfid=@newHfId, hundid=@newHundId where hfid=@oldHfId AND teamid=@teamId AND wkid=@wkId;";
                             cmd.Parameters.AddWithValue("@hfVorname", tbHfdVorname.Text);
                             cmd.Parameters.AddWithValue("@hfNachname", tbHfdName.Text);
                             cmd.Parameters.AddWithValue("@hundName", HdTest.getNameAttr().toString());
@@ -138,7 +138,7 @@ namespace CydeFen
 
                             cmd.Parameters.Clear();
                             cmd.CommandText = "Update ttdisplayresults set hfname=@hfName, geburtstag=@geburtstag," +
-                                " hundname=@hundName, hf=@newHfId, hund=@newHundId where hf=@oldHfId AND turnierid=@wkId;";
+                                " hundname=@hundName, hf=@newHfId, hund=@newHundId where hf=@oldHfId AND teamid=@teamId AND turnierid=@wkId;";
                             cmd.Parameters.AddWithValue("@hfName", newHfName);
                             cmd.Parameters.AddWithValue("@geburtstag", newGeb);
                             cmd.Parameters.AddWithValue("@hundName", newHundName);
