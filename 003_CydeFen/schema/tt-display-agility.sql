@@ -153,8 +153,9 @@ CREATE TABLE IF NOT EXISTS ttdisplaysettings (
     remotefrom   TEXT,
     remoteto     TEXT
 );
--- die eine Zeile der Einstellungen (Settings.getSettings liest die erste), Werte wie getLeereSettings
-INSERT OR IGNORE INTO ttdisplaysettings (wkid, autoload, disziplin, gruppe, startno, durchgang) VALUES (1, 0, '', '', 0, 0);
+-- die eine Zeile der Einstellungen (Settings.getSettings liest die erste), Werte wie die Konstruktoren von Settings
+INSERT OR IGNORE INTO ttdisplaysettings (wkid, autoload, disziplin, gruppe, startno, durchgang, stnolaeufig, stnofirst, stnoabstand, stnomodus, stnogrouping, stnosorting, stnoquery)
+    VALUES (1, 0, '', '', 0, 0, 1, 1, 3, '10ner, min. frei', 'Disziplin / Klasse', 'Zufällig', '');
 
 -- AgilityDbBib.TeilnehmerDisplay
 CREATE TABLE IF NOT EXISTS ttdisplayteilnehmer (

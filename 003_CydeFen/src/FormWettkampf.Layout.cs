@@ -334,7 +334,7 @@ namespace CydeFen
             lay(this.lLeistungsrichter, "", 320, 20, 286, 24);
             this.lLeistungsrichter.BorderStyle = BorderStyle.Fixed3D;
             this.lLeistungsrichter.TextAlign = ContentAlignment.MiddleLeft;
-            this.lLeistungsrichter.BackColor = Color.Red;
+            this.lLeistungsrichter.BackColor = Color.Gainsboro;
             this.lLeistungsrichter.TextChanged += new EventHandler(this.lLeistungsrichter_TextChanged);
             lay(this.label14, "Länge (m)", 10, 56, 66, 18);
             lay(this.tbLaenge, "0", 78, 52, 50, 22);

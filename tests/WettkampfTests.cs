@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows.Forms;
+using CydeFen;
+using DBFramework;
+using Xunit;
+
+// Issue 8: the ring. Form1 opens FormWettkampf as a user does (Wettkampf, Büro, Anlage); the timing device
+// is the stand-in stubs/timing-device/basis.py on a pseudo-terminal (needs LD_PRELOAD=.../ptyctl.so).
+public class WettkampfTests : IDisposable
+{
+    private readonly Process basis;
+    private readonly List<string> basisLog = new List<string>();
+    private readonly string dir = TestEnv.NewDbFolder();
+    private Form1 f1;
+    private FormWettkampf wk;
+
+    private static string StubDir([CallerFilePath] string here = "")
+    {
+        return Path.Combine(Path.GetDirectoryName(here), "..", "stubs", "timing-device");
+    }
+
+    public WettkampfTests()
+    {
+        Assert.True((Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "").Contains("ptyctl"),
+            "the pty stand-in needs LD_PRELOAD=stubs/timing-device/ptyctl.so");
+        var psi = new ProcessStartInfo("python3", string.Format("-u \"{0}\" --dir \"{1}\" --display-registry \"{2}\"",
+            Path.Combine(StubDir(), "basis.py"), Environment.CurrentDirectory, Path.Combine(dir, "registry-display")))
+        { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+        basis = Process.Start(psi);
+        basis.OutputDataReceived += (s, e) => { if (e.Data != null) lock (basisLog) basisLog.Add(e.Data); };
+        basis.BeginOutputReadLine();
+        try { Warte(() => Basis("Basisstation an")); }
+        catch { basis.Kill(); throw; }                                   // xunit calls no Dispose then
+    }
+
+    public void Dispose()
+    {
+        try
+        {
+            if (wk != null && !wk.IsDisposed) wk.Close();
+            if (f1 != null)
+            {
+                TestEnv.Get<Timer>(f1, "timer").Stop();   // the main window's timer does not end with it
+                f1.Close();
+            }
+        }
+        finally
+        {
+            basis.Kill();
+            basis.WaitForExit();
+        }
+    }
+
+    private bool Basis(string text) { lock (basisLog) return basisLog.Exists(l => l.Contains(text)); }
+    private void Geraet(string command) { basis.StandardInput.WriteLine(command); basis.StandardInput.Flush(); }
+
+    private void Warte(Func<bool> bedingung, int ms = 5000, [CallerLineNumber] int zeile = 0)
+    {
+        var sw = Stopwatch.StartNew();
+        while (!bedingung())
+        {
+            if (sw.ElapsedMilliseconds > ms)
+                lock (basisLog) Assert.True(false, "timeout, line " + zeile + "; device: " + string.Join(" | ", basisLog.FindAll(l => !l.Contains("STATUS") && !l.EndsWith(">OK"))));
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
+    private T W<T>(string name) { return TestEnv.Get<T>(wk, name); }
+    private void Klick(string handler, string control) { TestEnv.Call(wk, handler, W<object>(control), EventArgs.Empty); }
+    private DataGridViewRow Zeile(int startnr)
+    {
+        foreach (DataGridViewRow r in wk.dgvTeilnehmer.Rows)
+            if (r.Cells["startnr"].Value.ToString() == startnr.ToString()) return r;
+        return null;
+    }
+
+    // a tournament with judge, discipline, class and three starters; Form1 opens the ring window on it
+    private void OeffneAnlage()
+    {
+        TestEnv.StartForm1(dir).Close();
+        var db = new DBConnect(Path.Combine(dir, "Agility-SelraLor.sqlite"));
+        SQLObjekt.executeUpdate(db, "INSERT INTO turnier (turnierid, veranstalterid, turnierartid, bezeichnung, angelegt, datumtag1, ts_days, lrids) "
+            + "VALUES (1, 1, 1, 'Frühjahrsturnier', '20260401', '20260401', 1, '1');"
+            + "INSERT INTO richter (richterid, vorname, nachname, deleted, lr) VALUES (1, 'Erika', 'Mustermann', 0, 1);");
+        var dbA = new DBConnect(Path.Combine(dir, "tt-display-agility.db"));
+        string sql = "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES (1, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, 1);"
+            + "INSERT INTO ttdisplayklassen (klassenid, klassennr, wkart, name, turnierid) VALUES (1, 1, 1, 'Large', 1);"
+            + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES (1, 1, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, 0, 0, 0, 0, '');";
+        string[] hf = { "Berg Anna", "Krüger Jens", "Weiß Lena" }, hund = { "Bella", "Rocky", "Luna" };
+        for (int i = 0; i < 3; i++)
+            sql += string.Format("INSERT INTO ttdisplayresults (rang, startnr, hfname, hundname, laufzeit, verweigerung, fehler, zeitfehler, gesamt, msec, disq, note, resultid, turnierid, tag, classid, classsort, disziplinid, disziplinsort, teamid, startpos, strafpunkte, gestartet, parcoursid, edit, canivaclass) "
+                + "VALUES ('', {0}, '{1}', '{2}', 0, 0, 0, 0, 0, 0, '', '', {3}, 1, 1, 1, 1, 1, 1, {3}, {3}, 0, 0, 0, 0, '');", 101 + i, hf[i], hund[i], i + 1);
+        SQLObjekt.executeUpdate(dbA, sql);
+
+        f1 = TestEnv.StartForm1(dir);
+        TestEnv.Get<ComboBox>(f1, "cbTurnierAuswahl").SelectedIndex = 0;
+        TestEnv.Call(f1, "buttonNavigation_Click", TestEnv.Get<Button>(f1, "btnWettkampf"), EventArgs.Empty);
+        TabControl tabs = TestEnv.Get<TabControl>(f1, "tabControlWk");
+        tabs.SelectedTab = TestEnv.Get<TabPage>(f1, "tabWkBuero");
+        tabs.SelectedTab = TestEnv.Get<TabPage>(f1, "tabWkAnlage");
+        wk = f1.fWk;
+        Warte(() => FormWettkampf.portFound && Basis("<00 20 10 00000742>"));
+        Application.DoEvents();
+    }
+
+    private void Parameter(string laenge, string maxFaktor, string sollzeit)
+    {
+        foreach (var feld in new[] { new[] { "tbLaenge", laenge }, new[] { "tbMaxFaktor", maxFaktor }, new[] { "tbStdZeit", sollzeit } })
+        {
+            TextBox tb = W<TextBox>(feld[0]);
+            tb.Text = feld[1];
+            TestEnv.Call(wk, "tbFaktor_KeyUp", tb, new KeyEventArgs(Keys.D0));
+        }
+    }
+
+    // start, then the stop once the clock shows a time (a stop while it shows 0.00 is ignored)
+    private void Lauf(string zeit)
+    {
+        Geraet("start");
+        Warte(() => W<Label>("LCD5_2").Text != "0.00" && FormWettkampf.running == 1);
+        Geraet("stop " + zeit);
+        Warte(() => wk.btnRunning.Text == "Start freigeben");
+    }
+
+    [Fact]
+    public void AHeatRunsWithDeviceTimesFaultsAndDisqualificationAndIsRanked()
+    {
+        OeffneAnlage();
+        TestEnv.Call(wk, "tsmiSteuerung_Click", W<ToolStripMenuItem>("tsmiSteuerungOn"), EventArgs.Empty);
+        Parameter("160", "1,5", "40");
+
+        TestEnv.Call(wk, "btnRunning_MouseDown", null, null);              // Start freigeben
+        Warte(() => Basis("<00 20 00 00000000>"));                          // the base is ready
+        Lauf("32.45");
+        Assert.Equal(32.45, Convert.ToDouble(Zeile(101).Cells["laufzeit"].Value), 2);
+
+        TestEnv.Call(wk, "btnRunning_MouseDown", null, null);              // saves 101, next starter
+        Assert.Equal(1, wk.dgvTeilnehmer.CurrentRow.Index);
+        Geraet("start");
+        Warte(() => W<Label>("LCD5_2").Text != "0.00" && FormWettkampf.running == 1);
+        TestEnv.Call(wk, "FormWettkampf_KeyPress", wk, new KeyPressEventArgs('f'));
+        TestEnv.Call(wk, "FormWettkampf_KeyPress", wk, new KeyPressEventArgs('f'));
+        Klick("btnVerweigerungen_Click", "btnVerwPlus");
+        Geraet("stop 38.10");
+        Warte(() => wk.btnRunning.Text == "Start freigeben");
+
+        TestEnv.Call(wk, "btnRunning_MouseDown", null, null);              // saves 102, next starter
+        Warte(() => W<Label>("LCD5_2").Text == "0.00");                     // ready: the clock shows 0.00
+        Geraet("stop 12.00");                                               // finish barrier before any start
+        Warte(() => Basis("<00 20 05 00001200>"));
+        for (int i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        Assert.Equal(0.0, Convert.ToDouble(Zeile(103).Cells["laufzeit"].Value));
+        Geraet("start");
+        Warte(() => FormWettkampf.running == 1);
+        TestEnv.Call(wk, "FormWettkampf_KeyPress", wk, new KeyPressEventArgs('d'));
+        Warte(() => TestEnv.Dialogs.Exists(d => d.Contains("Durchgang ist beendet")));
+
+        // Form1's timer stores each result and ranks the heat in both windows
+        var dbA = new DBConnect(Path.Combine(dir, "tt-display-agility.db"));
+        Func<DataRowCollection> db = () => SQLObjekt.executeQuery(dbA, "SELECT laufzeit, fehler, verweigerung, disq FROM ttdisplayresults ORDER BY startnr", 10).Rows;
+        Warte(() => db()[2]["disq"].ToString() == "X");
+        Assert.Equal(32.45, Convert.ToDouble(db()[0]["laufzeit"]), 2);
+        Assert.Equal(38.10, Convert.ToDouble(db()[1]["laufzeit"]), 2);
+        Assert.Equal("2 1", db()[1]["fehler"] + " " + db()[1]["verweigerung"]);
+        var rangfolge = new List<string>();
+        foreach (DataRowView r in wk.dvRanking) rangfolge.Add(r["startnr"] + ":" + r["rang"]);
+        Assert.Equal(new[] { "101:1", "102:2", "103:X" }, rangfolge);
+        Assert.Equal(3, TestEnv.Get<DataGridView>(f1, "dgvRanking").Rows.Count);
+
+        // the ring window writes its working copy back to the file (here: other start order): the results stay
+        W<ComboBox>("cbSort").SelectedIndex = 1;
+        Assert.Equal(32.45, Convert.ToDouble(db()[0]["laufzeit"]), 2);
+        Assert.Equal("X", db()[2]["disq"]);
+    }
+
+    [Fact]
+    public void CourseParametersAndJudgeReachTheMainWindowAndTheDatabase()
+    {
+        OeffneAnlage();
+        Parameter("160", "1,5", "40");
+        Warte(() => TestEnv.Get<TextBox>(f1, "tbBueroLaenge").Text == "160");
+        Assert.Equal("40", TestEnv.Get<TextBox>(f1, "tbBueroSollzeit").Text);
+        Assert.Equal("60", TestEnv.Get<TextBox>(f1, "tbBueroMaxzeit").Text);
+        wk.cbLeistungsrichter.SelectedIndex = 0;
+        Warte(() => TestEnv.Get<Label>(f1, "lWkRichter").Text == wk.lLeistungsrichter.Text);
+
+        var p = AgilityDbBib.Parcours.getParamSetByIds(new DBConnect(Path.Combine(dir, "tt-display-agility.db")), 1, 1, 1, 1);
+        Assert.Equal("160 40 60 1", p.getLaengeAttr().intValue() + " " + p.getStdZeitAttr().intValue() + " " + p.getMaxZeitAttr().intValue() + " " + p.getLrIdAttr().intValue());
+    }
+
+    [Fact]
+    public void TheDisplayBoardShowsStarterTimeAndCountdown()
+    {
+        var anzeige = new Display();
+        TestEnv.Call(anzeige, "schnittstelleToolStripMenuItem_Click", new ToolStripMenuItem("COM 8"), EventArgs.Empty);
+        anzeige.Show();
+        OeffneAnlage();
+        Parameter("160", "1,5", "40");
+        wk.dgvTeilnehmer.CurrentCell = wk.dgvTeilnehmer[4, 1];             // starter 102
+        Func<string, string> text = n => TestEnv.Get<Control>(anzeige, n).Text;
+        Warte(() => text("lHund") == "Rocky");
+        Assert.Equal("102", text("lStNr"));
+        Assert.Equal("Krüger Jens", text("lHf"));
+
+        TestEnv.Call(wk, "btnRunning_MouseDown", null, null);
+        Lauf("41.07");
+        Warte(() => text("lTime") == "41.07");
+
+        var countdown = new CountDown { serialPort = wk.serialPort1 };
+        countdown.Show();
+        TestEnv.Call(countdown, "btnStarten_Click", null, EventArgs.Empty);
+        Warte(() => text("lTime") == "6:59", 3000);
+        Assert.Equal("Parcoursbegehung", TestEnv.Get<ListBox>(anzeige, "lbTeam").Items[0]);
+        countdown.Close();                                                   // back to the competition view
+        Warte(() => text("lTime") == "0:00");
+        anzeige.Close();
+    }
+
+    [Fact]
+    public void TheBaseStationsRadioChannelBarriersAndBatteriesAreShownAndSet()
+    {
+        OeffneAnlage();
+        TestEnv.Call(wk, "tsmiSteuerung_Click", W<ToolStripMenuItem>("tsmiSteuerungOn"), EventArgs.Empty);
+        Assert.Equal("1 2", W<Label>("lLsAdr0").Text + " " + W<Label>("lLsAdr1").Text);
+        Assert.Equal("7,42V", W<Label>("lBasis").Text);
+
+        TestEnv.Call(wk, "tsMiKanal_Click", W<ToolStripMenuItem>("tsMiKanal3"), EventArgs.Empty);
+        Assert.True(Basis("Funkkanal 3"));
+        Assert.Equal("3", W<Label>("lChannel").Text);
+
+        Klick("btnChgStartZiel_Click", "btnChgStartZiel");
+        Warte(() => W<Label>("lLsAdr0").Text == "2");
+        Geraet("volt 1 605 low");
+        Warte(() => W<Label>("lLs2").Text == "6,05V");
+
+        W<CheckBox>("cbWkAutomatik").Checked = true;
+        Klick("cbWkAutomatik_Click", "cbWkAutomatik");
+        Warte(() => Basis("<20 00 80 00000000>"));
+    }
+
+    [Fact]
+    public void EachStartIsSentAsALiveMessage()
+    {
+        using (var udp = new UdpClient(62756))
+        {
+            OeffneAnlage();
+            Parameter("160", "1,5", "40");
+            wk.cbLiveStreaming.Checked = true;
+            TestEnv.Call(wk, "btnRunning_MouseDown", null, null);
+            Geraet("start");
+            Warte(() => udp.Available > 0);
+            IPEndPoint von = null;
+            Assert.Equal("Start 101 Berg Anna / Bella (Agility 1 Large)", Encoding.ASCII.GetString(udp.Receive(ref von)));
+        }
+    }
+}
