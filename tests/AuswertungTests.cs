@@ -78,6 +78,18 @@ public class AuswertungTests : IDisposable
     }
 
     [Fact]
+    public void RanksFollowTheStandardTimeOfTheFastestRun()
+    {
+        // A 1 with factor 1: the standard time becomes the fastest run rounded up, 41 s instead of the stored 56 s
+        DBFramework.SQLObjekt.executeUpdate(new DBFramework.DBConnect(dbFile), "UPDATE ttdisplaydisziplinen SET faktor = 1 WHERE disziplinnr = 1; UPDATE ttdisplayresults SET laufzeit = 52 WHERE resultid = 6;");
+        Auswertung("btnAuswertung");
+        W<ComboBox>("cbAwElDisziplin").SelectedItem = "A 1";
+        W<ComboBox>("cbAwElKlasse").SelectedItem = "Small";
+        Assert.Equal("41", W<TextBox>("tbAwSollZeit1").Text);
+        Assert.Equal("1;0;2;0;0;3;", Spalte("rang", 1));   // team 3 (47 s, 1 fault) and team 6 (52 s, clean) both 11
+    }
+
+    [Fact]
     public void CombinationRanksEachTeamByItsOwnTotals()
     {
         Auswertung("btnAuswertung");

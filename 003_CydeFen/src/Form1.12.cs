@@ -15,7 +15,7 @@ namespace CydeFen
         {
             var klassenNr = klasse.getKlassenNrAttr().toString();
             var disziplinNr = disziplin.getDisziplinNrAttr().toString();
-            var parcours = Parcours.getParamSetByIds(dbConA, disziplin.getDisziplinNrAttr().intValue(),
+            var parcours = Parcours.getParamSetByIds(dgv.Equals(dgvAwResults) ? dbConAF : dbConA, disziplin.getDisziplinNrAttr().intValue(),
                 klasse.getKlassenNrAttr().intValue(), tag, turnierId);
             var laenge = Convert.ToSingle((parcours != null) ? parcours.getLaengeAttr().intValue() : 0);
             var maxZeit = Convert.ToSingle((parcours != null) ? parcours.getMaxZeitAttr().intValue() : 0);
