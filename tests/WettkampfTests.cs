@@ -12,7 +12,7 @@ using CydeFen;
 using DBFramework;
 using Xunit;
 
-// Issue 8: the ring. Form1 opens FormWettkampf as a user does (Wettkampf, Büro, Anlage); the timing device
+// Issue 8: the ring. Form1 opens FormWettkampf as a user does (Wettkampf, Anlage); the timing device
 // is the stand-in stubs/timing-device/basis.py on a pseudo-terminal (needs LD_PRELOAD=.../ptyctl.so).
 public class WettkampfTests : IDisposable
 {
@@ -105,8 +105,7 @@ public class WettkampfTests : IDisposable
         TestEnv.Get<ComboBox>(f1, "cbTurnierAuswahl").SelectedIndex = 0;
         TestEnv.Call(f1, "buttonNavigation_Click", TestEnv.Get<Button>(f1, "btnWettkampf"), EventArgs.Empty);
         TabControl tabs = TestEnv.Get<TabControl>(f1, "tabControlWk");
-        tabs.SelectedTab = TestEnv.Get<TabPage>(f1, "tabWkBuero");
-        tabs.SelectedTab = TestEnv.Get<TabPage>(f1, "tabWkAnlage");
+        tabs.SelectedTab = TestEnv.Get<TabPage>(f1, "tabWkAnlage");   // the ring PC goes straight to Anlage
         wk = f1.fWk;
         Warte(() => FormWettkampf.portFound && Basis("<00 20 10 00000742>"));
         Application.DoEvents();

@@ -44,6 +44,8 @@ namespace CydeFen
                 if (tabControlWk.SelectedTab.Equals(tabWkAnlage))
                 {
 
+                    if (bsBuero.DataSource == null)
+                        tabControlWk.SelectedTab = tabWkBuero; // die Starterliste wie im Büro aufbauen, die das Anlage-Fenster übernimmt
                     tabControlWk.SelectedTab = tabWkAktiv;
 
                     if (fWk == null || dgvRanking.DataSource == null)
@@ -58,7 +60,9 @@ namespace CydeFen
                     FormWettkampf.mixedDsz = cbBueroAllParcours.Checked;
 
                     fWk.bs = new BindingSource();
+                    string bueroFilter = ((DataView)bsBuero.DataSource).RowFilter;
                     fWk.bs.DataSource = (DataView)bsBuero.DataSource;
+                    ((DataView)bsBuero.DataSource).RowFilter = bueroFilter; // Mono: die BindingSource setzt den Filter der DataView zurück
                     fWk.dvResult = (DataView)bsBuero.DataSource;
                     fWk.dvRanking = dvLive;
                     fWk.navBarWkListe.BindingSource = fWk.bs;
