@@ -84,7 +84,7 @@ public class WettkampfTests : IDisposable
     }
 
     // a tournament with judge, discipline, class and three starters; Form1 opens the ring window on it
-    private void OeffneAnlage()
+    private void OeffneAnlage(int laenge = 0, int stdzeit = 0, int maxzeit = 0)
     {
         TestEnv.StartForm1(dir).Close();
         var db = new DBConnect(Path.Combine(dir, "Agility-SelraLor.sqlite"));
@@ -94,7 +94,7 @@ public class WettkampfTests : IDisposable
         var dbA = new DBConnect(Path.Combine(dir, "tt-display-agility.db"));
         string sql = "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES (1, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, 1);"
             + "INSERT INTO ttdisplayklassen (klassenid, klassennr, wkart, name, turnierid) VALUES (1, 1, 1, 'Large', 1);"
-            + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES (1, 1, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, 0, 0, 0, 0, '');";
+            + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES (1, 1, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, " + laenge + ", " + stdzeit + ", " + maxzeit + ", 0, '');";
         string[] hf = { "Berg Anna", "Krüger Jens", "Weiß Lena" }, hund = { "Bella", "Rocky", "Luna" };
         for (int i = 0; i < 3; i++)
             sql += string.Format("INSERT INTO ttdisplayresults (rang, startnr, hfname, hundname, laufzeit, verweigerung, fehler, zeitfehler, gesamt, msec, disq, note, resultid, turnierid, tag, classid, classsort, disziplinid, disziplinsort, teamid, startpos, strafpunkte, gestartet, parcoursid, edit, canivaclass) "
@@ -194,6 +194,13 @@ public class WettkampfTests : IDisposable
 
         var p = AgilityDbBib.Parcours.getParamSetByIds(new DBConnect(Path.Combine(dir, "tt-display-agility.db")), 1, 1, 1, 1);
         Assert.Equal("160 40 60 1", p.getLaengeAttr().intValue() + " " + p.getStdZeitAttr().intValue() + " " + p.getMaxZeitAttr().intValue() + " " + p.getLrIdAttr().intValue());
+    }
+
+    [Fact]
+    public void TheRingWindowShowsTheHeatsStoredCourse()
+    {
+        OeffneAnlage(170, 45, 68);   // as the office stored it
+        Assert.Equal("170 45 68", W<TextBox>("tbLaenge").Text + " " + W<TextBox>("tbStdZeit").Text + " " + W<TextBox>("tbMaxZeit").Text);
     }
 
     [Fact]

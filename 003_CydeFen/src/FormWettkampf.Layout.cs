@@ -304,7 +304,7 @@ namespace CydeFen
             lay(this.label2, "Klasse", 276, 10, 46, 18);
             lay(this.cbGruppe, "", 324, 6, 160, 24);
             this.cbGruppe.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cbGruppe.TextChanged += new EventHandler(this.DisziplinKlasse_TextChanged);
+            this.cbGruppe.SelectedIndexChanged += new EventHandler(this.DisziplinKlasse_TextChanged); // Mono meldet bei DropDownList kein TextChanged
             lay(this.label3, "Tag", 494, 10, 30, 18);
             lay(this.cbTurniertag, "", 526, 6, 50, 24);
             this.cbTurniertag.DropDownStyle = ComboBoxStyle.DropDownList;
