@@ -13,9 +13,7 @@ using Xunit;
 // private members by name, and modal dialogs (MessageBox included) answered while a handler waits.
 public static class TestEnv
 {
-    public static string SchemaDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema");
-
-    // a new folder with both databases made from the shipped schemas
+    // a new empty folder for the databases
     public static string NewDbFolder()
     {
         string dir = Path.Combine(Path.GetTempPath(), "cydefen-test-" + Guid.NewGuid().ToString("N"));
@@ -23,12 +21,10 @@ public static class TestEnv
         return dir;
     }
 
+    // a new database made from a shipped schema, as the program makes it
     public static DBConnect NewDb(string folder, string schema)
     {
-        var con = new DBConnect(Path.Combine(folder, Path.GetFileNameWithoutExtension(schema) + ".db"));
-        SQLObjekt.executeUpdate(con, File.ReadAllText(Path.Combine(SchemaDir, schema)));
-        con.close();
-        return con;
+        return CydeFen.Form1.openDatabase(Path.Combine(folder, Path.GetFileNameWithoutExtension(schema) + ".db"), schema);
     }
 
     // texts of the modal dialogs that were answered

@@ -12,27 +12,27 @@ namespace DBFramework
 
 
         /* interne Konstanten für die verschiedenen Vergleichsoperatoren */
-        public static int KLEINER = 1;
-        public static int KLEINERGLEICH = 2;
-        public static int GLEICH = 3;
-        public static int UNGLEICH = 4;
-        public static int GROESSERGLEICH = 5;
-        public static int GROESSER = 6;
+        public const int KLEINER = 1;
+        public const int KLEINERGLEICH = 2;
+        public const int GLEICH = 3;
+        public const int UNGLEICH = 4;
+        public const int GROESSERGLEICH = 5;
+        public const int GROESSER = 6;
         public const int LIKE = 9;
-        public static int LIKE_RAW = 10;
+        public const int LIKE_RAW = 10;
         public static int WORT = 20;
         public static int WORT_STERN = 21;
         public static int STERN_WORT = 22;
         public static int STERN_WORT_STERN = 23;
         public static int PHRASE = 30;
 
-        public const int LESS = 1;
-        public const int LESSEQUAL = 2;
-        public const int EQUAL = 3;
-        public const int NOTEQUAL = 4;
-        public const int GREATEREQUAL = 5;
-        public const int GREATER = 6;
-        public const int CONTAINS = 10;
+        public const int LESS = KLEINER;
+        public const int LESSEQUAL = KLEINERGLEICH;
+        public const int EQUAL = GLEICH;
+        public const int NOTEQUAL = UNGLEICH;
+        public const int GREATEREQUAL = GROESSERGLEICH;
+        public const int GREATER = GROESSER;
+        public const int CONTAINS = LIKE_RAW;
 
         public int vergleichsOperator;		// 	=1:<	=2:<=	=3:=	=4:!=	=5:>=	=6:>	=9:LIKE
 

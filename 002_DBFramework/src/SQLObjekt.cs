@@ -69,8 +69,9 @@ namespace DBFramework {
 					cmd.Connection.Open();
 				}
 				int x = cmd.ExecuteNonQuery();
-				if(x > 0 && getAttrVector()[0] is DBAttrInt && ((DBAttrInt)getAttrVector()[0]).intValue() == -1) {
-					((DBAttrInt)getAttrVector()[0]).setValue((int)cmd.Connection.LastInsertRowId);//vom DBMS generierten Schluessel uebernehmen
+				DBAttrInt schluessel = getAttrVector()[0] as DBAttrInt;
+				if(x > 0 && schluessel != null && schluessel.intValue() == -1) {
+					schluessel.setValue((int)cmd.Connection.LastInsertRowId);//vom DBMS generierten Schluessel uebernehmen
 				}
 				
 				if(!dbCon.getCon().ConnectionString.Equals("Data Source=:memory:")) {

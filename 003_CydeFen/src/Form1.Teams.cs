@@ -224,7 +224,7 @@ namespace CydeFen
             TeilnehmerDisplay td = null;
             if (!lTeamStartnr.Text.Equals("") && Convert.ToInt32(lTeamStartnr.Text) > 0)
             {
-                td = TeilnehmerDisplay.getTeilnehmerByStartnummer(dbConA, Convert.ToInt32(lTeamStartnr.Text), turnierId);
+                td = getGewaehltesTeam();
             }
             if (td != null)
             {

@@ -361,6 +361,7 @@ namespace CydeFen
         private void selectTurnier(int id)
         {
             DataTable dtTurniere = cbTurnierAuswahl.DataSource as DataTable;
+            int bisher = cbTurnierAuswahl.SelectedIndex;
             for (int i = 0; dtTurniere != null && i < dtTurniere.Rows.Count; i++)
             {
                 if (dtTurniere.Rows[i]["turnierid"].ToString().Equals(id.ToString()))
@@ -368,7 +369,8 @@ namespace CydeFen
                     cbTurnierAuswahl.SelectedIndex = i;
                 }
             }
-            cbTurnierAuswahl_SelectedIndexChanged(cbTurnierAuswahl, EventArgs.Empty);
+            if (cbTurnierAuswahl.SelectedIndex == bisher) // sonst hat der Wechsel das Turnier schon angezeigt
+                cbTurnierAuswahl_SelectedIndexChanged(cbTurnierAuswahl, EventArgs.Empty);
         }
 
         // Richter nach Vor- und Nachnamen, wird angelegt wenn es ihn noch nicht gibt (lr = 1: Leistungsrichter)

@@ -140,12 +140,7 @@ namespace CydeFen
                     ((DBAttrReal)objResult.getMSecAttr()).setValue(0f);
                     ((DBAttrString)objResult.getDisqAttr()).setValue("");
                 }
-                // auch in die eigene Arbeitskopie und die Datei: die Kopie wird bei jeder Parcours-/Klassenaenderung
-                // ganz in die Datei geschrieben und truege sonst die Ergebnisse des Laufs dort wieder aus
-                objResult.syncMitDB(dbConA);
-                DBConnect.BackupDatabase(dbConA, dbConAF, "main", "main", -1, null, 0);
-                savedResult = objResult;
-                dataSaved = true;
+                ergebnisSichern(objResult);
                 keyIn = false;
             }
             bool v = dgvRanking.Rows.Count > 0;

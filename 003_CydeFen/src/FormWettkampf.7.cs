@@ -504,10 +504,7 @@ namespace CydeFen
                         dataGridViewRow.Cells["gestartet"].Value = 1;
                         ((DBAttrString)resultById.getDisqAttr()).setValue("X");
                         ((DBAttrInt)resultById.getGestartetAttr()).setValue(1);
-                        resultById.syncMitDB(this.dbConA);   // wie dgvTeilnehmer_CellEndEdit
-                        DBConnect.BackupDatabase(this.dbConA, this.dbConAF, "main", "main", -1, null, 0);
-                        this.savedResult = resultById;
-                        FormWettkampf.dataSaved = true;
+                        this.ergebnisSichern(resultById);   // wie dgvTeilnehmer_CellEndEdit
                         if (this.serialPort1.IsOpen)
                         {
                             this.serialPort1.Write(string.Concat("<20 80 25 ", string.Format("{0,8:D8}", 1), ">\r"));
@@ -530,10 +527,7 @@ namespace CydeFen
                         }
                         ((DBAttrInt)resultById.getGestartetAttr()).setValue(value);
                         ((DBAttrString)resultById.getDisqAttr()).setValue("");
-                        resultById.syncMitDB(this.dbConA);   // wie dgvTeilnehmer_CellEndEdit
-                        DBConnect.BackupDatabase(this.dbConA, this.dbConAF, "main", "main", -1, null, 0);
-                        this.savedResult = resultById;
-                        FormWettkampf.dataSaved = true;
+                        this.ergebnisSichern(resultById);   // wie dgvTeilnehmer_CellEndEdit
                         float laufzeit = ((DBAttrReal)resultById.getLaufzeitAttr()).realValue();
                         int fehler = ((DBAttrInt)resultById.getFehlerAttr()).intValue();
                         int verweigerung = ((DBAttrInt)resultById.getVerweigerungAttr()).intValue();

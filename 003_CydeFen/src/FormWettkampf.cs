@@ -43,7 +43,7 @@ namespace CydeFen
         public DataView dvRank;
         public BindingSource bs;
 
-        public static string VID, PID, VID1, PID1;
+        public static string VID = Display.VID, PID = Display.PID, VID1 = Display.VID1, PID1 = Display.PID1; // Kennungen der USB-Seriell-Wandler der Basisstation
         public static string rxBt, rxBufBt, rxBuf, txBuf;
         public static string lcdLine0, lcdLine1, lcdLine2, lcdLine3, lcdLine3_1, lcdLine3_2, lcdLine3_3, lcdLine4, serDebug;
         public static string wertBuf, startNrChanged, lastHistorieLine, objText, colName, timeCellEdit, report, bufReport, capImportName, exportFileName;
@@ -293,8 +293,6 @@ namespace CydeFen
             savedResult = null;
             quelle = null;
 
-            // Kennungen der USB-Seriell-Wandler der Basisstation (wie Display)
-            VID = "2341"; PID = "0010"; VID1 = "0403"; PID1 = "6001";
             rxBuf = ""; serDebug = ""; wertBuf = ""; txBuf = "";
             lrBuf = ""; laengeBuf = ""; stdBuf = ""; maxBuf = "";
             lcdLine0 = ""; lcdLine1 = ""; lcdLine2 = ""; lcdLine3 = ""; lcdLine3_1 = ""; lcdLine3_2 = ""; lcdLine3_3 = ""; lcdLine4 = "";
@@ -305,14 +303,27 @@ namespace CydeFen
             zubVoltage = new int[2]; zubLow = new bool[2]; zubEmpty = new bool[2]; zubSerNo = new string[2];
         }
 
+        // Ergebnis speichern, auch in die Arbeitskopie und die Datei: die Kopie wird bei jeder Parcours-/Klassenaenderung
+        // ganz in die Datei geschrieben und truege sonst die Ergebnisse des Laufs dort wieder aus
+        private void ergebnisSichern(Results ergebnis)
+        {
+            ergebnis.syncMitDB(dbConA);
+            DBConnect.BackupDatabase(dbConA, dbConAF, "main", "main", -1, null, 0);
+            savedResult = ergebnis;
+            dataSaved = true;
+        }
+
         // Live-Meldung zum Start des Teams an UDP_Client (Port 62756). Zieladresse: Registry-Wert "Live-Host"
         // unter HKEY_USERS\.DEFAULT\Software\TT-Agility, ohne Eintrag dieser Rechner.
         private void sendLiveStart()
         {
             string host = "localhost";
-            RegistryKey ttKey = Registry.Users.OpenSubKey(".DEFAULT\\Software\\TT-Agility");
-            if (ttKey != null && ttKey.GetValue("Live-Host") != null && !ttKey.GetValue("Live-Host").ToString().Equals(""))
-                host = ttKey.GetValue("Live-Host").ToString();
+            using (RegistryKey ttKey = Registry.Users.OpenSubKey(".DEFAULT\\Software\\TT-Agility"))
+            {
+                string liveHost = (ttKey != null) ? ttKey.GetValue("Live-Host") as string : null;
+                if (!string.IsNullOrEmpty(liveHost))
+                    host = liveHost;
+            }
             if (dgvTeilnehmer.SelectedRows.Count > 0)
             {
                 DataGridViewRow row = dgvTeilnehmer.SelectedRows[0];

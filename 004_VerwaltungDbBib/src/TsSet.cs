@@ -401,7 +401,7 @@ namespace VerwaltungDbBib
 
             TsSet tsSetTmp = null;
             string tsNrSql = tsNr.Replace("'", "''");
-            string sql = "select * from terminschutzset where tsnr1='" + tsNrSql + "' OR tsnr2='" + tsNrSql + "' OR tsnr3='" + tsNrSql + "' OR tsnr4='" + tsNrSql + "' OR tsnr5='" + tsNrSql + "' OR tsnr6='" + tsNrSql + "' OR tsnr7='" + tsNrSql + "'";
+            string sql = "select * from " + getThisTableName() + " where tsnr1='" + tsNrSql + "' OR tsnr2='" + tsNrSql + "' OR tsnr3='" + tsNrSql + "' OR tsnr4='" + tsNrSql + "' OR tsnr5='" + tsNrSql + "' OR tsnr6='" + tsNrSql + "' OR tsnr7='" + tsNrSql + "'";
             erg = executeQuery(dbCon, sql, 1);
 
             if (erg != null)
@@ -426,7 +426,7 @@ namespace VerwaltungDbBib
 
             TsSet tsSetTmp = null;
             string datumSql = datum.Replace("'", "''");
-            string sql = "select * from terminschutzset where datum1='" + datumSql + "' OR datum2='" + datumSql + "' OR datum3='" + datumSql + "' OR datum4='" + datumSql + "' OR datum5='" + datumSql + "' OR datum6='" + datumSql + "' OR datum7='" + datumSql + "'";
+            string sql = "select * from " + getThisTableName() + " where datum1='" + datumSql + "' OR datum2='" + datumSql + "' OR datum3='" + datumSql + "' OR datum4='" + datumSql + "' OR datum5='" + datumSql + "' OR datum6='" + datumSql + "' OR datum7='" + datumSql + "'";
             erg = executeQuery(dbCon, sql, 1);
 
             if (erg != null)
