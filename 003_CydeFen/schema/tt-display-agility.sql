@@ -154,8 +154,8 @@ CREATE TABLE IF NOT EXISTS ttdisplaysettings (
     remoteto     TEXT
 );
 -- die eine Zeile der Einstellungen (Settings.getSettings liest die erste), Werte wie die Konstruktoren von Settings
-INSERT OR IGNORE INTO ttdisplaysettings (wkid, autoload, disziplin, gruppe, startno, durchgang, stnolaeufig, stnofirst, stnoabstand, stnomodus, stnogrouping, stnosorting, stnoquery)
-    VALUES (1, 0, '', '', 0, 0, 1, 1, 3, '10ner, min. frei', 'Disziplin / Klasse', 'Zufällig', '');
+INSERT OR IGNORE INTO ttdisplaysettings (wkid, autoload, disziplin, gruppe, startno, durchgang, stnolaeufig, stnofirst, stnoabstand, stnomodus, stnogrouping, stnosorting, stnoquery, selremotedb1, selremotedb2, selremotedb3)
+    VALUES (1, 0, '', '', 0, 0, 1, 1, 3, '10ner, min. frei', 'Disziplin / Klasse', 'Zufällig', '', 0, 0, 0);
 
 -- AgilityDbBib.TeilnehmerDisplay
 CREATE TABLE IF NOT EXISTS ttdisplayteilnehmer (

@@ -374,17 +374,7 @@ namespace CydeFen
 						}
 					}
 				}//Schleife dvRemote
-				DataTable dtRanking = Results.getResultList(dbConA, "gestartet desc, disq, gesamt, laufzeit", 0, 0, 0, 0, turnierId);
-				calculateResults(disziplin, klasse, durchgang, dgvBuero, false);
-
-				String strFilterSaveLive = dvLive.RowFilter;
-				String strSortSave = dvLive.Sort;
-
-				DataView dvLiveNew = new DataView(dtRanking);
-				dvLive = dvLiveNew;
-				dvLive.RowFilter = strFilterSaveLive;
-				dvLive.Sort = strSortSave;
-				dgvRanking.DataSource = dvLive;
+				calculateResults(disziplin, klasse, durchgang, dgvRanking, true);
 				savedResult = result;
 				bueroDataSaved = true;
 			}

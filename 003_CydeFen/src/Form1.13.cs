@@ -410,6 +410,7 @@ namespace CydeFen
             result = Results.getResultById(dbConA, resultId);
 
             // bei Editmode sonst Value-Ex. bei Check auf "Gestartet"
+            dgvBuero.CurrentCell = dgvBuero.Rows[currRow].Cells["fehler"];
             dgvBuero.BeginEdit(true);
             if (dis.ToString().Equals("X"))
             {

@@ -241,12 +241,6 @@ namespace CydeFen
             // Rangliste der Büro-Auswahl neu aufbauen
             if (cnt > 0 && dvLive != null && !auswahl.Equals(""))
             {
-                DataTable dtRanking = Results.getResultList(dbConA, "gestartet desc, disq, gesamt, laufzeit", 0, 0, 0, 0, turnierId);
-                DataView dvLiveNew = new DataView(dtRanking);
-                dvLiveNew.RowFilter = dvLive.RowFilter;
-                dvLiveNew.Sort = dvLive.Sort;
-                dvLive = dvLiveNew;
-                dgvRanking.DataSource = dvLive;
                 calculateResults(selectedDisziplin, selectedKlasse, Convert.ToInt32(cbBueroTag.Text), dgvRanking, true);
                 if (result != null)
                 {
