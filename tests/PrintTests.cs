@@ -61,18 +61,16 @@ public class PrintTests
         {
             if (d is PrintPreviewDialog)
             {
-                PreviewPrintController pc = new PreviewPrintController();
-                PrintDocument doc = ((PrintPreviewDialog)d).Document;
-                PrintController alt = doc.PrintController;
-                doc.PrintController = pc;
-                doc.Print();
-                doc.PrintController = alt;
-                vorschauSeiten = pc.GetPreviewPageInfo().Length;
+                // the pages as Mono's preview draws them (none if the document prints for real)
+                PrintPreviewControl pc = ((PrintPreviewDialog)d).PrintPreviewControl;
+                TestEnv.Call(pc, "GeneratePreview");
+                vorschauSeiten = F<PreviewPageInfo[]>(pc, "page_infos").Length;
                 d.Close();
                 return true;
             }
             if (d is PrintDlg && wahl != null) wahl((PrintDlg)d);
-            d.DialogResult = DialogResult.OK;
+            if (d is PrintDlg) d.DialogResult = DialogResult.OK;
+            else d.AcceptButton.PerformClick(); // the printer dialog's OK
             return true;
         };
         TestEnv.Call(f, handler, F<Button>(f, button), EventArgs.Empty);
@@ -133,10 +131,14 @@ public class PrintTests
         F<ComboBox>(f, "cbAwKombiKlasse").SelectedItem = "Large";
         F<ComboBox>(f, "cbAwKombiDisziplin1").SelectedItem = "Agility 1";
         F<ComboBox>(f, "cbAwKombiDisziplin2").SelectedItem = "Jumping 1";
-        seiten = drucke("btnPrintKombiWertung_Click", "btnAwPrtKombi");
+        // the combined ranking is printed through "Rangliste drucken", there is no button of its own
+        Assert.DoesNotContain("Kombi-Rangliste drucken", TestEnv.AllText(F<GroupBox>(f, "gbAwDrucken")));
+        seiten = drucke("btnPrtResultListe_Click", "btnAwPrtRangliste");
         Assert.Equal(3, seiten.Count);
+        Assert.Equal(3, vorschauSeiten);
         Assert.Contains("Kombiwertung Agility 1 / Jumping 1 Klasse Large", seiten[0]);
         Assert.Contains("1 3 Name03 Vor03", seiten[0]);
+        Assert.Contains("9 4 Name04 Vor04 Hund04 (Sheltie) SV Beispielort 1 1 0 0,00 32,00 5,00 2 1 0 0,00 33,00 0,00 65,00", seiten[0]);
     }
 
     [Fact]

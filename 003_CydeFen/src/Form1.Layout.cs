@@ -213,7 +213,6 @@ namespace CydeFen
         private TextBox tbAwPrfLtg;
         private GroupBox gbAwDrucken;
         private Button btnAwPrtRangliste;
-        private Button btnAwPrtKombi;
         private Button btnPrintLuEtiketten;
         private Button btnAwExport;
         private Panel pAwStatistik;
@@ -774,8 +773,6 @@ namespace CydeFen
             this.gbAwDrucken = put(this.pAwWertung, new GroupBox() { Enabled = false }, "Drucken und Export", 5, 233, 970, 56);
             this.btnAwPrtRangliste = put(this.gbAwDrucken, new Button(), "Rangliste drucken", 10, 20, 150, 28);
             this.btnAwPrtRangliste.Click += this.btnPrtResultListe_Click;
-            this.btnAwPrtKombi = put(this.gbAwDrucken, new Button(), "Kombi-Rangliste drucken", 165, 20, 170, 28);
-            this.btnAwPrtKombi.Click += this.btnPrintKombiWertung_Click;
             this.btnPrintLuEtiketten = put(this.gbAwDrucken, new Button(), "LU-Etiketten drucken", 340, 20, 160, 28);
             this.btnPrintLuEtiketten.Click += this.btnPrintLuEtiketten_Click;
             this.btnAwExport = put(this.gbAwDrucken, new Button(), "Ergebnisse exportieren", 505, 20, 170, 28);

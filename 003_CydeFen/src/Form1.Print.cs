@@ -57,9 +57,11 @@ namespace CydeFen
             }
         }
 
-        // Mono: der Druckknopf der Vorschau druckt nicht, hier druckt er auf den gewählten Drucker
+        // Mono: der Druckknopf der Vorschau druckt nicht, hier druckt er auf den gewählten Drucker;
+        // Monos Druckdialog lässt prtDoc echt drucken: die Vorschau druckte dann, statt ihre Seiten zu zeichnen
         private void printPreviewDlg_Shown(object sender, EventArgs e)
         {
+            prtDoc.PrintController = new StandardPrintController();
             foreach (Control c in printPreviewDlg.Controls)
             {
                 ToolBar tb = c as ToolBar;
@@ -243,7 +245,8 @@ namespace CydeFen
                     posy = 0;
                     nr = 0;
                     gruppeAlt = "";
-                    header = "";
+                    header = Regex.Replace(kopf, "\\$disziplin", dsz != null ? dsz.getNameAttr().toString() : "");
+                    header = Regex.Replace(header, "\\$klasse", kl != null ? kl.getBezeichnungAttr().toString() : "");
                     bufReport = "";
                     foreach (DataRowView drv in dv)
                     {
@@ -387,8 +390,8 @@ namespace CydeFen
                             zeile = Regex.Replace(zeile, "\\$pf" + lauf, drv["pf" + lauf].ToString());
                             zeile = Regex.Replace(zeile, "\\$vw" + lauf, drv["vw" + lauf].ToString());
                             zeile = Regex.Replace(zeile, "\\$zf" + lauf, drv["zf" + lauf].ToString());
-                            zeile = Regex.Replace(zeile, "\\$lz" + lauf, drv["lz" + lauf].ToString());
-                            zeile = Regex.Replace(zeile, "\\$ges" + lauf, drv["ges" + lauf].ToString());
+                            zeile = Regex.Replace(zeile, "\\$lz" + lauf, string.Format("{0:f2}", System.Convert.ToSingle(drv["lz" + lauf].ToString())));
+                            zeile = Regex.Replace(zeile, "\\$ges" + lauf, string.Format("{0:f2}", System.Convert.ToSingle(drv["ges" + lauf].ToString())));
                         }
                         zeile = Regex.Replace(zeile, "\\$dis1", drv["dis1"].ToString());
                         zeile = Regex.Replace(zeile, "\\$dis2", drv["dis2"].ToString());
