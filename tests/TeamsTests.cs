@@ -205,6 +205,65 @@ public class TeamsTests
     }
 
     [Fact]
+    public void AClickOnTheListAfterSaveCancelAndRemovalFindsARowSelected()
+    {
+        DataGridView dg = F<DataGridView>(f, "dgTurTeams");
+        zweiTeams();
+        TestEnv.Call(f, "dgTurTeams_Click", dg, EventArgs.Empty);
+        teamEdit(te => TestEnv.Call(te, "btnTeamCancel_Click", te.btnTeamCancel, EventArgs.Empty));
+        TestEnv.Call(f, "dgTurTeams_Click", dg, EventArgs.Empty);
+        waehleTeam(team("Rex").getStartNrAttr().intValue());
+        TestEnv.Call(f, "btnTeamRemove_Click", F<Button>(f, "btnTeamRemove"), EventArgs.Empty);
+        TestEnv.Call(f, "dgTurTeams_Click", dg, EventArgs.Empty);
+        Assert.Equal("0", dg.SelectedRows[0].Cells["st.nr."].Value.ToString());   // "neues Team"
+    }
+
+    // club and Verband: a text without suggestions, then one with suggestions
+    [Fact]
+    public void TypingDeletingAndRetypingClubAndVerbandKeepsTeamEditWorking()
+    {
+        SQLObjekt.executeUpdate(db, "INSERT INTO verein (verein) VALUES ('HSV Lorsch');");
+        teamEdit(te =>
+        {
+            tippe(te, "tbHfdVerein", "HSX");
+            tippe(te, "tbHfdVerein", "HS", Keys.Back);
+            foreach (string verband in new[] { "X", "", "D" })
+            {
+                te.cbHfdVerband.Text = verband;
+                TestEnv.Call(te, "tbHfDetails_KeyUp", te.cbHfdVerband, new KeyEventArgs(Keys.Back));
+            }
+            Assert.Equal("DVG", F<ListBox>(te, "lbHfd").SelectedItem);
+            TestEnv.Call(te, "btnTeamCancel_Click", te.btnTeamCancel, EventArgs.Empty);
+        });
+    }
+
+    // master data (turnier 0, numbered 0 as the Stammdaten panel makes them), then "neues Turnier" with two days
+    [Fact]
+    public void ATournamentMadeInThePanelTakesTeams()
+    {
+        SQLObjekt.executeUpdate(dbA, "INSERT INTO ttdisplaydisziplinen (disziplinnr, kuerzel, name, wkart, mitnote, punktelauf, mitfaktor, faktor, minmsec, fixed, dynamisch, turnierid) VALUES " +
+            "(0, 'A1', 'A 1', 1, 1, 0, 0, 0, 0, 0, 0, 0), (0, 'J1', 'Jumping 1', 1, 1, 0, 0, 0, 0, 0, 0, 0), (0, 'A2', 'A 2', 1, 1, 0, 0, 0, 0, 0, 0, 0);" +
+            "INSERT INTO ttdisplayklassen (klassennr, wkart, name, turnierid) VALUES (0, 1, 'Small', 0), (0, 1, 'Medium', 0), (0, 1, 'Large', 0);");
+        F<TextBox>(f, "tbTurnierAuswahl").Text = "Sommerturnier";
+        F<CheckBox>(f, "cbTurnierNeu").Checked = true;
+        TestEnv.Call(f, "btnEdit_Click", F<Button>(f, "btnTurEdit"), EventArgs.Empty);
+        F<DateTimePicker>(f, "dtpTurnierVon").Value = new DateTime(2026, 7, 4);
+        F<DateTimePicker>(f, "dtpTurnierBis").Value = new DateTime(2026, 7, 5);
+        TestEnv.Call(f, "btnTurSave_Click", F<Button>(f, "btnTurSave"), EventArgs.Empty);
+        Assert.Equal(2, Form1.turnierId);
+        TestEnv.Call(f, "buttonNavigation_Click", F<Button>(f, "btnTeilnehmer"), EventArgs.Empty);
+
+        zweiTeams();
+        TeilnehmerDisplay bella = team("Bella"), rex = team("Rex");
+        Assert.Equal("01000000000000000000;00000000000000000000", bella.getCapDiszNrAttr().toString());
+        Assert.Equal("00000000000000000000;00010000000000000000", rex.getCapDiszNrAttr().toString());
+        Assert.Equal("Large", Klassen.getKlasseById(dbA, rex.getKlassenIdAttr().intValue()).getBezeichnungAttr().toString());
+        Assert.Equal(1, starts(bella));
+        Assert.Equal(1, starts(rex));
+        Assert.Equal(3, F<DataGridView>(f, "dgTurTeams").Rows.Count);
+    }
+
+    [Fact]
     public void SwappingStartNumbersMovesTheResultsToo()
     {
         zweiTeams();

@@ -54,7 +54,7 @@ namespace CydeFen
             dgTurTeams.ClearSelection();
             foreach (DataGridViewRow row in dgTurTeams.Rows)
             {
-                if (row.Cells["st.nr."].Value.ToString().Equals(lTeamStartnr.Text))
+                if (row.Cells["st.nr."].Value.ToString().Equals(lTeamStartnr.Text.Equals("") ? "0" : lTeamStartnr.Text))
                 {
                     dgTurTeams.CurrentCell = row.Cells[0];
                     row.Selected = true;

@@ -327,6 +327,41 @@ namespace CydeFen
             turnier.syncMitDB(dbCon);
             turnierId = turnier.getTurnierIdAttr().intValue();
 
+            // neues Turnier: die Disziplinen und Klassen der Stammdaten (Turnier 0) werden, numeriert wie beim Import, seine eigenen;
+            // an jedem Tag alle seine Disziplinen, Tagesgebühr 0
+            if (cbTurnierNeu.Checked)
+            {
+                string tagDisziplinen = "00000000000000000000";
+                foreach (DataRow r in AgilityDbBib.Disziplinen.getDisziplinListeByTurnierId(dbConA, 0).Rows)
+                {
+                    AgilityDbBib.Disziplinen dsz = AgilityDbBib.Disziplinen.getNeueDisziplin(dbConA, r["name"].ToString(), r["kuerzel"].ToString(), 1, turnierId);
+                    int nr = AgilityDbBib.Disziplinen.getDisziplinListeByTurnierId(dbConA, turnierId).Rows.Count + 1;
+                    dsz.getDisziplinNrAttr().setValue(nr);
+                    dsz.getMitNoteAttr().setValue(Convert.ToInt32(r["mitnote"]));
+                    dsz.getPunkteIdAttr().setValue(Convert.ToInt32(r["punktelauf"]));
+                    dsz.getMitFaktorAttr().setValue(Convert.ToInt32(r["mitfaktor"]));
+                    dsz.getDynamischAttr().setValue(Convert.ToInt32(r["dynamisch"]));
+                    dsz.getFaktorAttr().setValue(Convert.ToSingle(r["faktor"]));
+                    dsz.getMinMSecAttr().setValue(Convert.ToSingle(r["minmsec"]));
+                    dsz.syncMitDB(dbConA);
+                    tagDisziplinen = tagDisziplinen.Substring(0, nr) + "1" + tagDisziplinen.Substring(nr + 1);
+                }
+                foreach (DataRow r in AgilityDbBib.Klassen.getKlassenListeByTurnierId(dbConA, 0).Rows)
+                {
+                    AgilityDbBib.Klassen klasse = AgilityDbBib.Klassen.getNeueKlasse(dbConA, r["name"].ToString(), 1, turnierId);
+                    klasse.getKlassenNrAttr().setValue(AgilityDbBib.Klassen.getKlassenListeByTurnierId(dbConA, turnierId).Rows.Count + 2);
+                    klasse.getSchulterhoeheAttr().setValue(r["schulterhoehe"].ToString());
+                    klasse.getHuerdenhoeheAttr().setValue(r["huerdenhoehe"].ToString());
+                    klasse.syncMitDB(dbConA);
+                }
+                turnier.getTurDisziplinenAttr().setValue(string.Join(";", System.Linq.Enumerable.Repeat(tagDisziplinen, tage)));
+                turnier.syncMitDB(dbCon);
+                Gebuehr gebuehr = Gebuehr.getNeueGebuehr(dbCon, "Tagesgebühr", turnierId);
+                gebuehr.getStandardAttr().setValue(0f.ToString("f2"));
+                gebuehr.getErmaessigtAttr().setValue(0f.ToString("f2"));
+                gebuehr.syncMitDB(dbCon);
+            }
+
             // Terminschutz-Nummern je Turniertag
             TsSet tsSet = TsSet.getTerminschutzSetByTurnierId(dbCon, turnierId);
             if (tsSet == null && Array.Exists(tbTurnierTsNr, tb => !tb.Text.Equals("")))

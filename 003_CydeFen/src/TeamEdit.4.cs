@@ -223,11 +223,6 @@ namespace CydeFen
                         }
                     }
 
-                    if (lb.Items.Count > 0)
-                    {
-                        lb.SelectedIndex = 0;
-                    }
-
                     var p = sender.Equals(tbHfdVerein) ? tbHfdVerein.Location : cbHfdVerband.Location;
 
                     lb.Width = sender.Equals(tbHfdVerein) ? tbHfdVerein.Width : cbHfdVerband.Width;
@@ -236,6 +231,12 @@ namespace CydeFen
 
                     lb.Location = pfinal;
                     lb.Height = height;
+
+                    if (lb.Items.Count > 0)
+                    {
+                        lb.SelectedIndex = 0;
+                    }
+
                     lb.Visible = true;
                 }
 
