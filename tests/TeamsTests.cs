@@ -216,6 +216,8 @@ public class TeamsTests
         TestEnv.Call(f, "btnTeamRemove_Click", F<Button>(f, "btnTeamRemove"), EventArgs.Empty);
         TestEnv.Call(f, "dgTurTeams_Click", dg, EventArgs.Empty);
         Assert.Equal("0", dg.SelectedRows[0].Cells["st.nr."].Value.ToString());   // "neues Team"
+        TestEnv.Call(f, "rbHfTeam_Click", F<RadioButton>(f, "rbHfMale"), EventArgs.Empty);   // "neues Team" chosen, the list refilled
+        TestEnv.Call(f, "dgTurTeams_Click", dg, EventArgs.Empty);
     }
 
     // club and Verband: a text without suggestions, then one with suggestions

@@ -54,11 +54,15 @@ namespace CydeFen
             dgTurTeams.ClearSelection();
             foreach (DataGridViewRow row in dgTurTeams.Rows)
             {
-                if (row.Cells["st.nr."].Value.ToString().Equals(lTeamStartnr.Text.Equals("") ? "0" : lTeamStartnr.Text))
+                if (row.Cells["st.nr."].Value.ToString().Equals(lTeamStartnr.Text))
                 {
                     dgTurTeams.CurrentCell = row.Cells[0];
                     row.Selected = true;
                 }
+            }
+            if (dgTurTeams.SelectedRows.Count == 0 && dgTurTeams.Rows.Count > 0)
+            {
+                dgTurTeams.Rows[0].Selected = true;
             }
         }
 
