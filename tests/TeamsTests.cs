@@ -220,13 +220,16 @@ public class TeamsTests
         TestEnv.Call(f, "dgTurTeams_Click", dg, EventArgs.Empty);
     }
 
-    // club and Verband: a text without suggestions, then one with suggestions
+    // club and Verband (then the name): a text without suggestions, then one with suggestions
     [Fact]
     public void TypingDeletingAndRetypingClubAndVerbandKeepsTeamEditWorking()
     {
-        SQLObjekt.executeUpdate(db, "INSERT INTO verein (verein) VALUES ('HSV Lorsch');");
+        SQLObjekt.executeUpdate(db, "INSERT INTO verein (verein) VALUES ('HSV Lorsch');" +
+            "INSERT INTO hfb (vorname, nachname, mitglnr, fuehrer) VALUES ('Karin', 'Meier', '4711', 1);");
         teamEdit(te =>
         {
+            tippe(te, "tbHfdVerein", "HSX");
+            tippe(te, "tbHfdName", "Mei");
             tippe(te, "tbHfdVerein", "HSX");
             tippe(te, "tbHfdVerein", "HS", Keys.Back);
             foreach (string verband in new[] { "X", "", "D" })

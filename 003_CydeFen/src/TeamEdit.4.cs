@@ -265,11 +265,6 @@ namespace CydeFen
                             }
                         }
 
-                        if (lb.Items.Count > 0)
-                        {
-                            lb.SelectedIndex = 0;
-                        }
-
                         var p = s.Location;
 
                         if (!sender.Equals(tbHfdVerein) && !sender.Equals(cbHfdVerband))
@@ -286,6 +281,12 @@ namespace CydeFen
 
                         lb.Location = pfinal;
                         lb.Height = height;
+
+                        if (lb.Items.Count > 0)
+                        {
+                            lb.SelectedIndex = 0;
+                        }
+
                         lb.Visible = cbHfdEdit.Checked == false && cbHdEdit.Checked == false;
                     }
                     else if (sender.Equals(cbHfdVerband) && varb.Rows.Count > 0)
