@@ -46,6 +46,9 @@ namespace CydeFen
         private Button btnCanivaImport;
         private Button btnBSysImport;
         private Button btnTurnierExport;
+        private DateTimePicker dtpTurnierVon;
+        private DateTimePicker dtpTurnierBis;
+        private TextBox tbTurnierLr;
         private GroupBox gbTurnierPrfLtg;
         private TextBox tbPrfLtgStrasse;
         private TextBox tbPrfLtgPlz;
@@ -53,6 +56,7 @@ namespace CydeFen
         private TextBox tbPrfLtgTelefon;
         private Panel panelTerminschutz;
         private Button button13;
+        private TextBox[] tbTurnierTsNr;
 
         // Meldungen: Hundeführer, Hund, Teams und ihre Starts
         private Panel panelTeams;
@@ -402,6 +406,12 @@ namespace CydeFen
             this.btnBSysImport.Click += this.btnBSysImport_Click;
             this.btnTurnierExport = put(this.gbTurnier, new Button(), "Turnier exportieren", 660, 148, 150, 28);
             this.btnTurnierExport.Click += this.btnTurnierExport_Click;
+            cap(this.gbTurnier, "Datum:", 370, 112, 60);
+            this.dtpTurnierVon = put(this.gbTurnier, new DateTimePicker() { Format = DateTimePickerFormat.Short, Enabled = false }, "", 430, 112, 110, 20);
+            cap(this.gbTurnier, "bis", 550, 112, 30);
+            this.dtpTurnierBis = put(this.gbTurnier, new DateTimePicker() { Format = DateTimePickerFormat.Short, Enabled = false }, "", 580, 112, 110, 20);
+            cap(this.gbTurnier, "Leistungsrichter:", 540, 52, 105);
+            this.tbTurnierLr = put(this.gbTurnier, new TextBox() { Enabled = false }, "", 645, 52, 315, 20);
 
             this.gbTurnierPrfLtg = put(this.panelTurnier, new GroupBox() { Enabled = false }, "Prüfungsleiter", 5, 195, 970, 85);
             cap(this.gbTurnierPrfLtg, "Name:", 10, 22, 70);
@@ -422,10 +432,17 @@ namespace CydeFen
             cap(this.panelTerminschutz, "Terminschutz-Nummern der Turniertage", 10, 8, 400);
             this.button13 = put(this.panelTerminschutz, new Button(), "Schließen", 860, 6, 95, 25);
             this.button13.Click += this.button13_Click;
+            this.tbTurnierTsNr = new TextBox[7];
+            for (int i = 0; i < 7; i++)
+            {
+                cap(this.panelTerminschutz, "Tag " + (i + 1), 10 + i * 135, 45, 40);
+                this.tbTurnierTsNr[i] = put(this.panelTerminschutz, new TextBox() { Enabled = false, Name = "tbTurnierTsNr" + (i + 1) }, "", 50 + i * 135, 45, 90, 20);
+            }
 
             // ---------------- Meldungen ----------------
             this.panelTeams = put(this, new Panel() { Visible = false }, "", X0, Y0, W, H);
             this.panelTeams.Anchor = tbl;
+            this.panelTeams.VisibleChanged += this.panelStammTeams_VisibleChanged;
             this.gbHundefuehrer = put(this.panelTeams, new GroupBox(), "Hundeführer", 5, 0, 400, 145);
             cap(this.gbHundefuehrer, "Vorname:", 10, 22, 75);
             this.tbHfVorname = put(this.gbHundefuehrer, new TextBox(), "", 85, 22, 200, 20);
@@ -521,6 +538,7 @@ namespace CydeFen
             // ---------------- Stammdaten ----------------
             this.panelStamm = put(this, new Panel() { Visible = false }, "", X0, Y0, W, H);
             this.panelStamm.Anchor = tbl;
+            this.panelStamm.VisibleChanged += this.panelStammTeams_VisibleChanged;
             put(this.panelStamm, new Label() { Font = new Font(this.Font, FontStyle.Bold) }, "Disziplinen", 5, 3, 300, 20);
             this.bsDisz = new BindingSource(this.components);
             this.bNavDiszPos = new ToolStripTextBox();

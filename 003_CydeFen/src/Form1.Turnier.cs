@@ -12,30 +12,6 @@ namespace CydeFen
     /// </summary>
     public partial class Form1 : System.Windows.Forms.Form
     {
-        // Turnierfelder ohne Steuerelement im Layout: Datum von/bis (daraus die Turniertage), Leistungsrichter, Terminschutz-Nummern je Tag
-        private DateTimePicker dtpTurnierVon = new DateTimePicker() { Format = DateTimePickerFormat.Short, Enabled = false };
-        private DateTimePicker dtpTurnierBis = new DateTimePicker() { Format = DateTimePickerFormat.Short, Enabled = false };
-        private TextBox tbTurnierLr = new TextBox() { Enabled = false };
-        private TextBox[] tbTurnierTsNr = new TextBox[7];
-
-        protected override void OnLoad(EventArgs e)
-        {
-            cap(this.gbTurnier, "Datum:", 370, 112, 60);
-            put(this.gbTurnier, this.dtpTurnierVon, "", 430, 112, 110, 20);
-            cap(this.gbTurnier, "bis", 550, 112, 30);
-            put(this.gbTurnier, this.dtpTurnierBis, "", 580, 112, 110, 20);
-            cap(this.gbTurnier, "Leistungsrichter:", 540, 52, 105);
-            put(this.gbTurnier, this.tbTurnierLr, "", 645, 52, 315, 20);
-            for (int i = 0; i < 7; i++)
-            {
-                cap(this.panelTerminschutz, "Tag " + (i + 1), 10 + i * 135, 45, 40);
-                this.tbTurnierTsNr[i] = put(this.panelTerminschutz, new TextBox() { Enabled = false, Name = "tbTurnierTsNr" + (i + 1) }, "", 50 + i * 135, 45, 90, 20);
-            }
-            this.panelStamm.VisibleChanged += this.panelStammTeams_VisibleChanged;
-            this.panelTeams.VisibleChanged += this.panelStammTeams_VisibleChanged;
-            base.OnLoad(e);
-        }
-
         // dgvStammDisz und dgvTurDiszData teilen sich bsDisz: beim Zeigen des Bereichs seine Disziplinen laden
         private void panelStammTeams_VisibleChanged(object sender, EventArgs e)
         {
