@@ -135,22 +135,27 @@ public class ImportTests
             "Herbstturnier;18.10.2025;2;Frank;Ost;DVG-2002;HSV Nord;Max;2002;Collie;Large;J1;Jumping 1;1",
             "Herbstturnier;18.10.2025;3;Gina;West;DVG-2003;SV Süd;Kira;2003;Pudel;Medium;A2;A 2;2", "" }), Encoding.UTF8);
         CydeFen.Form1 form = TestEnv.StartForm1(dir);
+        bsysDialog(form, datei, xls, "btnImpBsys", xls != null ? "btnExpExcel" : "btnReady", "btnReady");
+        return form;
+    }
+
+    // the main window's B-Sys dialog: the buttons clicked in turn, the file dialog of "Import starten" gets datei, of "Excel Export" xls
+    private static void bsysDialog(CydeFen.Form1 form, string datei, string xls, params string[] knoepfe)
+    {
         int schritt = 0;
         bool aktiv = false;
         TestEnv.OnDialog = f =>
         {
-            if (dateiDialog(f, schritt == 1 ? datei : xls)) return true;
+            if (schritt > 0 && dateiDialog(f, knoepfe[schritt - 1] == "btnImpBsys" ? datei : xls)) return true;
             if (!(f is CydeFen.ImportBSys)) return false;
-            string[] knoepfe = { "btnImpBsys", xls != null ? "btnExpExcel" : "btnReady", "btnReady" };
-            if (aktiv || schritt == 3) return true;
+            if (aktiv || schritt == knoepfe.Length) return true;
             aktiv = true;
             Button knopf = F<Button>(f, knoepfe[schritt++]);
-            f.BeginInvoke((MethodInvoker)(() => { knopf.PerformClick(); aktiv = false; }));   // clicked from the message loop, not inside the timer
+            f.BeginInvoke((MethodInvoker)(() => { try { knopf.PerformClick(); } finally { aktiv = false; } }));   // clicked from the message loop, not inside the timer
             return true;
         };
         TestEnv.Call(form, "btnBSysImport_Click", F<Button>(form, "btnBSysImport"), EventArgs.Empty);
         TestEnv.OnDialog = null;
-        return form;
     }
 
     [Fact]
@@ -188,6 +193,52 @@ public class ImportTests
         Assert.Equal("2|Frank Ost|Max|||Large|", zeile(2));   // only Jumping: no A run, still listed
         Assert.Equal("3|Gina West|Kira||A2|Medium|", zeile(3));
         Assert.Contains(TestEnv.Dialogs, d => d.Contains("Meldeliste.xls konnte nicht gefunden werden"));   // no program for .xls here
+    }
+
+    // issue 14: the import's tournament is the one of the file's name and date, else a new one
+    [Fact]
+    public void BSysImportOfATournamentNamedAsOneOfAnotherDateMakesItsOwn()
+    {
+        string dir = TestEnv.NewDbFolder();
+        TestEnv.StartForm1(dir).Close();
+        DBConnect db = new DBConnect(Path.Combine(dir, "Agility-SelraLor.sqlite"));
+        VerwaltungDbBib.Turnier turnier = VerwaltungDbBib.Turnier.getNeuesTurnier(db, "Herbstturnier", "", 0, 1);
+        turnier.getDatumVonAttr().setValue("20241019");
+        turnier.syncMitDB(db);
+        int frueher = Convert.ToInt32(VerwaltungDbBib.Turnier.getAllTurniereByVeranstalterIdAndTurnierArtId(db, 0, 1).Rows[0]["turnierid"]);
+        CydeFen.Form1 form = bsysImport(dir, null);
+        Assert.Equal(new DateTime(2025, 10, 18), F<DateTimePicker>(form, "dtpTurnierVon").Value);   // the main window shows the imported one
+        form.Close();
+
+        int turnierId = CydeFen.ImportBSys.turnierId;
+        Assert.Equal("20251018", VerwaltungDbBib.Turnier.getTurnierById(db, turnierId).getDatumVonAttr().toString());
+        DBConnect dbA = new DBConnect(Path.Combine(dir, "tt-display-agility.db"));
+        Assert.Equal(3, TeilnehmerDisplay.getAllTeilnehmerByWkId(dbA, "startnr", turnierId).Rows.Count);
+        Assert.Equal(0, TeilnehmerDisplay.getAllTeilnehmerByWkId(dbA, "startnr", frueher).Rows.Count);
+        Assert.Equal("", VerwaltungDbBib.Turnier.getTurnierById(db, frueher).getTurDisziplinenAttr().toString());
+    }
+
+    // issue 14: "Excel Export" lists the tournament selected in the main window, which stays selected
+    [Fact]
+    public void ExcelEntryListOfTheSelectedTournamentNeedsNoImportBefore()
+    {
+        string dir = TestEnv.NewDbFolder();
+        string xls = Path.Combine(dir, "Meldeliste.xls");
+        CydeFen.Form1 form = canivaImport(dir, canivaDatei());
+        CydeFen.ImportBSys.turnierId = 0;   // as after the program's start
+        DBConnect db = new DBConnect(Path.Combine(dir, "Agility-SelraLor.sqlite"));
+        VerwaltungDbBib.Turnier neuer = VerwaltungDbBib.Turnier.getNeuesTurnier(db, "Wintercup", "", 0, 1);
+        neuer.getAngelegtAttr().setValue("29991231");   // first in the list reloaded after the dialog
+        neuer.syncMitDB(db);
+        bsysDialog(form, null, xls, "btnExpExcel", "btnReady");
+        Assert.Equal("Frühjahrsturnier 05.04.2025", F<ComboBox>(form, "cbTurnierAuswahl").Text);
+        form.Close();
+
+        ISheet sheet;
+        using (FileStream fs = File.OpenRead(xls))
+            sheet = new HSSFWorkbook(fs).GetSheet("Meldeliste");
+        Assert.Equal(3, sheet.LastRowNum);
+        Assert.Equal("3|Medium", sheet.GetRow(3).GetCell(0) + "|" + sheet.GetRow(3).GetCell(4));   // Clara's team of the Caniva tournament
     }
 
     [Fact]

@@ -212,6 +212,7 @@ namespace CydeFen
         {
             ImportBSys fBSysImport = new ImportBSys();
             ImportBSys.DBPath = DBPath;
+            ImportBSys.turnierId = turnierId;
             fBSysImport.ShowDialog();
 
             cbTurnierEdit.Checked = false;
@@ -237,7 +238,7 @@ namespace CydeFen
                 // Das importierte Turnier wird in der Kombobox für die Auswahl des Turniers ausgewählt
                 for (var i = 0; i < turnierView.Rows.Count; i++)
                 {
-                    if (turnierView.Rows[i]["bezeichnung"].ToString().Equals(ImportBSys.turnierName))
+                    if (turnierView.Rows[i]["turnierid"].ToString().Equals(ImportBSys.turnierId.ToString()))
                         cbTurnierAuswahl.SelectedIndex = i;
 
                 }

@@ -431,13 +431,13 @@ namespace CydeFen
                 {
                     if (!r.Cells["kuerzel"].Value.ToString().StartsWith("A") && !r.Cells["kuerzel"].Value.ToString().StartsWith("J"))
                     {
-                        r0.Value = false;
+                        if (!false.Equals(r0.Value)) r0.Value = false;
                         r0.ReadOnly = true;
                         r0.Style.BackColor = System.Drawing.Color.Bisque;
                     }
                     else
                     {
-                        r0.Value = true;
+                        if (!true.Equals(r0.Value)) r0.Value = true;
                         r0.ReadOnly = false;
                     }
                 }

@@ -121,7 +121,7 @@ namespace CydeFen
                     // neues Turnier: nur die eingegebene Bezeichnung bleibt stehen
                     tbTurnierVerein.Text = "";
                     tbTurnierOrt.Text = "";
-                    cbTurnierLandesGrp.SelectedIndex = -1;
+                    cbTurnierLandesGrp.Text = "";
                     dtpTurnierVon.Value = DateTime.Today;
                     dtpTurnierBis.Value = DateTime.Today;
                     tbTurnierLr.Text = "";

@@ -204,14 +204,13 @@ namespace CydeFen
                         ((DBAttrInt)turnier.getSchutzTageAttr()).setValue(1);
                         turnier.syncMitDB(dbCon);
                     }
-                    DataTable turniere = Turnier.getTurnierlisteByNameAndTurnierArtId(dbCon, turnierName, 1);
-                    if (turniere.Rows.Count == 0)
+                    turnier = Turnier.getTurnierByNameDatumAndTurnierArtId(dbCon, turnierName, datumVon, 1);
+                    if (turnier == null)
                     {
                         MessageBox.Show("Das Turnier '" + turnierName + "' konnte nicht angelegt werden.", "Import");
                         break;
                     }
-                    turnierId = Convert.ToInt32(turniere.Rows[0]["turnierid"].ToString());
-                    turnier = Turnier.getTurnierById(dbCon, turnierId);
+                    turnierId = turnier.getTurnierIdAttr().intValue();
                     lTitle.Text = turnierName;
                     string[] tage = ((DBAttrString)turnier.getTurDisziplinenAttr()).toString().Split(';');
                     for (int i = 0; i < tDsz.Length; i++)

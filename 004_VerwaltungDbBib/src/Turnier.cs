@@ -530,6 +530,29 @@ namespace VerwaltungDbBib
 
 
 		/*
+		 * Suche Turnier anhand seiner Ueberschrift, seines Datums und der turnierArtId
+		 */
+		public static Turnier getTurnierByNameDatumAndTurnierArtId(DBConnect dbCon,string bezeichnung, string datum, int turnierArtId)
+		{
+			Turnier selectedTurnier = null;
+			ArrayList suchAtt = new ArrayList();
+			suchAtt.Add(new DBAttrString(bezeichnungStatic, bezeichnung));
+			suchAtt.Add(new DBAttrString(datumVonStatic, datum));
+			suchAtt.Add(new DBAttrInt(turnierArtIdStatic, turnierArtId));
+
+			DataTable turniere = SQLObjekt.sucheInDB(dbCon, suchAtt, "",  getThisTableName());
+
+			foreach(DataRow selectedRow in turniere.Rows)
+			{
+				selectedTurnier = new Turnier(dbCon, turniere);
+			}
+			rsClose(turniere);
+
+			return selectedTurnier;
+
+		}
+
+		/*
 		 * Suche Turnier anhand der terminschutzId
 		 */
 		public static Turnier getTurnierByTermienschutzId(DBConnect dbCon, int schutzId)

@@ -171,7 +171,7 @@ class Basis:
                 self.volt[adr] = cv
                 self.to_pc("<%02d 20 %02d %08d>" % (adr, state, cv))
             elif c == "send":
-                self.to_pc(line.split(None, 1)[1])
+                self.to_pc(line.split(None, 1)[1].strip())
             elif c == "quit":
                 return False
             elif c != "sleep":
