@@ -125,6 +125,34 @@ namespace CydeFen
         }
 
         /// <summary>
+        /// Vorlage in bufReport zerlegen: Kopf, Seitenfuß, Wiederholungszeile und Schluss; aus &lt;format&gt; Zeilenhöhe,
+        /// nutzbare Seitenlänge (mm), Ausrichtung und Ränder des Drucks
+        /// </summary>
+        private void zerlegeReport(out string kopf, out string footer, out string detail, out string trailer, out int stepy, out double fz)
+        {
+            kopf = Regex.Replace(bufReport, ".*?<head>(.*?)</head>.*$", "$1");
+            footer = Regex.Replace(bufReport, ".*?<pages>(.*?)</pages>.*$", "$1");
+            footer = Regex.Replace(footer, "\\$version", version);
+            bufReport = Regex.Replace(bufReport, "<head>(.*?)</head>", "");
+            bufReport = Regex.Replace(bufReport, "<pages>.*?</pages>", "");
+            string format = Regex.Replace(bufReport, "(?s)^(<format[^>]+>).*$", "$1");
+            float hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1"));
+            float sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1"));
+            float mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1"));
+            float bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1"));
+            prtDoc.DefaultPageSettings.Landscape = !Regex.Replace(format, ".*?<format.*?o=([a-zA-Z]+).*$", "$1").Equals("portrait");
+            bufReport = Regex.Replace(bufReport, "(?s)^<format[^>]+>(.*$)", "$1");
+            detail = Regex.Replace(bufReport, ".*?<repeat.*?>(.*?)</repeat>.*$", "$1");
+            trailer = Regex.Replace(bufReport, ".*?</repeat>(.*$)", "$1");
+            stepy = (int)sz;
+            fz = (prtDoc.DefaultPageSettings.Landscape ? 200 : 270) - bot - hd_hy;
+            int sec = (int)Math.Round(mxz / 0.254);
+            int pos = (int)Math.Round(bot / 0.254);
+            prtDoc.DefaultPageSettings.Margins.Left = (sec >= 0) ? sec : 0;
+            prtDoc.DefaultPageSettings.Margins.Top = (pos >= 0) ? pos : 0;
+        }
+
+        /// <summary>
         /// Disziplinen und Klassen des Turniers für die Startliste (leer = alle)
         /// </summary>
         private void panelDrucken_VisibleChanged(object sender, EventArgs e)
@@ -154,9 +182,8 @@ namespace CydeFen
         /// </summary>
         void btnPrtListe_Click(object sender, System.EventArgs e)
         {
-            int posy, stepy, page, tag, nr, sec, pos;
-            string reportFn, header, kopf, footer, trailer, detail, format, gruppe, gruppeAlt;
-            float bot, mxz, hd_hy, sz;
+            int posy, stepy, page, tag, nr;
+            string reportFn, header, kopf, footer, trailer, detail, gruppe, gruppeAlt;
             double fz;
             RadioButton[] rbTage;
             DataTable dt;
@@ -196,22 +223,7 @@ namespace CydeFen
 
                 if (prtDlgOrg.ShowDialog() == DialogResult.OK)
                 {
-                    kopf = Regex.Replace(bufReport, ".*?<head>(.*?)</head>.*$", "$1");
-                    footer = Regex.Replace(bufReport, ".*?<pages>(.*?)</pages>.*$", "$1");
-                    footer = Regex.Replace(footer, "\\$version", version);
-                    bufReport = Regex.Replace(bufReport, "<head>(.*?)</head>", "");
-                    bufReport = Regex.Replace(bufReport, "<pages>.*?</pages>", "");
-                    format = Regex.Replace(bufReport, "(?s)^(<format[^>]+>).*$", "$1");
-                    hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1"));
-                    sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1"));
-                    mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1"));
-                    bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1"));
-                    prtDoc.DefaultPageSettings.Landscape = !Regex.Replace(format, ".*?<format.*?o=([a-zA-Z]+).*$", "$1").Equals("portrait");
-                    bufReport = Regex.Replace(bufReport, "(?s)^<format[^>]+>(.*$)", "$1");
-                    detail = Regex.Replace(bufReport, ".*?<repeat.*?>(.*?)</repeat>.*$", "$1");
-                    trailer = Regex.Replace(bufReport, ".*?</repeat>(.*$)", "$1");
-                    stepy = (int)sz;
-                    fz = (prtDoc.DefaultPageSettings.Landscape ? 200 : 270) - bot - hd_hy;
+                    zerlegeReport(out kopf, out footer, out detail, out trailer, out stepy, out fz);
 
                     Turnier tu = Turnier.getTurnierById(dbCon, Form1.turnierId);
                     Verein ve = Verein.getVereinById(dbCon, tu.getVeranstalterIdAttr().intValue());
@@ -295,10 +307,6 @@ namespace CydeFen
 
                     report = report + header + bufReport + trailer + Regex.Replace(footer, "\\$page", (page + 1).ToString()) + "<lastpage>";
                     printBuf = report;
-                    sec = (int)Math.Round(mxz / 0.254);
-                    pos = (int)Math.Round(bot / 0.254);
-                    prtDoc.DefaultPageSettings.Margins.Left = (sec >= 0) ? sec : 0;
-                    prtDoc.DefaultPageSettings.Margins.Top = (pos >= 0) ? pos : 0;
                     printPreviewDlg.Document = prtDoc;
                     printPreviewDlg.ShowDialog();
                 }
@@ -310,9 +318,8 @@ namespace CydeFen
         /// </summary>
         void btnPrintKombiWertung_Click(object sender, System.EventArgs e)
         {
-            int posy, stepy, page, sec, pos;
-            string reportFn, header, footer, trailer, detail, format, jugend;
-            float bot, mxz, hd_hy, sz;
+            int posy, stepy, page;
+            string reportFn, header, footer, trailer, detail, jugend;
             double fz;
 
             reportFn = ReportPath + "/rangliste_Kombi.rpc";
@@ -325,22 +332,7 @@ namespace CydeFen
 
                 if (prtDlgOrg.ShowDialog() == DialogResult.OK)
                 {
-                    header = Regex.Replace(bufReport, ".*?<head>(.*?)</head>.*$", "$1");
-                    footer = Regex.Replace(bufReport, ".*?<pages>(.*?)</pages>.*$", "$1");
-                    footer = Regex.Replace(footer, "\\$version", version);
-                    bufReport = Regex.Replace(bufReport, "<head>(.*?)</head>", "");
-                    bufReport = Regex.Replace(bufReport, "<pages>.*?</pages>", "");
-                    format = Regex.Replace(bufReport, "(?s)^(<format[^>]+>).*$", "$1");
-                    hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1"));
-                    sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1"));
-                    mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1"));
-                    bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1"));
-                    prtDoc.DefaultPageSettings.Landscape = !Regex.Replace(format, ".*?<format.*?o=([a-zA-Z]+).*$", "$1").Equals("portrait");
-                    bufReport = Regex.Replace(bufReport, "(?s)^<format[^>]+>(.*$)", "$1");
-                    detail = Regex.Replace(bufReport, ".*?<repeat.*?>(.*?)</repeat>.*$", "$1");
-                    trailer = Regex.Replace(bufReport, ".*?</repeat>(.*$)", "$1");
-                    stepy = (int)sz;
-                    fz = (prtDoc.DefaultPageSettings.Landscape ? 200 : 270) - bot - hd_hy;
+                    zerlegeReport(out header, out footer, out detail, out trailer, out stepy, out fz);
 
                     Turnier tu = Turnier.getTurnierById(dbCon, Form1.turnierId);
                     Verein ve = Verein.getVereinById(dbCon, tu.getVeranstalterIdAttr().intValue());
@@ -402,10 +394,6 @@ namespace CydeFen
                     report = report + header + bufReport + trailer + Regex.Replace(footer, "\\$page", (page + 1).ToString()) + "<lastpage>";
                     printBuf = report;
                     prtDoc.DocumentName = "rangliste_Kombi_" + cbAwKombiKlasse.Text;
-                    sec = (int)Math.Round(mxz / 0.254);
-                    pos = (int)Math.Round(bot / 0.254);
-                    prtDoc.DefaultPageSettings.Margins.Left = (sec >= 0) ? sec : 0;
-                    prtDoc.DefaultPageSettings.Margins.Top = (pos >= 0) ? pos : 0;
                     printPreviewDlg.Document = prtDoc;
                     printPreviewDlg.ShowDialog();
                 }
