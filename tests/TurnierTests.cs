@@ -12,7 +12,7 @@ public class TurnierTests
     private static T F<T>(Form f, string name) { return TestEnv.Get<T>(f, name); }
 
     // as a user: name typed, "neues Turnier", Bearbeiten, fields, Speichern
-    private static void neuesTurnier(Form f, string name, string verein, string ort, string richter, int tage, string tsNr)
+    private static void neuesTurnier(Form f, string name, string verein, string ort, string richter, int tage, string tsNr, string landesGrp = "")
     {
         F<TextBox>(f, "tbTurnierAuswahl").Text = name;
         F<CheckBox>(f, "cbTurnierNeu").Checked = true;
@@ -25,6 +25,7 @@ public class TurnierTests
         F<TextBox>(f, "tbPrfLtgName").Text = "Becker";
         F<TextBox>(f, "tbPrfLtgVorname").Text = "Anna";
         F<TextBox[]>(f, "tbTurnierTsNr")[0].Text = tsNr;
+        F<ComboBox>(f, "cbTurnierLandesGrp").Text = landesGrp;
         TestEnv.Call(f, "btnTurSave_Click", F<Button>(f, "btnTurSave"), EventArgs.Empty);
     }
 
@@ -39,7 +40,7 @@ public class TurnierTests
     {
         string dir = TestEnv.NewDbFolder();
         Form f = TestEnv.StartForm1(dir);
-        neuesTurnier(f, "Frühjahrsturnier", "HSV Lorsch", "Lorsch", "Meier Hans; Schulz Eva", 2, "TS-11");
+        neuesTurnier(f, "Frühjahrsturnier", "HSV Lorsch", "Lorsch", "Meier Hans; Schulz Eva", 2, "TS-11", "LG Nord");
         neuesTurnier(f, "Herbstturnier", "SV Bensheim", "Bensheim", "Koch Peter", 1, "TS-77");
 
         waehle(f, "Frühjahrsturnier");
@@ -47,8 +48,10 @@ public class TurnierTests
         Assert.Equal("HSV Lorsch", F<TextBox>(f, "tbTurnierVerein").Text);
         Assert.Equal("Meier Hans; Schulz Eva", F<TextBox>(f, "tbTurnierLr").Text);
         Assert.Equal("TS-11", F<TextBox[]>(f, "tbTurnierTsNr")[0].Text);
+        Assert.Equal("LG Nord", F<ComboBox>(f, "cbTurnierLandesGrp").Text);
         waehle(f, "Herbstturnier");
         Assert.Equal("Bensheim", F<TextBox>(f, "tbTurnierOrt").Text);
+        Assert.Equal("", F<ComboBox>(f, "cbTurnierLandesGrp").Text);      // none of its own
         Assert.Equal("TS-77", F<TextBox[]>(f, "tbTurnierTsNr")[0].Text);
 
         TestEnv.Call(f, "btnEdit_Click", F<Button>(f, "btnTurEdit"), EventArgs.Empty);
@@ -60,6 +63,7 @@ public class TurnierTests
         waehle(f, "Herbstturnier");
         Assert.Equal("Bensheim-Auerbach", F<TextBox>(f, "tbTurnierOrt").Text);
         Assert.Equal("Becker", F<TextBox>(f, "tbPrfLtgName").Text);
+        Assert.Equal(0, Turnier.getTurnierById(F<DBConnect>(f, "dbCon"), CydeFen.Form1.turnierId).getLandesGrpIdAttr().intValue());
         waehle(f, "Frühjahrsturnier");
         Turnier t = Turnier.getTurnierById(F<DBConnect>(f, "dbCon"), CydeFen.Form1.turnierId);
         Assert.Equal("Frühjahrsturnier", t.getBezeichnungAttr().toString());

@@ -208,13 +208,16 @@ namespace CydeFen
                     Parcours ps = Parcours.getParamSetByIds(dbConA, Convert.ToInt32(dsz["disziplinnr"].ToString()),
                         Convert.ToInt32(res["classsort"].ToString()), tag, turnierId);
                     int maxZeit = (ps != null) ? ps.getMaxZeitAttr().intValue() : 0;
-                    float gesamt = Convert.ToSingle(res["gesamt"].ToString());
+                    // Wertung wie calculateResults: Fehler und Verweigerungen je 5 plus Sekunden über der Standardzeit
+                    float laufzeit = Convert.ToSingle(res["laufzeit"].ToString());
+                    float gesamt = (Convert.ToInt32(res["fehler"].ToString()) + Convert.ToInt32(res["verweigerung"].ToString())) * 5
+                        + Math.Max(0, laufzeit - ((ps != null) ? ps.getStdZeitAttr().intValue() : 0));
                     bool jgd = Convert.ToInt32(res["geburtstag"].ToString()) > Convert.ToInt32(jugend);
 
                     anzahl[(int)groesse[res["classsort"].ToString()] + (jgd ? 1 : 0)]++;
                     if (res["disq"].ToString().Equals("X") || res["disq"].ToString().Equals("1"))
                         anzahl[10]++;
-                    else if ((maxZeit > 0 && Convert.ToSingle(res["laufzeit"].ToString()) > maxZeit) || gesamt >= 26)
+                    else if ((maxZeit > 0 && laufzeit > maxZeit) || gesamt >= 26)
                         anzahl[9]++;
                     else
                         anzahl[gesamt < 6 ? 6 : (gesamt < 16 ? 7 : 8)]++;

@@ -55,7 +55,7 @@ namespace CydeFen
 
             fillVerbandListe();
             Verband verband = Verband.getVerbandById(dbCon, turnier.getLandesGrpIdAttr().intValue());
-            cbTurnierLandesGrp.SelectedItem = (verband != null) ? verband.getVerbandAttr().toString() : null;
+            cbTurnierLandesGrp.Text = (verband != null) ? verband.getVerbandAttr().toString() : "";
 
             Richter prfLtg = Richter.getRichterById(dbCon, turnier.getPrfLtgIdAttr().intValue());
             setPrfLtgFelder(prfLtg);

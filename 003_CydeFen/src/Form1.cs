@@ -110,8 +110,12 @@ namespace CydeFen
                         DataTable klasseList = AgilityDbBib.Klassen.getKlassenListeByTurnierId(dbConA, turnierId);
                         cbBueroDisziplin.Items.Clear();
                         cbBueroKlasse.Items.Clear();
+                        cbBueroDszReverse.Items.Clear();
                         foreach (DataRow tmpDC in tmpSL.Rows)
+                        {
                             cbBueroDisziplin.Items.Add(tmpDC["name"].ToString());
+                            cbBueroDszReverse.Items.Add(tmpDC["name"].ToString());
+                        }
 
                         foreach (DataRow tmpDC in klasseList.Rows)
                         {
