@@ -144,41 +144,51 @@ public class WettkampfTests : IDisposable
 
         TestEnv.Call(wk, "btnRunning_MouseDown", null, null);              // saves 101, next starter
         Assert.Equal(1, wk.dgvTeilnehmer.CurrentRow.Index);
-        Geraet("start");
-        Warte(() => W<Label>("LCD5_2").Text != "0.00" && FormWettkampf.running == 1);
-        TestEnv.Call(wk, "FormWettkampf_KeyPress", wk, new KeyPressEventArgs('f'));
-        TestEnv.Call(wk, "FormWettkampf_KeyPress", wk, new KeyPressEventArgs('f'));
-        Klick("btnVerweigerungen_Click", "btnVerwPlus");
-        Geraet("stop 38.10");
-        Warte(() => wk.btnRunning.Text == "Start freigeben");
-
-        TestEnv.Call(wk, "btnRunning_MouseDown", null, null);              // saves 102, next starter
         Warte(() => W<Label>("LCD5_2").Text == "0.00");                     // ready: the clock shows 0.00
         Geraet("stop 12.00");                                               // finish barrier before any start
         Warte(() => Basis("<00 20 05 00001200>"));
         for (int i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-        Assert.Equal(0.0, Convert.ToDouble(Zeile(103).Cells["laufzeit"].Value));
+        Assert.Equal(0.0, Convert.ToDouble(Zeile(102).Cells["laufzeit"].Value));
         Geraet("start");
         Warte(() => FormWettkampf.running == 1);
-        TestEnv.Call(wk, "FormWettkampf_KeyPress", wk, new KeyPressEventArgs('d'));
+        Action<char> taste = c =>                                           // a key typed into the starter list as Mono's X11 driver
+        {                                                                   // delivers it; the key-up goes where the focus is then
+            foreach (int msg in new[] { 0x100, 0x102, 0x101 })              // WM_KEYDOWN, WM_CHAR, WM_KEYUP
+            {
+                Message m = Message.Create(wk.dgvTeilnehmer.Handle, msg, (IntPtr)(msg == 0x102 ? c : char.ToUpper(c)), IntPtr.Zero);
+                if (msg != 0x101 || wk.dgvTeilnehmer.ContainsFocus) wk.dgvTeilnehmer.WindowTarget.OnMessage(ref m);
+            }
+        };
+        taste('d');                                                          // Dis 102 only; 103's time cell stays closed
+        Assert.Equal("X  False", Zeile(102).Cells["disq"].Value + " " + Zeile(103).Cells["disq"].Value + " " + wk.dgvTeilnehmer.IsCurrentCellInEditMode);
+
+        Geraet("start");
+        Warte(() => W<Label>("LCD5_2").Text != "0.00" && FormWettkampf.running == 1);
+        taste('f');
+        taste('f');
+        W<Button>("btnVerwPlus").Focus();                                   // a click focuses the button
+        Klick("btnVerweigerungen_Click", "btnVerwPlus");
+        Geraet("stop 38.10");
+        Warte(() => wk.btnRunning.Text == "Start freigeben");
+        TestEnv.Call(wk, "btnRunning_MouseDown", null, null);              // saves 103: the heat is over
         Warte(() => TestEnv.Dialogs.Exists(d => d.Contains("Durchgang ist beendet")));
 
         // Form1's timer stores each result and ranks the heat in both windows
         var dbA = new DBConnect(Path.Combine(dir, "tt-display-agility.db"));
         Func<DataRowCollection> db = () => SQLObjekt.executeQuery(dbA, "SELECT laufzeit, fehler, verweigerung, disq FROM ttdisplayresults ORDER BY startnr", 10).Rows;
-        Warte(() => db()[2]["disq"].ToString() == "X");
+        Warte(() => db()[1]["disq"].ToString() == "X" && Convert.ToDouble(db()[2]["laufzeit"]) > 0);
         Assert.Equal(32.45, Convert.ToDouble(db()[0]["laufzeit"]), 2);
-        Assert.Equal(38.10, Convert.ToDouble(db()[1]["laufzeit"]), 2);
-        Assert.Equal("2 1", db()[1]["fehler"] + " " + db()[1]["verweigerung"]);
+        Assert.Equal(38.10, Convert.ToDouble(db()[2]["laufzeit"]), 2);
+        Assert.Equal("2 1 ", db()[2]["fehler"] + " " + db()[2]["verweigerung"] + " " + db()[2]["disq"]);
         var rangfolge = new List<string>();
         foreach (DataRowView r in wk.dvRanking) rangfolge.Add(r["startnr"] + ":" + r["rang"]);
-        Assert.Equal(new[] { "101:1", "102:2", "103:X" }, rangfolge);
+        Assert.Equal(new[] { "101:1", "103:2", "102:X" }, rangfolge);
         Assert.Equal(3, TestEnv.Get<DataGridView>(f1, "dgvRanking").Rows.Count);
 
         // the ring window writes its working copy back to the file (here: other start order): the results stay
         W<ComboBox>("cbSort").SelectedIndex = 1;
         Assert.Equal(32.45, Convert.ToDouble(db()[0]["laufzeit"]), 2);
-        Assert.Equal("X", db()[2]["disq"]);
+        Assert.Equal("X", db()[1]["disq"]);
     }
 
     [Fact]

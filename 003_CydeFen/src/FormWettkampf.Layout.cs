@@ -723,6 +723,13 @@ namespace CydeFen
             this.Text = "Wettkampf (Anlage)";
             this.Shown += new EventHandler(this.FormWettkampf_Shown);
             this.FormClosed += new FormClosedEventHandler(this.FormWettkampf_FormClosed);
+            // Kuerzel f, v, d und Leertaste in der Starterliste: Monos DataGridView oeffnete sonst bei Taste ab/auf
+            // die Laufzeit-Zelle (Zeit 0 loescht das Ergebnis) und gaebe das 'd' an sie weiter (zweite Disq.)
+            KeyEventHandler kuerzel = (s, e) => e.Handled |= this.dgvTeilnehmer.ContainsFocus
+                && (e.KeyCode == Keys.F || e.KeyCode == Keys.V || e.KeyCode == Keys.D || e.KeyCode == Keys.Space);
+            this.KeyDown += kuerzel;
+            this.KeyUp += kuerzel;
+            this.KeyPress += (s, e) => e.Handled |= e.KeyChar == 'd' && this.dgvTeilnehmer.ContainsFocus;
             this.KeyPress += new KeyPressEventHandler(this.FormWettkampf_KeyPress);
             this.PreviewKeyDown += new PreviewKeyDownEventHandler(this.FormWettkampf_PreviewKeyDown);
 
