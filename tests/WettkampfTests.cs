@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -142,7 +143,27 @@ public class WettkampfTests : IDisposable
         Lauf("32.45");
         Assert.Equal(32.45, Convert.ToDouble(Zeile(101).Cells["laufzeit"].Value), 2);
 
-        TestEnv.Call(wk, "btnRunning_MouseDown", null, null);              // saves 101, next starter
+        Action<Control, Point> klick = (c, p) =>                            // a click as Mono's X11 driver delivers it
+        {
+            foreach (int msg in new[] { 0x201, 0x202 })                     // WM_LBUTTONDOWN, WM_LBUTTONUP
+            {
+                Message m = Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)(p.Y << 16 | p.X));
+                c.WindowTarget.OnMessage(ref m);
+            }
+        };
+        Func<Control> fokus = () => Control.FromHandle((IntPtr)typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")
+            .GetMethod("GetFocus", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null));
+        Action<char> taste = c =>                                           // a key as the X11 driver delivers it: down and character
+        {                                                                   // to the window with the keyboard focus, the key-up to the one
+            Control ziel = fokus();                                         // that has it then
+            foreach (int msg in new[] { 0x100, 0x102, 0x101 })              // WM_KEYDOWN, WM_CHAR, WM_KEYUP
+            {
+                ziel = (msg == 0x101) ? fokus() : ziel;
+                Message m = Message.Create(ziel == null ? IntPtr.Zero : ziel.Handle, msg, (IntPtr)(msg == 0x102 ? c : char.ToUpper(c)), IntPtr.Zero);
+                if (ziel != null) ziel.WindowTarget.OnMessage(ref m);
+            }
+        };
+        klick(wk.btnRunning, new Point(10, 10));                            // "Start freigeben" saves 101, next starter
         Assert.Equal(1, wk.dgvTeilnehmer.CurrentRow.Index);
         Warte(() => W<Label>("LCD5_2").Text == "0.00");                     // ready: the clock shows 0.00
         Geraet("stop 12.00");                                               // finish barrier before any start
@@ -151,14 +172,8 @@ public class WettkampfTests : IDisposable
         Assert.Equal(0.0, Convert.ToDouble(Zeile(102).Cells["laufzeit"].Value));
         Geraet("start");
         Warte(() => FormWettkampf.running == 1);
-        Action<char> taste = c =>                                           // a key typed into the starter list as Mono's X11 driver
-        {                                                                   // delivers it; the key-up goes where the focus is then
-            foreach (int msg in new[] { 0x100, 0x102, 0x101 })              // WM_KEYDOWN, WM_CHAR, WM_KEYUP
-            {
-                Message m = Message.Create(wk.dgvTeilnehmer.Handle, msg, (IntPtr)(msg == 0x102 ? c : char.ToUpper(c)), IntPtr.Zero);
-                if (msg != 0x101 || wk.dgvTeilnehmer.ContainsFocus) wk.dgvTeilnehmer.WindowTarget.OnMessage(ref m);
-            }
-        };
+        Rectangle name = wk.dgvTeilnehmer.GetCellDisplayRectangle(Zeile(102).Cells["hfname"].ColumnIndex, 1, false);
+        klick(wk.dgvTeilnehmer, name.Location + new Size(5, 5));            // the running starter in the list
         taste('d');                                                          // Dis 102 only; 103's time cell stays closed
         Assert.Equal("X  False", Zeile(102).Cells["disq"].Value + " " + Zeile(103).Cells["disq"].Value + " " + wk.dgvTeilnehmer.IsCurrentCellInEditMode);
 
@@ -166,8 +181,7 @@ public class WettkampfTests : IDisposable
         Warte(() => W<Label>("LCD5_2").Text != "0.00" && FormWettkampf.running == 1);
         taste('f');
         taste('f');
-        W<Button>("btnVerwPlus").Focus();                                   // a click focuses the button
-        Klick("btnVerweigerungen_Click", "btnVerwPlus");
+        klick(W<Button>("btnVerwPlus"), new Point(10, 10));
         Geraet("stop 38.10");
         Warte(() => wk.btnRunning.Text == "Start freigeben");
         TestEnv.Call(wk, "btnRunning_MouseDown", null, null);              // saves 103: the heat is over

@@ -730,6 +730,14 @@ namespace CydeFen
             this.KeyDown += kuerzel;
             this.KeyUp += kuerzel;
             this.KeyPress += (s, e) => e.Handled |= e.KeyChar == 'd' && this.dgvTeilnehmer.ContainsFocus;
+            // Mono: endet die Bearbeitung der Starterliste, nachdem ihr Eingabefeld den Fokus verloren hat (Zeit nach dem Lauf,
+            // dann Klick auf "Start freigeben"), hat kein Fenster mehr den Tastaturfokus: das aktive Feld bekommt ihn wieder
+            this.dgvTeilnehmer.CellEndEdit += (s, e) => this.BeginInvoke((MethodInvoker)(() =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.ContainsFocus) return;
+                this.ActiveControl?.Focus();
+            }));
             this.KeyPress += new KeyPressEventHandler(this.FormWettkampf_KeyPress);
             this.PreviewKeyDown += new PreviewKeyDownEventHandler(this.FormWettkampf_PreviewKeyDown);
 
