@@ -3,6 +3,8 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using CydeFen;
+using DBFramework;
+using VerwaltungDbBib;
 using Xunit;
 
 // Issue 9: the evaluation tab on the tournament of BueroDaten with the runs of both disciplines stored.
@@ -133,5 +135,16 @@ public class AuswertungTests : IDisposable
         Assert.Equal("DVG", W<TextBox>("tbStatLvName").Text);
         Assert.Equal("TS-2025-001", W<TextBox>("tbStatTs").Text);
         Assert.Equal("Hans Richter", W<TextBox>("tbStatLr1Name").Text);
+
+        // then one without Landesgruppe and Terminschutz: neither shown nor printed, the report on the DVG form
+        SQLObjekt.executeUpdate(new DBConnect(Path.Combine(dir, "Agility-SelraLor.sqlite")), "INSERT INTO turnier (turnierid, veranstalterid, turnierartid, landesgrpid, prfltgid, bezeichnung, datumtag1, ts_days, lrids) VALUES (2, 1, 1, 0, 1, 'Herbstcup', '20251004', 1, '1');");
+        W<ComboBox>("cbTurnierAuswahl").DataSource = Turnier.getAllTurniereByVeranstalterIdAndTurnierArtId(W<DBConnect>("dbCon"), 0, 1);
+        W<ComboBox>("cbTurnierAuswahl").SelectedIndex = TestEnv.ItemTexts(W<ComboBox>("cbTurnierAuswahl")).IndexOf("Herbstcup");
+        Auswertung("btnStatistik");
+        Assert.Equal("", W<TextBox>("tbStatTs").Text);
+        TestEnv.OnDialog = d => { if (d is PrintPreviewDialog) d.Close(); else d.AcceptButton.PerformClick(); return true; };
+        TestEnv.Call(f1, "btnAwPrtBericht_Click", W<Button>("btnAwPrtBericht"), EventArgs.Empty);
+        TestEnv.OnDialog = null;
+        Assert.Matches("Verbandsstatistik DVG.*Terminschutz: </t>", Form1.report);
     }
 }

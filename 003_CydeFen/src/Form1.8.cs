@@ -120,7 +120,7 @@ public partial class Form1 : Form
       Verband verband = prevTurnier != null
                            ? Verband.getVerbandById(dbCon, prevTurnier.getLandesGrpIdAttr().intValue())
                            : null;
-      if (Regex.IsMatch(verband.getVerbandAttr().toString(), "blv", RegexOptions.IgnoreCase))
+      if (verband != null && Regex.IsMatch(verband.getVerbandAttr().toString(), "blv", RegexOptions.IgnoreCase))
       {
           statFile = "statistik_blv.rpc";
       }

@@ -157,6 +157,7 @@ namespace CydeFen
             tbStatVereinName.Text = (verein != null) ? verein.getVereinAttr().toString() : "";
             tbStatVaDatum.Text = Regex.Replace(cbAwTag.Text, @"^\d+\s+", "");
             TsSet ts = TsSet.getTerminschutzSetByTurnierId(dbCon, turnierId);
+            tbStatTs.Text = "";
             if (ts != null)
             {
                 DBAttrBasis[] tsNr = { ts.getTerminschutzNr1Attr(), ts.getTerminschutzNr2Attr(), ts.getTerminschutzNr3Attr(),

@@ -93,6 +93,7 @@ namespace CydeFen
             // Büro-Listen gehören zum Turnier und werden beim nächsten Öffnen neu gefüllt
             cbBueroDisziplin.Items.Clear();
             cbBueroKlasse.Items.Clear();
+            cbBueroDszReverse.Items.Clear();
 
             clearAllTeamFields(null);
             fillDgViewTeams(null);
