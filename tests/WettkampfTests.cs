@@ -101,6 +101,14 @@ public class WettkampfTests : IDisposable
             sql += string.Format("INSERT INTO ttdisplayresults (rang, startnr, hfname, hundname, laufzeit, verweigerung, fehler, zeitfehler, gesamt, msec, disq, note, resultid, turnierid, tag, classid, classsort, disziplinid, disziplinsort, teamid, startpos, strafpunkte, gestartet, parcoursid, edit, canivaclass) "
                 + "VALUES ('', {0}, '{1}', '{2}', 0, 0, 0, 0, 0, 0, '', '', {3}, 1, 1, 1, 1, 1, 1, {3}, {3}, 0, 0, 0, 0, '');", 101 + i, hf[i], hund[i], i + 1);
         SQLObjekt.executeUpdate(dbA, sql);
+        SQLObjekt.executeUpdate(db, "INSERT INTO turnier (turnierid, veranstalterid, turnierartid, bezeichnung, angelegt, datumtag1, ts_days, lrids) VALUES (2, 1, 1, 'Wintercup', '20260101', '20260101', 1, '1');");
+        sql = "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES (2, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, 2);"
+            + "INSERT INTO ttdisplayklassen (klassenid, klassennr, wkart, name, turnierid) VALUES (2, 1, 1, 'Large', 2);"
+            + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES (2, 2, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, 180, 50, 75, 0, '');";
+        for (int i = 0; i < 2; i++)   // a second tournament, listed after the first
+            sql += string.Format("INSERT INTO ttdisplayresults (rang, startnr, hfname, hundname, laufzeit, verweigerung, fehler, zeitfehler, gesamt, msec, disq, note, resultid, turnierid, tag, classid, classsort, disziplinid, disziplinsort, teamid, startpos, strafpunkte, gestartet, parcoursid, edit, canivaclass) "
+                + "VALUES ('', {0}, 'Wolf Tom', 'Max', 0, 0, 0, 0, 0, 0, '', '', {1}, 2, 1, 2, 1, 2, 1, {1}, {1}, 0, 0, 0, 0, '');", 201 + i, 4 + i);
+        SQLObjekt.executeUpdate(dbA, sql);
 
         f1 = TestEnv.StartForm1(dir);
         TestEnv.Get<ComboBox>(f1, "cbTurnierAuswahl").SelectedIndex = 0;
@@ -225,6 +233,19 @@ public class WettkampfTests : IDisposable
     {
         OeffneAnlage(170, 45, 68);   // as the office stored it
         Assert.Equal("170 45 68", W<TextBox>("tbLaenge").Text + " " + W<TextBox>("tbStdZeit").Text + " " + W<TextBox>("tbMaxZeit").Text);
+
+        // the ring window closed, another tournament chosen, then Wettkampf, Anlage: the ring takes its starters and course
+        wk.Close();
+        Warte(() => f1.fWk == null);
+        TestEnv.Call(f1, "buttonNavigation_Click", TestEnv.Get<Button>(f1, "btnTurnier"), EventArgs.Empty);
+        TestEnv.Get<ComboBox>(f1, "cbTurnierAuswahl").SelectedIndex = 1;
+        TestEnv.Call(f1, "buttonNavigation_Click", TestEnv.Get<Button>(f1, "btnWettkampf"), EventArgs.Empty);
+        TestEnv.Get<TabControl>(f1, "tabControlWk").SelectedTab = TestEnv.Get<TabPage>(f1, "tabWkAnlage");
+        wk = f1.fWk;
+        Warte(() => W<TextBox>("tbLaenge").Text == "180");
+        var starter = new List<string>();
+        foreach (DataGridViewRow r in wk.dgvTeilnehmer.Rows) starter.Add(r.Cells["startnr"].Value.ToString());
+        Assert.Equal("201 202 50", string.Join(" ", starter) + " " + W<TextBox>("tbStdZeit").Text);
     }
 
     [Fact]

@@ -674,7 +674,7 @@ namespace CydeFen
             this.rbBueroReverseStartPos = put(this.gbBueroStartpos, new RadioButton(), "umkehren", 10, 20, 150, 20);
             this.rbBueroSortStartNr = put(this.gbBueroStartpos, new RadioButton(), "nach Startnummer", 10, 45, 150, 20);
             this.rbBueroSortFromBefore = put(this.gbBueroStartpos, new RadioButton(), "nach Ergebnis von:", 10, 70, 150, 20);
-            this.cbBueroDszReverse = put(this.gbBueroStartpos, new ComboBox(), "", 160, 70, 160, 21);
+            this.cbBueroDszReverse = put(this.gbBueroStartpos, new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList }, "", 160, 70, 160, 21);
             foreach (RadioButton rb in new RadioButton[] { this.rbBueroReverseStartPos, this.rbBueroSortStartNr, this.rbBueroSortFromBefore })
                 rb.CheckedChanged += this.rbBueroChangeStartPos_CheckedChanged;
             this.btnReverseStartpos = put(this.gbBueroStartpos, new Button(), "Reihenfolge ändern", 330, 16, 130, 40);

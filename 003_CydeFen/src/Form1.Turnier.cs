@@ -28,6 +28,8 @@ namespace CydeFen
 
         #region Turnier
 
+        private int bueroTurnierId; // das Turnier, für das die Büro-Listen gefüllt sind
+
         /// <summary>
         /// Turnier aus der Auswahlliste übernehmen: turnierId setzen und alle Felder und Listen des Turniers füllen.
         /// </summary>
@@ -91,9 +93,12 @@ namespace CydeFen
             }
 
             // Büro-Listen gehören zum Turnier und werden beim nächsten Öffnen neu gefüllt
-            cbBueroDisziplin.Items.Clear();
-            cbBueroKlasse.Items.Clear();
-            cbBueroDszReverse.Items.Clear();
+            if (bueroTurnierId != turnierId)
+            {
+                cbBueroDisziplin.Items.Clear();
+                cbBueroKlasse.Items.Clear();
+                cbBueroDszReverse.Items.Clear();
+            }
 
             clearAllTeamFields(null);
             fillDgViewTeams(null);
@@ -362,7 +367,9 @@ namespace CydeFen
 
             // Auswahlliste erneuern, das gespeicherte Turnier wählen und das Bearbeiten beenden
             int gespeichert = turnierId;
+            cbTurnierAuswahl.SelectedIndexChanged -= cbTurnierAuswahl_SelectedIndexChanged; // nicht kurz das erste Turnier wählen
             cbTurnierAuswahl.DataSource = Turnier.getAllTurniereByVeranstalterIdAndTurnierArtId(dbCon, 0, 1);
+            cbTurnierAuswahl.SelectedIndexChanged += cbTurnierAuswahl_SelectedIndexChanged;
             selectTurnier(gespeichert);
             cbTurnierNeu.Checked = false;
             cbTurnierEdit.Checked = true;

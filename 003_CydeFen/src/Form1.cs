@@ -44,7 +44,7 @@ namespace CydeFen
                 if (tabControlWk.SelectedTab.Equals(tabWkAnlage))
                 {
 
-                    if (bsBuero.DataSource == null)
+                    if (bsBuero.DataSource == null || cbBueroDisziplin.Items.Count == 0)
                         tabControlWk.SelectedTab = tabWkBuero; // die Starterliste wie im Büro aufbauen, die das Anlage-Fenster übernimmt
                     tabControlWk.SelectedTab = tabWkAktiv;
 
@@ -122,6 +122,7 @@ namespace CydeFen
                             if (!tmpDC["name"].ToString().Equals("Gesamt"))
                                 cbBueroKlasse.Items.Add(tmpDC["name"].ToString());
                         }
+                        bueroTurnierId = turnierId;
                     }
 
                     // Turnier der Anlage holen
@@ -178,7 +179,7 @@ namespace CydeFen
                     if (cbAwTag.Text.Equals("") && cbAwTag.Items.Count > 0)
                         cbAwTag.SelectedIndex = 0;
 
-                    if (dgvBuero.DataSource == null || Form1.turnierId != turnierIdEinAnderem)
+                    if (dgvBuero.DataSource == null || Form1.turnierId != turnierIdEinAnderem || dgvBuero.RowCount == 0)
                         this.initDgvBuero();
 
 
