@@ -90,24 +90,22 @@ public class WettkampfTests : IDisposable
         TestEnv.StartForm1(dir).Close();
         var db = new DBConnect(Path.Combine(dir, "Agility-SelraLor.sqlite"));
         SQLObjekt.executeUpdate(db, "INSERT INTO turnier (turnierid, veranstalterid, turnierartid, bezeichnung, angelegt, datumtag1, ts_days, lrids) "
-            + "VALUES (1, 1, 1, 'Frühjahrsturnier', '20260401', '20260401', 1, '1');"
+            + "VALUES (1, 1, 1, 'Frühjahrsturnier', '20260401', '20260401', 1, '1'), (2, 1, 1, 'Wintercup', '20260101', '20260101', 1, '1');"
             + "INSERT INTO richter (richterid, vorname, nachname, deleted, lr) VALUES (1, 'Erika', 'Mustermann', 0, 1);");
         var dbA = new DBConnect(Path.Combine(dir, "tt-display-agility.db"));
         string sql = "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES (1, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, 1);"
             + "INSERT INTO ttdisplayklassen (klassenid, klassennr, wkart, name, turnierid) VALUES (1, 1, 1, 'Large', 1);"
             + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES (1, 1, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, " + laenge + ", " + stdzeit + ", " + maxzeit + ", 0, '');";
+        string ergebnis = "INSERT INTO ttdisplayresults (rang, startnr, hfname, hundname, laufzeit, verweigerung, fehler, zeitfehler, gesamt, msec, disq, note, resultid, turnierid, tag, classid, classsort, disziplinid, disziplinsort, teamid, startpos, strafpunkte, gestartet, parcoursid, edit, canivaclass) "
+            + "VALUES ('', {0}, '{1}', '{2}', 0, 0, 0, 0, 0, 0, '', '', {3}, {4}, 1, {4}, 1, {4}, 1, {3}, {3}, 0, 0, 0, 0, '');";   // turnier, class and discipline {4}
         string[] hf = { "Berg Anna", "Krüger Jens", "Weiß Lena" }, hund = { "Bella", "Rocky", "Luna" };
         for (int i = 0; i < 3; i++)
-            sql += string.Format("INSERT INTO ttdisplayresults (rang, startnr, hfname, hundname, laufzeit, verweigerung, fehler, zeitfehler, gesamt, msec, disq, note, resultid, turnierid, tag, classid, classsort, disziplinid, disziplinsort, teamid, startpos, strafpunkte, gestartet, parcoursid, edit, canivaclass) "
-                + "VALUES ('', {0}, '{1}', '{2}', 0, 0, 0, 0, 0, 0, '', '', {3}, 1, 1, 1, 1, 1, 1, {3}, {3}, 0, 0, 0, 0, '');", 101 + i, hf[i], hund[i], i + 1);
-        SQLObjekt.executeUpdate(dbA, sql);
-        SQLObjekt.executeUpdate(db, "INSERT INTO turnier (turnierid, veranstalterid, turnierartid, bezeichnung, angelegt, datumtag1, ts_days, lrids) VALUES (2, 1, 1, 'Wintercup', '20260101', '20260101', 1, '1');");
-        sql = "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES (2, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, 2);"
+            sql += string.Format(ergebnis, 101 + i, hf[i], hund[i], i + 1, 1);
+        sql += "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES (2, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, 2);"
             + "INSERT INTO ttdisplayklassen (klassenid, klassennr, wkart, name, turnierid) VALUES (2, 1, 1, 'Large', 2);"
             + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES (2, 2, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, 180, 50, 75, 0, '');";
         for (int i = 0; i < 2; i++)   // a second tournament, listed after the first
-            sql += string.Format("INSERT INTO ttdisplayresults (rang, startnr, hfname, hundname, laufzeit, verweigerung, fehler, zeitfehler, gesamt, msec, disq, note, resultid, turnierid, tag, classid, classsort, disziplinid, disziplinsort, teamid, startpos, strafpunkte, gestartet, parcoursid, edit, canivaclass) "
-                + "VALUES ('', {0}, 'Wolf Tom', 'Max', 0, 0, 0, 0, 0, 0, '', '', {1}, 2, 1, 2, 1, 2, 1, {1}, {1}, 0, 0, 0, 0, '');", 201 + i, 4 + i);
+            sql += string.Format(ergebnis, 201 + i, "Wolf Tom", "Max", 4 + i, 2);
         SQLObjekt.executeUpdate(dbA, sql);
 
         f1 = TestEnv.StartForm1(dir);
