@@ -232,7 +232,8 @@ public class WettkampfTests : IDisposable
         OeffneAnlage(170, 45, 68);   // as the office stored it
         Assert.Equal("170 45 68", W<TextBox>("tbLaenge").Text + " " + W<TextBox>("tbStdZeit").Text + " " + W<TextBox>("tbMaxZeit").Text);
 
-        // the ring window closed, another tournament chosen, then Wettkampf, Anlage: the ring takes its starters and course
+        // the ring window closed while the Büro is shown, another tournament chosen, then Wettkampf, Anlage: a new ring takes its starters and course
+        TestEnv.Get<TabControl>(f1, "tabControlWk").SelectedTab = TestEnv.Get<TabPage>(f1, "tabWkBuero");
         wk.Close();
         Warte(() => f1.fWk == null);
         TestEnv.Call(f1, "buttonNavigation_Click", TestEnv.Get<Button>(f1, "btnTurnier"), EventArgs.Empty);

@@ -499,7 +499,7 @@ namespace CydeFen
                 FormWettkampf.chgDszClass = false;
             }
             if (!FormWettkampf.wkActive
-                && !this.tabControlWk.SelectedTab.Equals(tabWkBuero))
+                && !this.tabControlWk.SelectedTab.Equals("tabBuero"))
             {
                 timer.Enabled = false;
                 fWk = null;
