@@ -93,17 +93,16 @@ public class WettkampfTests : IDisposable
             + "VALUES (1, 1, 1, 'Frühjahrsturnier', '20260401', '20260401', 1, '1'), (2, 1, 1, 'Wintercup', '20260101', '20260101', 1, '1');"
             + "INSERT INTO richter (richterid, vorname, nachname, deleted, lr) VALUES (1, 'Erika', 'Mustermann', 0, 1);");
         var dbA = new DBConnect(Path.Combine(dir, "tt-display-agility.db"));
-        string sql = "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES (1, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, 1);"
-            + "INSERT INTO ttdisplayklassen (klassenid, klassennr, wkart, name, turnierid) VALUES (1, 1, 1, 'Large', 1);"
-            + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES (1, 1, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, " + laenge + ", " + stdzeit + ", " + maxzeit + ", 0, '');";
+        string lauf = "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES ({0}, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, {0});"
+            + "INSERT INTO ttdisplayklassen (klassenid, klassennr, wkart, name, turnierid) VALUES ({0}, 1, 1, 'Large', {0});"
+            + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES ({0}, {0}, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, {1}, {2}, {3}, 0, '');";   // turnier, discipline, class and course {0}
         string ergebnis = "INSERT INTO ttdisplayresults (rang, startnr, hfname, hundname, laufzeit, verweigerung, fehler, zeitfehler, gesamt, msec, disq, note, resultid, turnierid, tag, classid, classsort, disziplinid, disziplinsort, teamid, startpos, strafpunkte, gestartet, parcoursid, edit, canivaclass) "
             + "VALUES ('', {0}, '{1}', '{2}', 0, 0, 0, 0, 0, 0, '', '', {3}, {4}, 1, {4}, 1, {4}, 1, {3}, {3}, 0, 0, 0, 0, '');";   // turnier, class and discipline {4}
+        string sql = string.Format(lauf, 1, laenge, stdzeit, maxzeit);
         string[] hf = { "Berg Anna", "Krüger Jens", "Weiß Lena" }, hund = { "Bella", "Rocky", "Luna" };
         for (int i = 0; i < 3; i++)
             sql += string.Format(ergebnis, 101 + i, hf[i], hund[i], i + 1, 1);
-        sql += "INSERT INTO ttdisplaydisziplinen (disziplinid, disziplinnr, kuerzel, name, wkart, mitfaktor, faktor, minmsec, dynamisch, turnierid) VALUES (2, 1, 'A1', 'Agility 1', 1, 0, 0, 0, 0, 2);"
-            + "INSERT INTO ttdisplayklassen (klassenid, klassennr, wkart, name, turnierid) VALUES (2, 1, 1, 'Large', 2);"
-            + "INSERT INTO ttdisplayparcours (parcoursid, turnierid, disziplinnr, classnr, modus, tag, lrid, faktor, maxfaktor, msec, minmsec, laenge, stdzeit, maxzeit, bestzeit, canivaclass) VALUES (2, 2, 1, 1, 0, 1, 0, 0, 1.5, 0, 0, 180, 50, 75, 0, '');";
+        sql += string.Format(lauf, 2, 180, 50, 75);
         for (int i = 0; i < 2; i++)   // a second tournament, listed after the first
             sql += string.Format(ergebnis, 201 + i, "Wolf Tom", "Max", 4 + i, 2);
         SQLObjekt.executeUpdate(dbA, sql);
