@@ -494,7 +494,7 @@ namespace AgilityDbBib
                                                   "", getTableName());
             foreach (DataRow dr in suchErgebnis.Rows)
               {
-                if (Convert.ToInt16(dr[wkIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(dr[wkIdStatic.getName()]) > 0)
                   {
                     Attributes attr = new Attributes(dbCon, dr);
                     ergebnis.Add(attr);

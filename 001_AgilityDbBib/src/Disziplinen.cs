@@ -217,7 +217,7 @@ namespace AgilityDbBib
             DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "", getTableName());
             foreach (DataRow dr in suchErgebnis.Rows)
             {
-                if (Convert.ToInt16(dr[disziplinIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(dr[disziplinIdStatic.getName()]) > 0)
                 {
                     klassen.Add(new Disziplinen(dbCon, dr));
                 }

@@ -447,10 +447,12 @@ namespace AgilityDbBib
             DataTable suchErgebnis = SQLObjekt.sucheInDB(dbCon, suchparameter, "", getTableName());
             foreach (DataRow row in suchErgebnis.Rows)
             {
-                if (System.Convert.ToInt16(row[resultIdStatic.getName()]) > 0)
+                if (System.Convert.ToInt32(row[resultIdStatic.getName()]) > 0)
                 {
                     // mind. ein Datensatz zur Klasse gefunden, dann ein neues Objekt erzeugen
-                    EndResults dummy = new EndResults(dbCon, suchErgebnis);
+                    DataTable einzelErgebnis = suchErgebnis.Clone();
+                    einzelErgebnis.ImportRow(row);
+                    EndResults dummy = new EndResults(dbCon, einzelErgebnis);
                     ergArray.Add(dummy);
                 }
             }

@@ -192,7 +192,7 @@ namespace AgilityDbBib
                 "" + this.getTableName());
             foreach (DataRow dr in suchErgebnis.Rows)
             {
-                if (Convert.ToInt16(dr[Labels.labelIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(dr[Labels.labelIdStatic.getName()]) > 0)
                 {
                     DataTable einzelErgebnis = suchErgebnis.Clone();
                     einzelErgebnis.ImportRow(dr);
