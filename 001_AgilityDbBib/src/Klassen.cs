@@ -85,6 +85,13 @@ namespace AgilityDbBib
             return retVec;
         }
 
+        private static DataTable einzelZeile(DataRow row)
+        {
+            DataTable tabelle = row.Table.Clone();
+            tabelle.ImportRow(row);
+            return tabelle;
+        }
+
         private static String getThisTableName()
         {
             return "ttdisplayklassen";
@@ -138,9 +145,9 @@ namespace AgilityDbBib
 
             foreach (DataRow row in rs.Rows)
             {
-                if (Convert.ToInt16(row[Klassen.klassenIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(row[Klassen.klassenIdStatic.getName()]) > 0)
                 {
-                    retVec.Add(new Klassen(dbCon, rs));
+                    retVec.Add(new Klassen(dbCon, einzelZeile(row)));
                 }
             }
             rsClose(rs);
