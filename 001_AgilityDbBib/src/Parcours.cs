@@ -289,6 +289,16 @@ namespace AgilityDbBib
             return "ttdisplayparcours";
         }
 
+        /// <summary>
+        ///     Liefert eine Tabelle mit gleichen Spalten, die nur die übergebene Zeile enthält.
+        /// </summary>
+        private static DataTable einzelZeile(DataTable tabelle, DataRow row)
+        {
+            DataTable einzel = tabelle.Clone();
+            einzel.ImportRow(row);
+            return einzel;
+        }
+
         public DBAttrInt getParcoursIdAttr()
         {
             return parcoursIdAttr;
@@ -390,9 +400,9 @@ namespace AgilityDbBib
             DataTable suchErgebnis = SQLObjekt.sucheInDB(dbCon, suchparameter, "", getTableName());
             foreach (DataRow row in suchErgebnis.Rows)
             {
-                if (Convert.ToInt16(row[parcoursIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(row[parcoursIdStatic.getName()]) > 0)
                 {
-                    ergebnis.Add(new Parcours(dbCon, suchErgebnis));
+                    ergebnis.Add(new Parcours(dbCon, einzelZeile(suchErgebnis, row)));
                 }
             } //foreach
             rsClose(suchErgebnis);
