@@ -554,9 +554,11 @@ namespace AgilityDbBib
             DataTable dataTable = SQLObjekt.sucheInDB(dbCon, suchparameter, "", this.getTableName());
             foreach (DataRow dataRow in dataTable.Rows)
             {
-                if (Convert.ToInt16(dataRow[Results.resultIdStatic.getName()]) >= 1)
+                if (Convert.ToInt32(dataRow[Results.resultIdStatic.getName()]) >= 1)
                 {
-                    arrayList.Add(new Results(dbCon, dataTable));
+                    DataTable einzelZeile = dataTable.Clone();
+                    einzelZeile.ImportRow(dataRow);
+                    arrayList.Add(new Results(dbCon, einzelZeile));
                 }
             }
             SQLObjekt.rsClose(dataTable);
