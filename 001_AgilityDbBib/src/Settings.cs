@@ -275,8 +275,10 @@ namespace AgilityDbBib {
 			res = new ArrayList();
 			dbTable = sucheInDB( dbCon, suchparameter, "", getTableName() );
 			foreach ( DataRow c in dbTable.Rows ) {
-				if ( ( Convert.ToInt16( c[wkIdStatic.getName()] ) ) > 0 ) {
-					one = new Settings( dbCon, dbTable );
+				if ( ( Convert.ToInt32( c[wkIdStatic.getName()] ) ) > 0 ) {
+					DataTable zeile = dbTable.Clone();
+					zeile.ImportRow( c );
+					one = new Settings( dbCon, zeile );
 					res.Add( one );
 				}
 			}
