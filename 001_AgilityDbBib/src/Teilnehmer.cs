@@ -340,9 +340,11 @@ namespace AgilityDbBib
                 foreach (DataRow datenTeilnehmer in rs.Rows)
                 {
                     // Teilnehmer instanzieren
-                    if (Convert.ToInt16(datenTeilnehmer[runIdStatic.getName()]) > 0) // Suche
+                    if (Convert.ToInt32(datenTeilnehmer[runIdStatic.getName()]) > 0) // Suche
                     {
-                        teilnehmerList.Add(new Teilnehmer(dbCon, rs));
+                        DataTable einzelZeile = rs.Clone();
+                        einzelZeile.ImportRow(datenTeilnehmer);
+                        teilnehmerList.Add(new Teilnehmer(dbCon, einzelZeile));
                     }
                 } // foreach
 
