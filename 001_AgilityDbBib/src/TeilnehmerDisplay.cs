@@ -291,6 +291,7 @@ namespace AgilityDbBib
             this.disA1Attr = new DBAttrIntMitDB(disA1Static, 0);
             this.disJ1Attr = new DBAttrIntMitDB(disJ1Static, 0);
             this.disO1Attr = new DBAttrIntMitDB(disO1Static, 0);
+            this.tagAttr = new DBAttrIntMitDB(tagStatic, 0);
             this.statusInitNeu();
         }
         
@@ -337,6 +338,7 @@ namespace AgilityDbBib
             this.disA1Attr = new DBAttrIntMitDB(disA1Static, 0);
             this.disJ1Attr = new DBAttrIntMitDB(disJ1Static, 0);
             this.disO1Attr = new DBAttrIntMitDB(disO1Static, 0);
+            this.tagAttr = new DBAttrIntMitDB(tagStatic, 0);
         }
 
         protected override String getTableName()
@@ -584,7 +586,7 @@ namespace AgilityDbBib
             DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "", this.getTableName());
             ArrayList retValue = new ArrayList();
             foreach (DataRow row in suchErgebnis.Rows) {
-                if (Convert.ToInt16(row[runIdStatic.getName()]) > 0) {
+                if (Convert.ToInt32(row[runIdStatic.getName()]) > 0) {
                     retValue.Add(new TeilnehmerDisplay(dbCon, suchErgebnis, suchErgebnis.Rows.IndexOf(row)));
                 }
             }
