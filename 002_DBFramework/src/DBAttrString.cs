@@ -2,6 +2,7 @@ namespace DBFramework;
 
 using DBFramework;
 using System;
+using System.Net;
 
 public class DBAttrString : DBAttrBasis
 {
@@ -57,7 +58,7 @@ public class DBAttrString : DBAttrBasis
 
 	public override string toHtmlAnzeige()
 	{
-		string text = toString();
+		string text = WebUtility.HtmlEncode(toString());
 		if (text.Equals(""))
 		{
 			text = "&nbsp;";
@@ -73,7 +74,7 @@ public class DBAttrString : DBAttrBasis
 
 	public override string toHtmlEingabe(string defaultValue)
 	{
-		return "<input name='" + attrStatic.getName() + "' type='text' value='" + defaultValue + "' size='" + attrStatic.getSize() + "' maxlength='" + attrStatic.getMaxLaenge() + "'>";
+		return "<input name='" + attrStatic.getName() + "' type='text' value='" + WebUtility.HtmlEncode(defaultValue) + "' size='" + attrStatic.getSize() + "' maxlength='" + attrStatic.getMaxLaenge() + "'>";
 	}
 
 	public override string toHtmlEingabeSuchparameter()
@@ -83,7 +84,7 @@ public class DBAttrString : DBAttrBasis
 
 	public override string toHtmlEingabeSuchparameter(string defaultValue)
 	{
-		return "<input name='" + attrStatic.getName() + "' type='text' value='" + defaultValue + "' size='30'>";
+		return "<input name='" + attrStatic.getName() + "' type='text' value='" + WebUtility.HtmlEncode(defaultValue) + "' size='30'>";
 	}
 
 	public override string toHtmlEingabeHidden()
@@ -93,6 +94,6 @@ public class DBAttrString : DBAttrBasis
 
 	public override string toHtmlEingabeHidden(string defaultValue)
 	{
-		return "<input name='" + attrStatic.getName() + "' type='hidden' value='" + defaultValue + "' size='40'>";
+		return "<input name='" + attrStatic.getName() + "' type='hidden' value='" + WebUtility.HtmlEncode(defaultValue) + "' size='40'>";
 	}
 }
