@@ -71,7 +71,7 @@ public partial class DBAttrTimeStamp : DBAttrBasis
 					stringValue = dayPart + monthPart + yearPart;
 				}
 
-				if (stringValue.Length == 8 && dotIndex == 2)
+				if (stringValue.Length == 8 && stringValue.IndexOf(".") == 2)
 				{
 					string dayPart = stringValue.Substring(0, 3);
 					string monthPart = stringValue.Substring(3, 3);
