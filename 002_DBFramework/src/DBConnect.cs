@@ -91,7 +91,7 @@ namespace DBFramework
             }
             catch (System.Exception)
             {
-
+                throw;
             }
         }
 
