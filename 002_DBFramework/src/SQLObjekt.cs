@@ -85,6 +85,7 @@ namespace DBFramework {
 				
 			} catch (Exception e) {
 				e.ToString();
+				throw;
 			}
 			
 		}//syncMitDBEinfuegen
@@ -113,6 +114,7 @@ namespace DBFramework {
 				
 			} catch (Exception e) {
 				e.ToString();
+				throw;
 			}
 		}//syncMitDBAendern
 		
@@ -140,6 +142,7 @@ namespace DBFramework {
 				}
 			} catch (Exception e) {
 				e.ToString();
+				throw;
 			}
 			
 		}
@@ -338,6 +341,7 @@ namespace DBFramework {
 				sqlStatement=sqlStatement.Substring(0,sqlStatement.Length-7);
 			}
 			sqlStatement=sqlStatement+" order by "+orderAttrName+" desc";
+			rs = new DataTable();
 			
 			SQLiteConnection dbConstmt=dbCon.getCon();
 			SQLiteCommand cmd=new SQLiteCommand(sqlStatement, dbConstmt);
@@ -366,6 +370,7 @@ namespace DBFramework {
 				sqlStatement=sqlStatement.Substring(0,sqlStatement.Length-7);
 			}
 			sqlStatement=sqlStatement+" order by "+orderAttrName;
+			rs = new DataTable();
 			
 			SQLiteConnection dbConstmt=dbCon.getCon();
 			SQLiteCommand cmd=new SQLiteCommand(sqlStatement, dbConstmt);
