@@ -6,7 +6,7 @@ using System.Collections;
 
 public class SQLWhereVerknuepfung : IFWhereClause
 {
-	private static int verknuepfungsart;
+	private int verknuepfungsart;
 
 	public static int AND;
 
@@ -18,18 +18,21 @@ public class SQLWhereVerknuepfung : IFWhereClause
 
 	public static ArrayList liste;
 
+	private ArrayList eintraege;
+
 	public SQLWhereVerknuepfung(ArrayList liste, int verknuepfungsart)
 	{
 		SQLWhereVerknuepfung.liste = liste;
+		this.eintraege = liste;
 		if (verknuepfungsart == AND || verknuepfungsart == OR || verknuepfungsart == NOT || verknuepfungsart == NATIVE)
 		{
-			SQLWhereVerknuepfung.verknuepfungsart = verknuepfungsart;
+			this.verknuepfungsart = verknuepfungsart;
 		}
 	}
 
 	public ArrayList getListe()
 	{
-		return liste;
+		return eintraege;
 	}
 
 	public int getVerknuepfungsart()
@@ -39,6 +42,7 @@ public class SQLWhereVerknuepfung : IFWhereClause
 
 	public virtual string toWhereClauseString()
 	{
+		ArrayList liste = eintraege;
 		if (liste != null && liste.Count != 0)
 		{
 			string whereClause = "";
@@ -128,7 +132,6 @@ public class SQLWhereVerknuepfung : IFWhereClause
 
 	static SQLWhereVerknuepfung()
 	{
-		verknuepfungsart = 0;
 		AND = 1;
 		OR = 2;
 		NOT = 3;
