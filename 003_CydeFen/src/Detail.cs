@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
@@ -1581,7 +1582,7 @@ namespace CydeFen {
                 lb.SelectedIndex = (lb.SelectedIndex > 0 ? lb.SelectedIndex - 1 : lb.Items.Count - 1);
                 lb.Text = lb.GetItemText(lb.SelectedItem);
             } else if (e.KeyValue == 40) {
-                lb.SelectedIndex = (lb.Items.Count > lb.SelectedIndex + 1 ? lb.SelectedIndex + 1 : 0);
+                lb.SelectedIndex = (lb.Items.Count > lb.SelectedIndex + 1 ? lb.SelectedIndex + 1 : lb.Items.Count > 0 ? 0 : -1);
                 lb.Text = lb.GetItemText(lb.SelectedItem);
             } else if (e.KeyValue == 27) {
                 lb.Visible = false;
@@ -1707,7 +1708,7 @@ namespace CydeFen {
                     allesGefuellt = false;
                 }
                 btnHfdSave.Enabled = (allesGefuellt ? true : false);
-                if (!rbHfdMann.Checked && !rbHfdFrau.Checked) {
+                if (!allesGefuellt) {
                     Namen eintrag = Namen.getNameByName(dbCon, tbHfdVorname.Text);
                     if (eintrag != null) {
                         rbHfdMann.Checked = (eintrag.getGeschlechtAttr().toString().Equals("m") ? true : false);
@@ -1756,7 +1757,7 @@ namespace CydeFen {
                     tbHdFarbe.Text = val;
                 } else if (sender.Equals(tbHdBesitzerVorname) || sender.Equals(tbHdBesitzerName) || sender.Equals(tbHdBesitzerMtglNr)) {
                     Hundefuehrer hf = (KundeName.Equals("") ? null : Hundefuehrer.getHundefuehrerByMitgliedsnr(dbCon, KundeName, true));
-                    Hundefuehrer hfN = (hf == null && string.IsNullOrEmpty(KundeVorname) ? null : Hundefuehrer.getHundefuehrerByMitgliedsnr(dbCon, KundeVorname, true));
+                    Hundefuehrer hfN = (hf != null ? hf : (string.IsNullOrEmpty(KundeVorname) ? null : Hundefuehrer.getHundefuehrerByMitgliedsnr(dbCon, KundeVorname, true)));
                     if (hfN != null) {
                         tbHdBesitzerMtglNr.Text = hfN.getMitgliedsnrAttr().toString();
                         tbHdBesitzerName.Text = hfN.getNachnameAttr().toString();
@@ -1764,7 +1765,7 @@ namespace CydeFen {
                     } else {
                         DialogResult result = MessageBox.Show("Wollen Sie einen neuen Hundebesitzer in der Datenbank anlegen?", "Hundebesitzer wurde nicht gefunden", MessageBoxButtons.YesNo);
                         if (result == DialogResult.Yes) {
-                            tbHfdName.Text = tbHdBesitzerName.Text.Substring(0, 1).ToUpper();
+                            tbHfdName.Text = (tbHdBesitzerName.Text.Length > 0 ? tbHdBesitzerName.Text.Substring(0, 1).ToUpper() : "");
                             string ttxt = (tbHdBesitzerName.Text.Length > 1 ? tbHdBesitzerName.Text.Substring(1).ToLower() : "");
                             tbHfdName.Text += ttxt;
                             tbHfdName.Focus();
@@ -1938,7 +1939,8 @@ namespace CydeFen {
 
         private void tbSchulterhoehe_KeyUp(object sender, KeyEventArgs e) {
             int mamu = 0;
-            float val = (tbSchulterhoehe.Text.Equals("") ? 0 : float.Parse(tbSchulterhoehe.Text));
+            float val;
+            float.TryParse(tbSchulterhoehe.Text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out val);
             DataTable dt = AgilityDbBib.Klassen.getKlassenListeByTurnierId(dbConA, 0);
             foreach (DataRow dr in dt.Rows) {
                 if (!dr["schulterhoehe"].ToString().Equals("")) {
