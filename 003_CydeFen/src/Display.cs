@@ -1067,7 +1067,13 @@ namespace CydeFen
                 {
                     MessageBox.Show(exception.ToString());
                     this.serPort.PortName = portName;
-                    this.serPort.Open();
+                    try
+                    {
+                        this.serPort.Open();
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
         }
@@ -1255,7 +1261,7 @@ namespace CydeFen
                                 {
                                     secondsText = "" + seconds;
                                 }
-                                ((ToolStripControlHost) this.tbCountDown).Text = minutes + @":" + secondsText;
+                                this.setCountdownText(minutes + @":" + secondsText);
                                 if (this.InvokeRequired == invokeExpected)
                                 {
                                     this.Invoke(new setCountdownEventHandler(this.übernehmenToolStripMenuItem_Click), new object[] { this.übernehmenToolStripMenuItem, null });
@@ -1281,11 +1287,16 @@ namespace CydeFen
                                     {
                                         secondsText = "" + seconds;
                                     }
-                                    ((ToolStripControlHost) this.tbCountDown).Text = minutes + @":" + secondsText;
+                                    this.setCountdownText(minutes + @":" + secondsText);
                                 }
-                                else if (((ToolStripControlHost) this.tbCountDown).Text.Equals("0:00") || ((ToolStripControlHost) this.tbCountDown).Text.Equals(""))
+                                else
                                 {
-                                    ((ToolStripControlHost) this.tbCountDown).Text = "7:00";
+                                    this.Invoke(new MethodInvoker(delegate {
+                                        if (((ToolStripControlHost) this.tbCountDown).Text.Equals("0:00") || ((ToolStripControlHost) this.tbCountDown).Text.Equals(""))
+                                        {
+                                            ((ToolStripControlHost) this.tbCountDown).Text = "7:00";
+                                        }
+                                    }));
                                 }
                                 if (this.InvokeRequired == invokeExpected)
                                 {
@@ -1340,6 +1351,18 @@ namespace CydeFen
             this.lbTeam.Items.Insert(0, "");
             this.lTime.ForeColor = Color.Aquamarine;
             this.lTime.Text = "0:00";
+        }
+
+        private void setCountdownText(string text)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(delegate { this.setCountdownText(text); }));
+            }
+            else
+            {
+                ((ToolStripControlHost) this.tbCountDown).Text = text;
+            }
         }
 
         private void setObjectText(object target, string text)
