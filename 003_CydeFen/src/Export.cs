@@ -36,6 +36,7 @@ namespace CydeFen
 			string fileName = Form1.ExportPath + "/CanivaExport_" + turnierId + ".csv";
 			try
 			{
+				csv.Length = 0;
 				csv.Append("CanivaExport" + new string(';', 59) + "\r\n");   // 1. Zeile: Spaltennamen, breiter als jeder Abschnitt
 				exportEvent(turnier);
 				exportRichter(turnier);
