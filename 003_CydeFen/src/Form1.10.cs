@@ -58,6 +58,8 @@ namespace CydeFen
 					if (disziplin != null && klasse != null && (Parcours.getParamSetByIds(dbConA, ((DBAttrInt)disziplin.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasse.getKlassenNrAttr()).intValue(), durchgang, turnierId) == null))
 					{
 						Parcours parcourRemote = Parcours.getParamSetByIds(dbConARemote1, ((DBAttrInt)disziplin.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasse.getKlassenNrAttr()).intValue(), durchgang, turnierId);
+						if (parcourRemote != null)
+						{
 						Parcours parcourLocal = Parcours.getLeeresParamSet();
 
 						( (DBAttrReal)parcourLocal.getBestZeitAttr()).setValue( ((DBAttrReal)parcourRemote.getBestZeitAttr()).realValue());
@@ -76,10 +78,14 @@ namespace CydeFen
 						((DBAttrInt)parcourLocal.getTurnierIdAttr()).setValue(((DBAttrInt)parcourRemote.getTurnierIdAttr()).intValue());
 						((DBAttrInt)parcourLocal.getTagAttr()).setValue(((DBAttrInt)parcourRemote.getTagAttr()).intValue());
 						parcourLocal.syncMitDB(dbConA);
+						}
 
 					}
+					if (disziplin != null && klasse != null)
+					{
 					cbBueroDisziplin.SelectedItem = ((DBAttrString)disziplin.getNameAttr()).toString();
 					cbBueroKlasse.SelectedItem = ((DBAttrString)klasse.getBezeichnungAttr()).toString();
+					}
 
 
 					DataTable dtRemoteResults = Results.getResultList(dbConARemote1, "gestartet desc, startpos", 0, 0, 0, 0, turnierId);
@@ -130,8 +136,11 @@ namespace CydeFen
 					Disziplinen disziplin = Disziplinen.getDisziplinByName(dbConA, ((DBAttrString)settingsRemote2.getDisziplinAttr()).toString(), 1, turnierId);
 					Klassen klasse = Klassen.getKlasseByName(dbConA, ((DBAttrString)settingsRemote2.getGruppeAttr()).toString(), 1, turnierId);
 
+					if (disziplin != null && klasse != null)
+					{
 					cbBueroDisziplin.SelectedItem = ((DBAttrString)disziplin.getNameAttr()).toString();
 					cbBueroKlasse.SelectedItem = ((DBAttrString)klasse.getBezeichnungAttr()).toString();
+					}
 
 					DataTable dtRemoteResults = Results.getResultList(dbConARemote2, "gestartet desc, startpos", 0, 0, 0, 0, turnierId);
 
@@ -182,8 +191,11 @@ namespace CydeFen
 					Disziplinen disziplin = Disziplinen.getDisziplinByName(dbConA, ((DBAttrString)settingsRemote3.getDisziplinAttr()).toString(), 1, turnierId);
 					Klassen klasse = Klassen.getKlasseByName(dbConA, ((DBAttrString)settingsRemote3.getGruppeAttr()).toString(), 1, turnierId);
 
+					if (disziplin != null && klasse != null)
+					{
 					cbBueroDisziplin.SelectedItem = ((DBAttrString)disziplin.getNameAttr()).toString();
 					cbBueroKlasse.SelectedItem = ((DBAttrString)klasse.getBezeichnungAttr()).toString();
+					}
 
 
 					DataTable dtRemoteResults = Results.getResultList(dbConARemote3, "gestartet desc, startpos", 0, 0, 0, 0, turnierId);
@@ -207,6 +219,10 @@ namespace CydeFen
 			Settings settings = Settings.getSettings(dbConRemote);
 			Disziplinen disziplin = Disziplinen.getDisziplinByName(dbConRemote, ((DBAttrString)settings.getDisziplinAttr()).toString(), 1, turnierId);
 			Klassen klasse = Klassen.getKlasseByName(dbConRemote, ((DBAttrString)settings.getGruppeAttr()).toString(), 1, turnierId);
+			if (disziplin == null || klasse == null)
+			{
+				return 0;
+			}
 			int klassenNr = ((DBAttrInt)klasse.getKlassenNrAttr()).intValue();
 			int disziplinNr = ((DBAttrInt)disziplin.getDisziplinNrAttr()).intValue();
 			int durchgang = (settings != null) ? ((DBAttrInt)settings.getDurchgangAttr()).intValue() : 1;
@@ -224,6 +240,8 @@ namespace CydeFen
 			{
 
 				Parcours parcourRemote = Parcours.getParamSetByIds(dbConRemote, disziplinNr, klassenNr, durchgang, turnierId);
+				if (parcourRemote != null)
+				{
 				Parcours parcourLocal = Parcours.getLeeresParamSet();
 
 				((DBAttrReal)parcourLocal.getBestZeitAttr()).setValue(((DBAttrReal)parcourRemote.getBestZeitAttr()).realValue());
@@ -242,6 +260,7 @@ namespace CydeFen
 				((DBAttrInt)parcourLocal.getTurnierIdAttr()).setValue(((DBAttrInt)parcourRemote.getTurnierIdAttr()).intValue());
 				((DBAttrInt)parcourLocal.getTagAttr()).setValue(((DBAttrInt)parcourRemote.getTagAttr()).intValue());
 				parcourLocal.syncMitDB(dbConA);
+				}
 			}
 			cbBueroDisziplin.SelectedItem = ((DBAttrString)disziplin.getNameAttr()).toString();
 			cbBueroKlasse.SelectedItem = ((DBAttrString)klasse.getBezeichnungAttr()).toString();
