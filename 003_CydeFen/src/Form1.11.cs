@@ -41,7 +41,9 @@ namespace CydeFen
             {
                 if (tbBueroLaenge.Text.Equals("") == false)
                 {
-                    int pload = Convert.ToInt32(tbBueroLaenge.Text);
+                    float ploadWert;
+                    float.TryParse(tbBueroLaenge.Text, out ploadWert);
+                    int pload = (int)ploadWert;
                     if (pload < 70)
                     {
                         tbBueroLaenge.BackColor = Color.Red;
@@ -90,6 +92,8 @@ namespace CydeFen
 
             Disziplinen dis = Disziplinen.getDisziplinByName(dbConA, cbBueroDisziplin.Text, 1, turnierId);
             Klassen kls = Klassen.getKlasseByName(dbConA, cbBueroKlasse.Text, 1, turnierId);
+            if (dis == null || kls == null)
+                return;
             int disId = dis.getDisziplinNrAttr().intValue();
             int klsId = kls.getKlassenNrAttr().intValue();
             int tag = Convert.ToInt32(cbBueroTag.Text);
@@ -624,8 +628,9 @@ namespace CydeFen
 
                 int tag = Convert.ToInt16(cbBueroTag.Text);
 
-                float sollzeit = Convert.ToInt32(tbBueroSollzeit.Text);
-                float maxzeit = Convert.ToInt32(tbBueroMaxzeit.Text);
+                float sollzeit, maxzeit;
+                float.TryParse(tbBueroSollzeit.Text, out sollzeit);
+                float.TryParse(tbBueroMaxzeit.Text, out maxzeit);
 
                 Color co;
                 if (dis != null)
@@ -660,8 +665,8 @@ namespace CydeFen
                     float fk = (float)f;
                     tbBueroMaxFaktor.Text = String.Format("{0:f2}",fk);
                     maxFaktor = fk;
-                    Parcours erg = Parcours.getParamSetByIds(dbConA, dis.getDisziplinNrAttr().intValue(), 
-                                          kls.getKlassenNrAttr().intValue(),tag,turnierId);
+                    Parcours erg = (dis != null && kls != null) ? Parcours.getParamSetByIds(dbConA, dis.getDisziplinNrAttr().intValue(), 
+                                          kls.getKlassenNrAttr().intValue(),tag,turnierId) : null;
                     if (erg != null)  // weil es sonst bei einmal NullReference Exception gibt
                     {
                         erg.getMaxZeitAttr().setValue((int)Math.Round(maxzeit));
