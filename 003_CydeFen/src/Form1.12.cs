@@ -106,7 +106,7 @@ namespace CydeFen
                         parcours.getMinMsecAttr().setValue(disziplin.getMinMSecAttr().realValue());
                         parcours.getStdZeitAttr().setValue((int) stdZeit);
                         parcours.getMaxZeitAttr().setValue((int) maxZeit);
-                        parcours.syncMitDB(dbConA);
+                        parcours.syncMitDB(dgv.Equals(dgvAwResults) ? dbConAF : dbConA);
                     }
                     nr = 1;
                 }
@@ -397,6 +397,8 @@ namespace CydeFen
                 int nCbChg = Convert.ToInt32(navTurnierCbChg.Text);
                 var team2 = TeilnehmerDisplay.getTeilnehmerByStartnummer(dbConA, nChg, turnierId);
                 var team1 = TeilnehmerDisplay.getTeilnehmerByStartnummer(dbConA, nCbChg, turnierId);
+                if (team1 == null || team2 == null)
+                    return;
                 team2.getStartNrAttr().setValue(nCbChg);
                 team2.getStartPosAttr().setValue(nCbChg);
                 team2.syncMitDB(dbConA);
