@@ -83,7 +83,7 @@ namespace CydeFen
                             klassenId, dszReverse.getDisziplinIdAttr().intValue(), 0, tag, turnierId);
 
                         var revView = new DataView(results);
-                        revView.Sort = "startpos desc";
+                        revView.Sort = "gestartet desc, disq, gesamt, laufzeit, startnr desc";
                         revView.RowFilter = "startnr < 1000"; // nur Starter, die die gewählte Disziplin erhalten sollen
                         if (revView.Count != view.Count)
                         {
@@ -106,7 +106,7 @@ namespace CydeFen
                         }
 
                         var zaeler = 0;
-                        foreach (DataRow revRow in results.Rows)
+                        foreach (DataRowView revRow in revView)
                         {
                             var startNr = Convert.ToInt32(revRow["startnr"].ToString());
 
