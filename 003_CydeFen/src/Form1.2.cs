@@ -296,7 +296,7 @@ namespace CydeFen
                             if (!max && (brv || (gesFehl > 25)))
                                 rv["msec"] = 0;
                             else
-                                rv["msec"] = (pwegl / time);
+                                rv["msec"] = time > 0 ? pwegl / time : 0;
                             rv["note"] = txt;
                             rs.getStrafpunkteAttr().setValue(maxTime);
                             rs.getGesamtfehlerAttr().setValue(gesFehl);
