@@ -162,7 +162,7 @@ namespace CydeFen
                         tu = VerwaltungDbBib.Turnier.getTurnierById(dbCon, Form1.turnierId);
                         VerwaltungDbBib.Verein ve = VerwaltungDbBib.Verein.getVereinById(dbCon, ((DBAttrInt)tu.getVeranstalterIdAttr()).intValue());
                         string veranstaltungsDatum = getPrintHeaderData(tu, "vaDatum");
-                        int tag = System.Convert.ToInt16(cbAwTag.Text.Substring(0, 1)); // hier erzeugt Leere"   .Substring" eine Exception, Leistungstab ohne Parcours
+                        int tag = (cbAwTag.Text.Length > 0) ? System.Convert.ToInt16(cbAwTag.Text.Substring(0, 1)) : 0; // Leere ergibt tag 0, Leistungstab ohne Parcours
                         string klasse = cbAwElKlasse.Text;
                         string disziplin = cbAwElDisziplin.Text;
 

@@ -74,7 +74,7 @@ namespace CydeFen
 
             string klName = cbAwElKlasse.Text;
             string dszName = cbAwElDisziplin.Text;
-            int dayBuf = Convert.ToInt16(cbAwTag.Text.Substring(0, 1));
+            int dayBuf = (cbAwTag.Text.Length > 0) ? Convert.ToInt16(cbAwTag.Text.Substring(0, 1)) : 0;
             pagesBuf = 0;
             int va_id;
             Turnier turn = Turnier.getTurnierById(this.dbCon, turnierId);   // Prüfung, ob Veranstalter zugewiesen ist

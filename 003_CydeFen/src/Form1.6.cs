@@ -20,7 +20,7 @@ namespace CydeFen {
 
 			string datum = Regex.Replace(cbAwTag.Text, @"\d+\s+(.*?)", "$1" );
 			int dis = 0;
-			int vorlage = Convert.ToInt16(cbAwTag.Text.Substring(0, 1));
+			int vorlage = (cbAwTag.Text.Length > 0) ? Convert.ToInt16(cbAwTag.Text.Substring(0, 1)) : 0;
 			Turnier tl = Turnier.getTurnierById(dbCon, turnierId);
 
 			int vid;
