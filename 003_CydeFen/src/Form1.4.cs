@@ -61,7 +61,7 @@ namespace CydeFen
 
                 if (File.Exists(reportFn))
                 {
-                    FileStream fs = new FileStream(reportFn, FileMode.Open);
+                    FileStream fs = new FileStream(reportFn, FileMode.Open, FileAccess.Read);
                     StreamReader reader = new StreamReader((Stream)fs);
                     bufReport = "";
                     report = "";
@@ -223,23 +223,23 @@ namespace CydeFen
                         {
                             _lrKlTeamId = Convert.ToInt32(drv["teamid"].ToString());
                             TeilnehmerDisplay t = TeilnehmerDisplay.getTeilnehmerByTeamId(dbConA, _lrKlTeamId, Form1.turnierId);
-                            int _lrKlHfId = ((DBAttrInt)t.getHfIdAttr()).intValue();
-                            int _lrKlHdId = ((DBAttrInt)t.getHundeIdAttr()).intValue();
+                            int _lrKlHfId = t != null ? ((DBAttrInt)t.getHfIdAttr()).intValue() : 0;
+                            int _lrKlHdId = t != null ? ((DBAttrInt)t.getHundeIdAttr()).intValue() : 0;
                             hf = VerwaltungDbBib.Hundefuehrer.getHundefuehrerById(dbCon, _lrKlHfId);
                             hd = VerwaltungDbBib.Hund.getHundById(dbCon, _lrKlHdId);
-                            hfname = ((DBAttrString)hf.getNachnameAttr()).toString() + " " + ((DBAttrString)hf.getVornameAttr()).toString();
-                            hdname = ((DBAttrString)hd.getNameAttr()).toString();
-                            key = ((DBAttrInt)t.getStartNrAttr()).toString();
+                            hfname = hf != null ? ((DBAttrString)hf.getNachnameAttr()).toString() + " " + ((DBAttrString)hf.getVornameAttr()).toString() : "gelöscht";
+                            hdname = hd != null ? ((DBAttrString)hd.getNameAttr()).toString() : "gelöscht";
+                            key = t != null ? ((DBAttrInt)t.getStartNrAttr()).toString() : drv["startnr"].ToString();
 
                             reportAdd = 0;
                             impr = detail;
                             detail = setPositionsInReport(detail, posx, posy);
                             detail = Regex.Replace(detail, "\\$startnr", key);
                             detail = Regex.Replace(detail, "\\$hfname", hfname);
-                            detail = Regex.Replace(detail, "\\$hfverband", ((DBAttrString)hf.getVerbandAttr()).toString());
+                            detail = Regex.Replace(detail, "\\$hfverband", hf != null ? ((DBAttrString)hf.getVerbandAttr()).toString() : "");
                             string zeichen;
 
-                            if (((DBAttrString)hf.getVerbandAttr()).toString().Equals(""))
+                            if (hf == null || ((DBAttrString)hf.getVerbandAttr()).toString().Equals(""))
                             {
                                 zeichen = "";
                             }
@@ -248,9 +248,9 @@ namespace CydeFen
                                 zeichen = ", ";
                             }
 
-                            detail = Regex.Replace(detail, "\\$hfverein", zeichen + ((DBAttrString)hf.getVereinAttr()).toString());
+                            detail = Regex.Replace(detail, "\\$hfverein", hf != null ? zeichen + ((DBAttrString)hf.getVereinAttr()).toString() : "");
                             detail = Regex.Replace(detail, "\\$hdname", hdname);
-                            detail = Regex.Replace(detail, "\\$rasse", ((DBAttrString)hd.getRasseAttr()).toString());
+                            detail = Regex.Replace(detail, "\\$rasse", hd != null ? ((DBAttrString)hd.getRasseAttr()).toString() : "");
                             detail = Regex.Replace(detail, "\\$note", drv["note"].ToString());
                             dis = (!drv["disq"].ToString().Equals("")) ? true : false;
                             detail = Regex.Replace(detail, "\\$rang", drv["rang"].ToString());

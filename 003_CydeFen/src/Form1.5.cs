@@ -164,7 +164,7 @@ namespace CydeFen
                 string strReportBuf = ReportPath + tmp;
                 if (File.Exists(strReportBuf))
                 {
-                    FileStream fr = new FileStream(strReportBuf, System.IO.FileMode.Open);
+                    FileStream fr = new FileStream(strReportBuf, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     StreamReader sr = new StreamReader(fr);
                     bufReport = "";
                     if (sr.Peek() != -1)
@@ -244,10 +244,10 @@ namespace CydeFen
                         {
                             int starterId = Convert.ToInt32(row1["teamid"].ToString());
                             td = TeilnehmerDisplay.getTeilnehmerByTeamId(this.dbConA, starterId, turnierId);
-                            int fhtid = td.getHfIdAttr().intValue();
-                            int hdid = td.getHundeIdAttr().intValue();
-                            hf = Hundefuehrer.getHundefuehrerById(this.dbCon, fhtid);
-                            hd = Hund.getHundById(this.dbCon, hdid);
+                            int fhtid = td != null ? td.getHfIdAttr().intValue() : 0;
+                            int hdid = td != null ? td.getHundeIdAttr().intValue() : 0;
+                            hf = td != null ? Hundefuehrer.getHundefuehrerById(this.dbCon, fhtid) : null;
+                            hd = td != null ? Hund.getHundById(this.dbCon, hdid) : null;
                             string strFuehrer;
                             if (hf == null) { strFuehrer = "gelöscht"; }
                             else { strFuehrer = hf.getVornameAttr().toString() + " " + hf.getNachnameAttr().toString(); }
@@ -257,7 +257,7 @@ namespace CydeFen
                             string starterName;
                             if (hf == null) { starterName = "gelöscht"; }
                             else { starterName = hf.getNachnameAttr().toString() + " " + hf.getVornameAttr().toString(); }
-                            string startNrText = td.getStartNrAttr().toString();
+                            string startNrText = td != null ? td.getStartNrAttr().toString() : row1["startnr"].ToString();
                             bool bFlag;
                             if (!starter.Equals("") && starter.Equals(starterName)) { bFlag = true; }
                             else { bFlag = false; }

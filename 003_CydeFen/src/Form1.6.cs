@@ -115,7 +115,7 @@ namespace CydeFen {
 				fileName = ReportPath + fn;
 
 				if( System.IO.File.Exists( fileName ) ) {
-					FileStream fs = new FileStream(fileName, FileMode.Open);
+					FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
 					StreamReader sr = new StreamReader(fs);
 
 					bufReport = "";

@@ -131,7 +131,7 @@ public partial class Form1 : Form
       string fileName = ReportPath + "/" + statFile;
       if (File.Exists(fileName))
       {
-         FileStream   aFile = new FileStream(fileName, FileMode.Open);
+         FileStream   aFile = new FileStream(fileName, FileMode.Open, FileAccess.Read);
          StreamReader sr = new StreamReader(aFile);
          bufReport = "";
          if (sr.Peek() != -1)

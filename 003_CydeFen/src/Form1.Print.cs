@@ -263,8 +263,8 @@ namespace CydeFen
                     foreach (DataRowView drv in dv)
                     {
                         TeilnehmerDisplay t = TeilnehmerDisplay.getTeilnehmerByTeamId(dbConA, Convert.ToInt32(drv["teamid"].ToString()), Form1.turnierId);
-                        Hundefuehrer hf = Hundefuehrer.getHundefuehrerById(dbCon, t.getHfIdAttr().intValue());
-                        Hund hd = Hund.getHundById(dbCon, t.getHundeIdAttr().intValue());
+                        Hundefuehrer hf = (t != null ? Hundefuehrer.getHundefuehrerById(dbCon, t.getHfIdAttr().intValue()) : null);
+                        Hund hd = (t != null ? Hund.getHundById(dbCon, t.getHundeIdAttr().intValue()) : null);
                         Klassen klTeam = Klassen.getKlasseById(dbConA, Convert.ToInt32(drv["classid"].ToString()));
                         gruppe = "";
                         if (sender.Equals(btnStartlistePrt))
@@ -292,7 +292,7 @@ namespace CydeFen
 
                         string zeile = setPositionsInReport(detail, 0, posy);
                         zeile = Regex.Replace(zeile, "\\$nr", nr.ToString());
-                        zeile = Regex.Replace(zeile, "\\$startnr", t.getStartNrAttr().toString());
+                        zeile = Regex.Replace(zeile, "\\$startnr", t != null ? t.getStartNrAttr().toString() : drv["startnr"].ToString());
                         zeile = Regex.Replace(zeile, "\\$hfname", hf != null ? hf.getNachnameAttr().toString() + " " + hf.getVornameAttr().toString() : "");
                         zeile = Regex.Replace(zeile, "\\$hfverein", hf != null ? hf.getVereinAttr().toString() : "");
                         zeile = Regex.Replace(zeile, "\\$hdname", hd != null ? hd.getNameAttr().toString() : "");
@@ -367,8 +367,8 @@ namespace CydeFen
                             posy = 0;
                         }
                         TeilnehmerDisplay t = TeilnehmerDisplay.getTeilnehmerByTeamId(dbConA, Convert.ToInt32(drv["teamid"].ToString()), Form1.turnierId);
-                        Hundefuehrer hf = Hundefuehrer.getHundefuehrerById(dbCon, t.getHfIdAttr().intValue());
-                        Hund hd = Hund.getHundById(dbCon, t.getHundeIdAttr().intValue());
+                        Hundefuehrer hf = (t != null ? Hundefuehrer.getHundefuehrerById(dbCon, t.getHfIdAttr().intValue()) : null);
+                        Hund hd = (t != null ? Hund.getHundById(dbCon, t.getHundeIdAttr().intValue()) : null);
 
                         string zeile = setPositionsInReport(detail, 0, posy);
                         zeile = Regex.Replace(zeile, "\\$rang", drv["rangges"].ToString());
