@@ -232,8 +232,8 @@ namespace CydeFen {
 								lr2 = "";
 							}
 
-							int hfid = ((DBAttrInt)th.getHfIdAttr()).intValue();
-							int hdid = ((DBAttrInt)th.getHundeIdAttr()).intValue();
+							int hfid = th != null? ((DBAttrInt)th.getHfIdAttr()).intValue(): 0;
+							int hdid = th != null? ((DBAttrInt)th.getHundeIdAttr()).intValue(): 0;
 							Hundefuehrer hf = Hundefuehrer.getHundefuehrerById(dbCon, hfid);
 							Hund hd = Hund.getHundById(dbCon, hdid);
 							string hfname;
@@ -257,7 +257,7 @@ namespace CydeFen {
 										 ((DBAttrString)hf.getVornameAttr()).toString();
 							}
 							string hfsortiert = hfsort;
-							string startnr = ((DBAttrInt)th.getStartNrAttr()).toString();
+							string startnr = th != null? ((DBAttrInt)th.getStartNrAttr()).toString(): dr.Cells["startnr"].Value.ToString();
 
 							bool print;
 							if( !starter.Equals("") && starter.Equals(hfsort)) {
