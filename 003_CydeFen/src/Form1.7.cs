@@ -91,7 +91,7 @@ namespace CydeFen {
                     this.calculateResults(disz, klasse, tag, this.dgvAwResults, true);
                     dvResults.RowFilter = filter;
 
-                    if (dvResults.Count > 0) {
+                    if (dvResults.Count > 0 && ps != null) {
                         int key = 1;
                         foreach (DataRowView rowView in dvResults) {
                             Results res = Results.getResultById(dbConAF, Convert.ToInt32(rowView["resultid"].ToString()));
@@ -323,8 +323,8 @@ namespace CydeFen {
                         res2.syncMitDB(dbConAF);
                     }
 
-                    int maxZeit1 = ps1.getMaxZeitAttr().intValue();
-                    int maxZeit2 = ps2.getMaxZeitAttr().intValue();
+                    int maxZeit1 = (ps1 != null) ? ps1.getMaxZeitAttr().intValue() : 0;
+                    int maxZeit2 = (ps2 != null) ? ps2.getMaxZeitAttr().intValue() : 0;
                     iGesamt = Convert.ToSingle(iRow.Cells["ges1"].Value.ToString());
                     jGesamt = Convert.ToSingle(iRow.Cells["ges2"].Value.ToString());
                     float iLz = res1.getLaufzeitAttr().realValue();
