@@ -145,7 +145,9 @@ public partial class Form1 : Form
 
          sr.Close();
          aFile.Close();
-         Richter prfRichter = Richter.getRichterById(dbCon,prevTurnier.getPrfLtgIdAttr().intValue());
+         Richter prfRichter = prevTurnier != null
+                                 ? Richter.getRichterById(dbCon,prevTurnier.getPrfLtgIdAttr().intValue())
+                                 : null;
 
          if (prfRichter != null)
          {
