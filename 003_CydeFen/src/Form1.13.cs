@@ -336,8 +336,8 @@ namespace CydeFen
             {
                 var dsz = Disziplinen.getDisziplinByName(dbConA, cbBueroDisziplin.Text, 1, turnierId);
                 var klas = Klassen.getKlasseByName(dbConA, cbBueroKlasse.Text, 1, turnierId);
-                var par = Parcours.getParamSetByIds(dbConA, dsz.getDisziplinNrAttr().intValue(),
-                    klas.getKlassenNrAttr().intValue(), Convert.ToInt32(cbBueroTag.Text), turnierId);
+                var par = (dsz != null && klas != null) ? Parcours.getParamSetByIds(dbConA, dsz.getDisziplinNrAttr().intValue(),
+                    klas.getKlassenNrAttr().intValue(), Convert.ToInt32(cbBueroTag.Text), turnierId) : null;
                 var names = getLeistungsrichterNamen(tbBueroLr.Text);
                 var richter = Richter.getRichterByName(dbCon, names[0], names[1]);
 

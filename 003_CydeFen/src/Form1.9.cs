@@ -273,10 +273,11 @@ namespace CydeFen
 
 
             // Results erzeugen
-            calculateResults(sp_disz, sp_klasse, tag, this.dgvRanking, true);
+            if (sp_disz != null && sp_klasse != null)
+                calculateResults(sp_disz, sp_klasse, tag, this.dgvRanking, true);
 
             // Parcours holen
-            Parcours xParcours = Parcours.getParamSetByIds(this.dbConAF,
+            Parcours xParcours = (sp_disz == null || sp_klasse == null) ? null : Parcours.getParamSetByIds(this.dbConAF,
                 ((DBAttrInt)sp_disz.getDisziplinNrAttr()).intValue(), ((DBAttrInt)sp_klasse.getKlassenNrAttr()).intValue(), tag, Form1.turnierId);
             if (xParcours == null)
             {
@@ -328,7 +329,7 @@ namespace CydeFen
                     Form1.laengeBuf = ((DBAttrInt)xParcours.getLaengeAttr()).toString();
             }
 
-            if (this.cbBueroAllParcours.Checked)
+            if (this.cbBueroAllParcours.Checked && sp_disz != null && sp_klasse != null)
             {
                 buf = ((DBAttrString)sp_disz.getKuerzelAttr()).toString();
                 string buf2 = "";
@@ -437,7 +438,7 @@ namespace CydeFen
                     }
                 }
 
-                if (res != null)
+                if (res != null && xParcours != null)
                 {
                     string caniva = (res.getCanivaClassAttr() != null) ? ((DBAttrString)res.getCanivaClassAttr()).toString() : "";
                     ((DBAttrString)xParcours.getCanivaClassAttr()).setValue(caniva);
