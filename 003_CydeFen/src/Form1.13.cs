@@ -355,7 +355,7 @@ namespace CydeFen
 
             if (!tbBueroLaenge.Text.Equals(""))
             {
-                var laenge = Convert.ToInt32(tbBueroLaenge.Text);
+                var laenge = Convert.ToInt32(Convert.ToSingle(tbBueroLaenge.Text));
                 tbBueroLr.BackColor = tbBueroLr.Text.Equals("") ? Color.Red : Color.Gainsboro;
                 tbBueroLaenge.BackColor = (laenge < 70) ? Color.Red : Color.Gainsboro;
                 dgvBuero.Enabled = (laenge >= 70 && !tbBueroLr.Text.Equals("")) ? true : false;

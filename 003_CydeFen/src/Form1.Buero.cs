@@ -32,9 +32,9 @@ namespace CydeFen
             if (par == null)
                 return;
 
-            par.getLaengeAttr().setValue(Convert.ToInt32(tbBueroLaenge.Text));
-            par.getStdZeitAttr().setValue(Convert.ToInt32(tbBueroSollzeit.Text));
-            par.getMaxZeitAttr().setValue(Convert.ToInt32(tbBueroMaxzeit.Text));
+            par.getLaengeAttr().setValue(Convert.ToInt32(Convert.ToSingle(tbBueroLaenge.Text)));
+            par.getStdZeitAttr().setValue(Convert.ToInt32(Convert.ToSingle(tbBueroSollzeit.Text)));
+            par.getMaxZeitAttr().setValue(Convert.ToInt32(Convert.ToSingle(tbBueroMaxzeit.Text)));
             par.getMsecAttr().setValue(Convert.ToSingle(tbBueroMsek.Text));
             par.getMaxFaktorAttr().setValue(maxFaktor);
             par.getFaktorAttr().setValue(Convert.ToSingle(tbBueroFaktor.Text));

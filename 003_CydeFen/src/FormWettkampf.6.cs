@@ -217,7 +217,7 @@ namespace CydeFen
                     }
                 }
             }
-            if (!tbLaenge.Text.Equals("") && System.Convert.ToInt32(tbLaenge.Text) >= 70) // check min length
+            if (!tbLaenge.Text.Equals("") && System.Convert.ToSingle(tbLaenge.Text) >= 70) // check min length
             {
                 tbLaenge.BackColor = Color.Gainsboro;
             }
