@@ -152,6 +152,7 @@ namespace CydeFen
                 catch (Exception exc)
                 {
                     string exv = exc.ToString();
+                    System.Windows.Forms.MessageBox.Show("Die Disziplin konnte nicht gespeichert werden: " + exc.Message);
                 }
             }
         }
@@ -236,7 +237,7 @@ namespace CydeFen
             DataGridView dgv = ((DataGridView)sender);
             int rIdx = e.RowIndex;
             int cIdx = dgv.CurrentCell.ColumnIndex;
-            if (cIdx >= 5 && cIdx <= 8)
+            if (rIdx >= 0 && cIdx >= 5 && cIdx <= 8)
             {
                 if (dgv.Rows[rIdx].ReadOnly == false)
                 {
@@ -490,11 +491,14 @@ namespace CydeFen
                     btnTeamRemove.Enabled = true;
                     btnTeamEdit.Enabled = true;
                 }
-                this.lTeamStartnr.Text = td.getStartNrAttr().toString();          
-                setTeamFields(td);
-                if (this.tbTeamStartgebuehr.Text.Equals(""))
+                if (td != null)
                 {
-                    this.setStartgebuehr();
+                    this.lTeamStartnr.Text = td.getStartNrAttr().toString();
+                    setTeamFields(td);
+                    if (this.tbTeamStartgebuehr.Text.Equals(""))
+                    {
+                        this.setStartgebuehr();
+                    }
                 }
                 dgTurTeams.Focus();
             }
@@ -529,7 +533,7 @@ namespace CydeFen
                 hund.getGeschlechtAttr().setValue(geschlecht);
                 hund.syncMitDB(dbCon);
             }
-            else if(hund != null && (sender.Equals(rbHundClass1) || sender.Equals(rbHundClass2) || sender.Equals(rbHundClass3)))
+            else if(mber != null && hund != null && (sender.Equals(rbHundClass1) || sender.Equals(rbHundClass2) || sender.Equals(rbHundClass3)))
             {
                 AgilityDbBib.TeilnehmerDisplay td = AgilityDbBib.TeilnehmerDisplay.getTeilnehmerByHfHundAndTurnierId(dbConA, mber.getHundefuehrerIdAttr().intValue(), hund.getHundeIdAttr().intValue(), turnierId);
                 if(td != null)
