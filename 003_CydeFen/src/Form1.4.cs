@@ -113,14 +113,14 @@ namespace CydeFen
 
                         if (!format.Equals(""))
                         {
-                            hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1"));
-                            yf = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?w=([0-9,]+)\\s.*?>.*$", "$1"));
-                            sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1"));
+                            hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                            yf = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?w=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                            sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                             versTage = System.Convert.ToInt32(Regex.Replace(bufReport, "(?s).*?<format.*?z=(\\d+)\\s.*?>.*$", "$1"));
                             versIdx = System.Convert.ToInt32(Regex.Replace(bufReport, "(?s).*?<format.*?s=(\\d+)\\s.*?>.*$", "$1"));
                             tage = System.Convert.ToInt32(Regex.Replace(bufReport, "(?s).*?<format.*?z=(\\d+)\\s.*?>.*$", "$1"));
-                            mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1"));
-                            bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1"));
+                            mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                            bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 
                             if (versIdx > 1)
                             {

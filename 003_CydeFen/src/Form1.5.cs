@@ -182,12 +182,12 @@ namespace CydeFen
                     else { tmpVa = ""; }
                     if (!tmpVa.Equals(""))
                     {
-                        lrowBuf = Convert.ToSingle(Regex.Replace(tmpVa, @".*?<format.*?w=([0-9,]+)\s.*?>.*$", "$1"));
-                        lineBuf = Convert.ToSingle(Regex.Replace(tmpVa, @".*?<format.*?h=([0-9,]+)\s.*?>.*$", "$1"));
+                        lrowBuf = Convert.ToSingle(Regex.Replace(tmpVa, @".*?<format.*?w=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                        lineBuf = Convert.ToSingle(Regex.Replace(tmpVa, @".*?<format.*?h=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                         int scaleBuf = Convert.ToInt32(Regex.Replace(bufReport, @"(?s).*?<format.*?s=(\d+)\s.*?>.*$", "$1"));
                         pageHeightYBuf = Convert.ToInt32(Regex.Replace(bufReport, @"(?s).*?<format.*?z=(\d+)\s.*?>.*$", "$1"));
-                        offsetBuf = (float)((double)Convert.ToSingle(Regex.Replace(tmpVa, @".*?<format.*?l=([0-9,]+)\s.*?>.*$", "$1")) + (double)offsetBuf);
-                        offsetBufX = (float)((double)Convert.ToSingle(Regex.Replace(tmpVa, @".*?<format.*?t=([0-9,]+)\s.*?>.*$", "$1")) + (double)offsetBufX);
+                        offsetBuf = (float)((double)Convert.ToSingle(Regex.Replace(tmpVa, @".*?<format.*?l=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) + (double)offsetBuf);
+                        offsetBufX = (float)((double)Convert.ToSingle(Regex.Replace(tmpVa, @".*?<format.*?t=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) + (double)offsetBufX);
                         if (scaleBuf > 1) { pageWidthXBuf = lrowBuf; } else { pageWidthXBuf = 0; }
                         if (pageHeightYBuf > 1) { rowLengthY = lineBuf; } else { rowLengthY = 0; }
                         pageModeBuf = Regex.Replace(tmpVa, @".*?<format.*?o=([a-zA-Z]+).*$", "$1");
@@ -198,11 +198,11 @@ namespace CydeFen
                     {
                         if (tmpVa.Equals(""))
                         {
-                            pageWidthXBuf = Convert.ToSingle(Regex.Replace(bufReport, @"(?s).*?<repeat.*?x=([0-9,]+)\s.*?>.*$", "$1"));
-                            rowLengthY = Convert.ToSingle(Regex.Replace(bufReport, @"(?s).*?<repeat.*?y=([0-9,]+)\s.*?>.*$", "$1"));
+                            pageWidthXBuf = Convert.ToSingle(Regex.Replace(bufReport, @"(?s).*?<repeat.*?x=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                            rowLengthY = Convert.ToSingle(Regex.Replace(bufReport, @"(?s).*?<repeat.*?y=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                             Convert.ToInt32(Regex.Replace(bufReport, @"(?s).*?<repeat.*?r=(\d+)\s.*?>.*$", "$1"));
-                            offsetBuf = (float)((double)Convert.ToSingle(Regex.Replace(bufReport, @"(?s).*?<repeat.*?mx=(.*?)\s.*?>.*$", "$1")) + (double)offsetBuf);
-                            offsetBufX = (float)((double)Convert.ToSingle(Regex.Replace(bufReport, @"(?s).*?<repeat.*?my=(.*?)>.*$", "$1")) + (double)offsetBufX);
+                            offsetBuf = (float)((double)Convert.ToSingle(Regex.Replace(bufReport, @"(?s).*?<repeat.*?mx=(.*?)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) + (double)offsetBuf);
+                            offsetBufX = (float)((double)Convert.ToSingle(Regex.Replace(bufReport, @"(?s).*?<repeat.*?my=(.*?)>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) + (double)offsetBufX);
                         }
                         bufReport = Regex.Replace(bufReport, @"(?s)(.*?)<repeat.*$", "$1");
                     }

@@ -133,12 +133,12 @@ namespace CydeFen {
 						format = Regex.Replace(bufReport, @"(?s)^(<format[^>]+>).*$", "$1");
 					}
 					if( !format.Equals("") ) {
-						float width = Convert.ToSingle( Regex.Replace(format, @".*?<format.*?w=([0-9,]+)\s.*?>.*$", "$1") );
-						float height = Convert.ToSingle( Regex.Replace(format, @".*?<format.*?h=([0-9,]+)\s.*?>.*$", "$1") );
+						float width = Convert.ToSingle( Regex.Replace(format, @".*?<format.*?w=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture );
+						float height = Convert.ToSingle( Regex.Replace(format, @".*?<format.*?h=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture );
 						int sum = Convert.ToInt32(Regex.Replace(bufReport, @"(?s).*?<format.*?s=(\d+)\s.*?>.*$", "$1"));
 						int zl = Convert.ToInt32(Regex.Replace(bufReport, @"(?s).*?<format.*?z=(\d+)\s.*?>.*$", "$1"));
-						startLeft = (float)((double) Convert.ToSingle( Regex.Replace( format, @".*?<format.*?l=([0-9,]+)\s.*?>.*$", "$1") ) + (double) startLeft);
-						startTop = (float)((double) Convert.ToSingle( Regex.Replace( format, @".*?<format.*?t=([0-9,]+)\s.*?>.*$", "$1") ) + (double) startTop);
+						startLeft = (float)((double) Convert.ToSingle( Regex.Replace( format, @".*?<format.*?l=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture ) + (double) startLeft);
+						startTop = (float)((double) Convert.ToSingle( Regex.Replace( format, @".*?<format.*?t=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture ) + (double) startTop);
 						if( sum > 1 ) {
 							txtWidth = width;
 						} else {
@@ -155,11 +155,11 @@ namespace CydeFen {
 					string repTyp = Regex.Replace(bufReport, @"(?s).*?<repeat.*?>(.*?)</repeat>.*$", "$1");
 					if( !repTyp.Equals("") ) {
 						if( format.Equals("") ) {
-							txtWidth = Convert.ToSingle( Regex.Replace( bufReport, @"(?s).*?<repeat.*?x=([0-9,]+)\s.*?>.*$", "$1") );
-							txtHeight = Convert.ToSingle( Regex.Replace( bufReport, @"(?s).*?<repeat.*?y=([0-9,]+)\s.*?>.*$", "$1") );
+							txtWidth = Convert.ToSingle( Regex.Replace( bufReport, @"(?s).*?<repeat.*?x=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture );
+							txtHeight = Convert.ToSingle( Regex.Replace( bufReport, @"(?s).*?<repeat.*?y=([0-9,]+)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture );
 							int rn = Convert.ToInt32(Regex.Replace(bufReport, @"(?s).*?<repeat.*?r=(\d+)\s.*?>.*$", "$1"));
-							startLeft = (float)((double) Convert.ToSingle( Regex.Replace( bufReport, @"(?s).*?<repeat.*?mx=(.*?)\s.*?>.*$", "$1") ) + (double) startLeft);
-							startTop = (float)((double) Convert.ToSingle( Regex.Replace( bufReport, @"(?s).*?<repeat.*?my=(.*?)>.*$", "$1") ) + (double) startTop);
+							startLeft = (float)((double) Convert.ToSingle( Regex.Replace( bufReport, @"(?s).*?<repeat.*?mx=(.*?)\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture ) + (double) startLeft);
+							startTop = (float)((double) Convert.ToSingle( Regex.Replace( bufReport, @"(?s).*?<repeat.*?my=(.*?)>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture ) + (double) startTop);
 						}
 						bufReport = Regex.Replace(bufReport, @"(?s)(.*?)<repeat.*$", "$1");
 					}

@@ -280,21 +280,21 @@ public partial class Form1 : Form
          if (!formatString.Equals(""))
          {
             System.Convert.ToSingle(
-                Regex.Replace(formatString, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1"));
+                Regex.Replace(formatString, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 
             float formHeight, formWidth;
             formWidth = System.Convert.ToSingle(
-                Regex.Replace(formatString, ".*?<format.*?w=([0-9,]+)\\s.*?>.*$", "$1"));
+                Regex.Replace(formatString, ".*?<format.*?w=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             formHeight = System.Convert.ToSingle(
-                Regex.Replace(formatString, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1"));
+                Regex.Replace(formatString, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             int formCols = System.Convert.ToInt32(
                 Regex.Replace(bufReport, "(?s).*?<format.*?s=(\\d+)\\s.*?>.*$", "$1"));
             int formRows = System.Convert.ToInt32(
                 Regex.Replace(bufReport, "(?s).*?<format.*?z=(\\d+)\\s.*?>.*$", "$1"));
             prtX = System.Convert.ToSingle(
-                Regex.Replace(formatString, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1"));
+                Regex.Replace(formatString, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             prtY = System.Convert.ToSingle(
-                Regex.Replace(formatString, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1"));
+                Regex.Replace(formatString, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             dblSecZeileActive = formCols > 1 ? formWidth : 0;
             dblRptZeileActive = formRows > 1 ? formHeight : 0;
             formOrient = Regex.Replace(formatString,
@@ -310,9 +310,9 @@ public partial class Form1 : Form
          if (!repeatSpec.Equals(""))
          {
             dblSecZeileActive = System.Convert.ToSingle(
-              Regex.Replace(bufReport, ".*?<repeat x=([0-9,]+)\\s.*?>.*$", "$1"));
+              Regex.Replace(bufReport, ".*?<repeat x=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             dblRptZeileActive = System.Convert.ToSingle(
-              Regex.Replace(bufReport, ".*?<repeat.*?y=([0-9,]+)\\s.*?>.*$", "$1"));
+              Regex.Replace(bufReport, ".*?<repeat.*?y=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             System.Convert.ToInt32(
               Regex.Replace(bufReport, ".*?<repeat.*?r=(.*?)>.*$", "$1"));
             bufReport = Regex.Replace(bufReport, "<repeat.*$", "");

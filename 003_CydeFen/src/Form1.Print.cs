@@ -136,10 +136,10 @@ namespace CydeFen
             bufReport = Regex.Replace(bufReport, "<head>(.*?)</head>", "");
             bufReport = Regex.Replace(bufReport, "<pages>.*?</pages>", "");
             string format = Regex.Replace(bufReport, "(?s)^(<format[^>]+>).*$", "$1");
-            float hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1"));
-            float sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1"));
-            float mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1"));
-            float bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1"));
+            float hd_hy = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?hy=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), CultureInfo.InvariantCulture);
+            float sz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?h=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), CultureInfo.InvariantCulture);
+            float mxz = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?l=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), CultureInfo.InvariantCulture);
+            float bot = System.Convert.ToSingle(Regex.Replace(format, ".*?<format.*?t=([0-9,]+)\\s.*?>.*$", "$1").Replace(',', '.'), CultureInfo.InvariantCulture);
             prtDoc.DefaultPageSettings.Landscape = !Regex.Replace(format, ".*?<format.*?o=([a-zA-Z]+).*$", "$1").Equals("portrait");
             bufReport = Regex.Replace(bufReport, "(?s)^<format[^>]+>(.*$)", "$1");
             detail = Regex.Replace(bufReport, ".*?<repeat.*?>(.*?)</repeat>.*$", "$1");
