@@ -210,7 +210,7 @@ namespace CydeFen
         private void teambuilder_KeyUp(object sender, KeyEventArgs e)
         {
             fillDgViewTeams(sender);
-            btnTeamRemove.Enabled = dgTurTeams.SelectedRows.Count > 0;
+            btnTeamRemove.Enabled = dgTurTeams.SelectedRows.Count > 0 && !lTeamStartnr.Text.Equals("");
         }
 
         /// <summary>
