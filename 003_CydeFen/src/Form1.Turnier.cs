@@ -88,8 +88,15 @@ namespace CydeFen
             {
                 if (k < rbKlassen.Length && !klasseRow["name"].ToString().Equals("Gesamt"))
                 {
+                    rbKlassen[k].Enabled = true;
                     rbKlassen[k++].Text = klasseRow["name"].ToString();
                 }
+            }
+            for (; k < rbKlassen.Length; k++)
+            {
+                rbKlassen[k].Checked = false;
+                rbKlassen[k].Enabled = false;
+                rbKlassen[k].Text = "";
             }
 
             // Büro-Listen gehören zum Turnier und werden beim nächsten Öffnen neu gefüllt
