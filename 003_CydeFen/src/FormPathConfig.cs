@@ -316,27 +316,20 @@ namespace CydeFen
                     }
                     if (!tbConfigReportPath.Text.Equals(ReportPath))
                     {
+                        if (!xsPathOld.Equals("") && !xsPathNeu.Equals("")) CopyFiles(xsPathOld, xsPathNeu);
                         xsPathOld = ReportPath;
                         xsPathNeu = tbConfigReportPath.Text;
                     }
                     if (!tbConfigExportPath.Text.Equals(ExportPath))
                     {
+                        if (!xsPathOld.Equals("") && !xsPathNeu.Equals("")) CopyFiles(xsPathOld, xsPathNeu);
                         xsPathOld = ExportPath;
                         xsPathNeu = tbConfigExportPath.Text;
                     }
                     //Dateien kopieren
                     if (!xsPathOld.Equals("") && !xsPathNeu.Equals(""))
                     {
-                        String[] xstrFiles = Directory.GetFiles(xsPathOld, "*.*");
-                        foreach (string xsFile in xstrFiles)
-                        {
-                            string xsextension = Path.GetFileName(xsFile);
-                            if (File.Exists(xsPathNeu + "/" + xsextension))
-                            {
-                                File.Delete(xsPathNeu + "/" + xsextension);
-                            }
-                            File.Copy(xsFile, xsPathNeu + "/" + xsextension);
-                        }
+                        CopyFiles(xsPathOld, xsPathNeu);
                         //PFade übernehmen
                         RegistryKey ttKey = Registry.Users.OpenSubKey(@".DEFAULT\Software\TT-Agility", true);
                         if (ttKey == null)
@@ -362,6 +355,19 @@ namespace CydeFen
                 }
             }
             Close();
+        }
+
+        private static void CopyFiles(string xsPathOld, string xsPathNeu)
+        {
+            foreach (string xsFile in Directory.GetFiles(xsPathOld, "*.*"))
+            {
+                string xsextension = Path.GetFileName(xsFile);
+                if (File.Exists(xsPathNeu + "/" + xsextension))
+                {
+                    File.Delete(xsPathNeu + "/" + xsextension);
+                }
+                File.Copy(xsFile, xsPathNeu + "/" + xsextension);
+            }
         }
 
         protected override void Dispose(bool disposing)
