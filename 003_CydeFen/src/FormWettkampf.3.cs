@@ -327,7 +327,7 @@ namespace CydeFen
             }
             else if (colName.IndexOf("fehler") > -1 || colName.IndexOf("verweigerung") > -1)
             {
-                if (e.KeyValue >= 48 && e.KeyValue <= 58)
+                if ((e.KeyValue >= 48 && e.KeyValue <= 58) || (e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9) || e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.Back)
                 {
                     c.SelectionStart = c.Text.Length;
                 }
