@@ -427,7 +427,8 @@ namespace CydeFen
                         if (rxBuf.IndexOf("\r") != -1) break;
                     }
                 }
-                this.statusBarL2.Text = rxBuf;
+                string empfangen = rxBuf;
+                this.BeginInvoke((MethodInvoker)delegate { this.statusBarL2.Text = empfangen; });
 
                 // Filtern nach DS-Auslösungen
                 if (Regex.IsMatch(rxBuf, @"(<\d\d \d\d \d\d .{8}[^>]*>)+.*$"))
@@ -556,8 +557,11 @@ namespace CydeFen
                                         setLsAdr1Text(lsAdr[0].ToString());
                                         setLsAdr2Text(lsAdr[1].ToString());
                                     }
-                                    ls1LED.BackgroundImage = imgList.Images[lsNo > 0 ? 1 : 0];
-                                    ls2LED.BackgroundImage = imgList.Images[lsNo == 2 ? 1 : 0];
+                                    this.Invoke((MethodInvoker)delegate
+                                    {
+                                        ls1LED.BackgroundImage = imgList.Images[lsNo > 0 ? 1 : 0];
+                                        ls2LED.BackgroundImage = imgList.Images[lsNo == 2 ? 1 : 0];
+                                    });
                                 }
                                 else
                                 // *************************************** Spannungswerte kommen vom Sender/von der Lichtschranke 10/11/12
@@ -729,8 +733,9 @@ namespace CydeFen
 
                 // Kanalauswahl
                 // 0=C, 1=D, 2=E, 3=F, 4=10, 5=11, 6=12, 7=13, 8=14, 9=15
-                lChannel.Text = (Convert.ToInt32(channel, 16) - 12).ToString();
-                serialPort1.Write("<20 99 70 0000000" + lChannel.Text + ">" + "\r");
+                string kanal = (Convert.ToInt32(channel, 16) - 12).ToString();
+                this.Invoke((MethodInvoker)delegate { lChannel.Text = kanal; });
+                serialPort1.Write("<20 99 70 0000000" + kanal + ">" + "\r");
                 Thread.Sleep(1000);
                 // nur lesen, was da ist: Monos ReadExisting wartet sonst auf das naechste Zeichen
                 rxBuf = (serialPort1.BytesToRead > 0) ? serialPort1.ReadExisting() : "";
@@ -764,6 +769,8 @@ namespace CydeFen
                     Thread.Sleep(100);
                     serialPort1.Write("ATCN" + "\r");
                     Thread.Sleep(100);
+                    this.Invoke((MethodInvoker)delegate
+                    {
                     tsMiKanal0.Checked = channel.Equals("C") ? true : false;
                     tsMiKanal1.Checked = channel.Equals("D") ? true : false;
                     tsMiKanal2.Checked = channel.Equals("E") ? true : false;
@@ -774,13 +781,15 @@ namespace CydeFen
                     tsMiKanal7.Checked = channel.Equals("13") ? true : false;
                     tsMiKanal8.Checked = channel.Equals("14") ? true : false;
                     tsMiKanal9.Checked = channel.Equals("15") ? true : false;
+                    });
 
-                    MessageBox.Show(string.Format("Der Empfänger wurde auf Kanal {0} umgestellt", Convert.ToInt32(channel, 16) - 12));
+                    this.BeginInvoke((MethodInvoker)delegate { MessageBox.Show(string.Format("Der Empfänger wurde auf Kanal {0} umgestellt", Convert.ToInt32(channel, 16) - 12)); });
                 }
                 noIntRec = false; // enable serial interrupt ReceivedDataEvent => on_receiving!
             }
             catch (Exception)
             {
+                noIntRec = false; // enable serial interrupt ReceivedDataEvent => on_receiving!
             }
         }
 
