@@ -574,8 +574,11 @@ namespace CydeFen
 
         Results result = Results.getResultById( dbConA, Convert.ToInt32( dgvTeilnehmer.Rows[0].Cells["resultid"].Value.ToString() ) );
         savedResult = result;
-        ps.getCanivaClassAttr().setValue( result.getCanivaClassAttr().toString() );
-        ps.syncMitDB( dbConA );
+        if( ps != null )
+        {
+          ps.getCanivaClassAttr().setValue( result.getCanivaClassAttr().toString() );
+          ps.syncMitDB( dbConA );
+        }
         dataSaved = true;
       }
 
@@ -592,8 +595,10 @@ namespace CydeFen
       float maxMsec;
       if( dvRanking.Count > 0 )
         maxMsec = Convert.ToSingle( dvRanking[0]["laufzeit"].ToString() );
-      else
+      else if( ps != null )
         maxMsec = ps.getBestZeitAttr().realValue();
+      else
+        maxMsec = 0;
 
       float dMsec;
       if( maxMsec > 0 && rbModusTeam.Checked )
