@@ -132,6 +132,7 @@ namespace CydeFen
                     slider = (double)fLaenge / fMinMsec;
                     if (fStd >= slider)
                     {
+                        fStd = (float)System.Math.Floor(slider);
                         tbStdZeit.Text = String.Format("{0}", System.Math.Floor(slider));
                         tbMaxZeit.Text = String.Format("{0}", System.Math.Ceiling((double)maxFaktor * fStd));
                     }
@@ -183,7 +184,7 @@ namespace CydeFen
                 tbLaenge.BackColor = Color.Red;
             else
                 tbLaenge.BackColor = Color.Gainsboro;
-            if (parcours_length == 0 || parcours_length > 70)
+            if (parcours_length == 0 || parcours_length >= 70)
             {
                 gbTeilnehmerliste.Enabled = !lLeistungsrichter.Text.Equals("") && !tbLaenge.Text.Equals("0");
                 gbFehlerVerw.Enabled = !lLeistungsrichter.Text.Equals("") && !tbLaenge.Text.Equals("0");
@@ -328,7 +329,7 @@ namespace CydeFen
                 Klassen klasse;
                 Disziplinen dsz = Disziplinen.getDisziplinByName(dbConA, cbDisziplin.Text, 1, turnierId);
                 klasse = Klassen.getKlasseByName(dbConA, cbGruppe.Text, 1, turnierId);
-                param = Parcours.getParamSetByIds(dbConA, ((DBAttrInt)dsz.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasse.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(lTurniertag.Text), turnierId);
+                param = (dsz == null || klasse == null) ? null : Parcours.getParamSetByIds(dbConA, ((DBAttrInt)dsz.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasse.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(lTurniertag.Text), turnierId);
                 namen = getLeistungsrichterNamen(lLeistungsrichter.Text);
                 richter = Richter.getRichterByName(dbCon, namen[0], namen[1]);
                 if (richter != null && param != null)
@@ -351,7 +352,7 @@ namespace CydeFen
 
         private void stdMaxZeit_keyPress(object sender, KeyPressEventArgs e)
         {
-            if ((!System.Convert.ToBoolean(Module1.isdigit(e.KeyChar)) && e.KeyChar != '\b' && e.KeyChar != '.') && (sender.Equals(tbLaenge) || e.KeyChar != ','))
+            if ((!System.Convert.ToBoolean(Module1.isdigit(e.KeyChar)) && e.KeyChar != '\b') && (sender.Equals(tbLaenge) || (e.KeyChar != ',' && e.KeyChar != '.')))
                 e.Handled = true;
             else
                 e.Handled = false;
