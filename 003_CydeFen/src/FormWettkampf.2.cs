@@ -566,6 +566,10 @@ namespace CydeFen
                 {
                     xe.ToString();
                 }
+                catch (FormatException)
+                {
+                    serDebug = "";
+                }
             }
             #endregion
             #region Visible LED

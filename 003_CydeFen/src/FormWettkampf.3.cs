@@ -103,7 +103,7 @@ namespace CydeFen
                 int vW = Convert.ToInt16(row.Cells["verweigerung"].Value.ToString());
                 int sp = Convert.ToInt16(row.Cells["strafpunkte"].Value.ToString());
                 float m = Convert.ToSingle(row.Cells["laufzeit"].Value.ToString());
-                float len = Convert.ToSingle(tbLaenge.Text);
+                float len = (float)laengeAusText();
                 float stdZeit = Convert.ToSingle(tbStdZeit.Text);
                 float maxZeit = Convert.ToSingle(tbMaxZeit.Text);
                 float delta = ((!(m > stdZeit)) ? 0f : (m - stdZeit));
@@ -157,7 +157,7 @@ namespace CydeFen
             int vW = Convert.ToInt16(row.Cells["verweigerung"].Value.ToString());
             int sp = Convert.ToInt16(row.Cells["strafpunkte"].Value.ToString());
             float m = Convert.ToSingle(row.Cells["laufzeit"].Value.ToString());
-            float len = Convert.ToSingle(tbLaenge.Text);
+            float len = (float)laengeAusText();
             float stdZeit = Convert.ToSingle(tbStdZeit.Text);
             float maxZeit = Convert.ToSingle(tbMaxZeit.Text);
             float vMin = ((!(!disqual && m > 0f)) ? ((float)0.0) : (len / m));
@@ -250,7 +250,7 @@ namespace CydeFen
                     int fehlerA = ((DBAttrInt)result.getFehlerAttr()).intValue();
                     int verw = ((DBAttrInt)result.getVerweigerungAttr()).intValue();
                     float mSecond = Convert.ToSingle(tbMSec.Text);
-                    float len = Convert.ToSingle(tbLaenge.Text);
+                    float len = (float)laengeAusText();
                     float faktor = Convert.ToSingle(tbFaktor.Text);
                     float minMSekunden = Convert.ToSingle(tbMinMsec.Text);
                     float stdZeit = Convert.ToSingle(tbStdZeit.Text);

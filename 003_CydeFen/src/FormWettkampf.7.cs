@@ -50,7 +50,7 @@ namespace CydeFen
             {
                 Disziplinen disziplinByName = Disziplinen.getDisziplinByName(this.dbConA, this.cbDisziplin.Text, 1, FormWettkampf.turnierId);
                 Klassen klasseByName = Klassen.getKlasseByName(this.dbConA, this.cbGruppe.Text, 1, FormWettkampf.turnierId);
-                if (disziplinByName != null && ((DBAttrInt)disziplinByName.getDynamischAttr()).intValue() > 0 && (sender.Equals(this.tbFaktor) || sender.Equals(this.tbMinMsec) || sender.Equals(this.tbMSec) || sender.Equals(this.tbStdZeit)))
+                if (disziplinByName == null || klasseByName == null || (((DBAttrInt)disziplinByName.getDynamischAttr()).intValue() > 0 && (sender.Equals(this.tbFaktor) || sender.Equals(this.tbMinMsec) || sender.Equals(this.tbMSec) || sender.Equals(this.tbStdZeit))))
                 {
                     e.Handled = true;
                     return;
@@ -258,7 +258,7 @@ namespace CydeFen
                     float maxZeitWert;
                     if (sender.Equals(this.tbMaxZeit))
                     {
-                        maxZeitWert = (float)System.Math.Round((double)System.Convert.ToInt32(this.tbMaxZeit.Text));
+                        maxZeitWert = (float)System.Math.Round((double)maxZeitVorgabe);
                     }
                     else
                     {
@@ -318,7 +318,7 @@ namespace CydeFen
                                 partnerKuerzel = kuerzel + "J";
                             }
                             Disziplinen disziplinByKuerzel = Disziplinen.getDisziplinByKuerzel(this.dbConA, partnerKuerzel, 1, FormWettkampf.turnierId);
-                            Parcours partnerParamSet = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByKuerzel.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(this.lTurniertag.Text), FormWettkampf.turnierId);
+                            Parcours partnerParamSet = disziplinByKuerzel != null ? Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByKuerzel.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), System.Convert.ToInt32(this.lTurniertag.Text), FormWettkampf.turnierId) : null;
                             if (partnerParamSet != null)
                             {
                                 ((DBAttrReal)partnerParamSet.getFaktorAttr()).setValue(((DBAttrReal)paramSetByIds.getFaktorAttr()).realValue());
@@ -373,7 +373,7 @@ namespace CydeFen
                     FormWettkampf.paramsChanged = true;
                 }
             }
-            if (System.Convert.ToInt16(this.tbLaenge.Text) > 70 && !this.cbLeistungsrichter.Text.Equals("") && this.dgvRanking.Rows.Count > 0)
+            if (this.laengeAusText() > 70 && !this.cbLeistungsrichter.Text.Equals("") && this.dgvRanking.Rows.Count > 0)
             {
                 this.dgvRanking.Visible = true;
             }
@@ -537,7 +537,7 @@ namespace CydeFen
                         float meterProSekunde;
                         if (laufzeit > 0f)
                         {
-                            meterProSekunde = (float)((double)System.Convert.ToSingle(this.tbLaenge.Text) / (double)laufzeit);
+                            meterProSekunde = (float)(this.laengeAusText() / (double)laufzeit);
                         }
                         else
                         {
@@ -611,7 +611,7 @@ namespace CydeFen
                 dataColumn2.DataType = System.Type.GetType("System.String");
                 dataColumn2.ColumnName = "startno";
                 this.dtScan.Columns.Add(dataColumn2);
-                if (System.Convert.ToInt16(this.tbLaenge.Text) > 70 && !this.cbLeistungsrichter.Text.Equals("") && this.dgvRanking.Rows.Count > 0)
+                if (this.laengeAusText() > 70 && !this.cbLeistungsrichter.Text.Equals("") && this.dgvRanking.Rows.Count > 0)
                 {
                     this.dgvRanking.Visible = true;
                 }
@@ -662,6 +662,10 @@ namespace CydeFen
                 }
                 catch (System.ComponentModel.Win32Exception)
                 {
+                }
+                catch (System.FormatException)
+                {
+                    FormWettkampf.serDebug = "";
                 }
             }
             if (this.cbWkAutomatik.Checked)
@@ -864,8 +868,16 @@ namespace CydeFen
             System.Windows.Forms.RadioButton radioButton = (System.Windows.Forms.RadioButton)sender;
             Disziplinen disziplinByName = Disziplinen.getDisziplinByName(this.dbConA, this.cbDisziplin.Text, 1, FormWettkampf.turnierId);
             Klassen klasseByName = Klassen.getKlasseByName(this.dbConA, this.cbGruppe.Text, 1, FormWettkampf.turnierId);
+            if (disziplinByName == null || klasseByName == null)
+            {
+                return;
+            }
             int tag = System.Convert.ToInt16(this.lTurniertag.Text);
             Parcours paramSetByIds = Parcours.getParamSetByIds(this.dbConA, ((DBAttrInt)disziplinByName.getDisziplinNrAttr()).intValue(), ((DBAttrInt)klasseByName.getKlassenNrAttr()).intValue(), tag, FormWettkampf.turnierId);
+            if (paramSetByIds == null)
+            {
+                return;
+            }
             int value;
             if (radioButton.Equals(this.rbModusTeam) && radioButton.Checked)
             {
@@ -881,6 +893,12 @@ namespace CydeFen
             disziplinByName.syncMitDB(this.dbConA);
             string text = "main";
             DBConnect.BackupDatabase(this.dbConA, this.dbConAF, text, text, -1, null, 0);
+        }
+
+        private double laengeAusText()
+        {
+            double wert;
+            return double.TryParse(this.tbLaenge.Text, out wert) ? wert : 0.0;
         }
 
         #endregion Methods

@@ -164,7 +164,7 @@ namespace CydeFen
                     {
                         num2 = num5;
                     }
-                    float parcourslength = Convert.ToSingle(this.tbLaenge.Text);
+                    float parcourslength = (float)this.laengeAusText();
                     int num4 = (int)(double)Convert.ToSingle(this.tbStdZeit.Text);
                     double num6 = (double)num2 * (double)num3;
                     int num = (int)Math.Ceiling(num6);
