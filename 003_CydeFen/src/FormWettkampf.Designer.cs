@@ -1,6 +1,7 @@
 namespace CydeFen
 {
     using System;
+    using System.Collections.Generic;
     using System.Data;
     using System.Drawing;
     using System.Runtime.ExceptionServices;
@@ -428,6 +429,7 @@ namespace CydeFen
             if (dialogResult == DialogResult.Yes)
             {
                 AgilityDbBib.TeilnehmerDisplay teilnehmerByStartnummer = AgilityDbBib.TeilnehmerDisplay.getTeilnehmerByStartnummer(this.dbConA, Convert.ToInt32(this.dgvTeilnehmer.SelectedRows[0].Cells["startnr"].Value.ToString()), FormWettkampf.turnierId);
+                List<AgilityDbBib.Results> resultsToDelete = new List<AgilityDbBib.Results>();
                 foreach (DataRow dataRow in AgilityDbBib.Results.getResultList(this.dbConA, "teamid", 0, 0, teilnehmerByStartnummer.getTeamIdAttr().intValue(), 0, FormWettkampf.turnierId).Rows)
                 {
                     string source = dataRow["resultid"].ToString();
@@ -450,9 +452,13 @@ namespace CydeFen
                     }
                     if (resultById != null)
                     {
-                        resultById.loeschen();
-                        resultById.syncMitDB(this.dbConA);
+                        resultsToDelete.Add(resultById);
                     }
+                }
+                foreach (AgilityDbBib.Results resultToDelete in resultsToDelete)
+                {
+                    resultToDelete.loeschen();
+                    resultToDelete.syncMitDB(this.dbConA);
                 }
                 if (teilnehmerByStartnummer != null)
                 {
