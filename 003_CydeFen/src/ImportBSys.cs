@@ -418,7 +418,12 @@ namespace CydeFen
                 dlg.InitialDirectory = ofdlg.FileName.Substring(0, ofdlg.FileName.Length - ofdlg.SafeFileName.Length - 1);
             dlg.Filter = "Alle Dateien (*.*)|*.*|Excel (*.xls)|*.xls|Excel V8.0 (*.xlsx)|*.xslx";
             dlg.FilterIndex = 1;
-            string tagFlieger = ((DBAttrString)VerwaltungDbBib.Turnier.getTurnierById(dbCon, turnierId).getTurDisziplinenAttr()).toString();
+            VerwaltungDbBib.Turnier exportTurnier = VerwaltungDbBib.Turnier.getTurnierById(dbCon, turnierId);
+            if (exportTurnier == null)
+            {
+                return;
+            }
+            string tagFlieger = ((DBAttrString)exportTurnier.getTurDisziplinenAttr()).toString();
             string sqlString = "";
             string createColumns = sqlString;
             string insertColumns = sqlString;
