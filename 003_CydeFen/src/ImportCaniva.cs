@@ -468,6 +468,12 @@ namespace CydeFen
 					else if (columnIndex < columnCount)
 					{
 						newRow[columnIndex++] = value;
+						if (columnIndex == columnCount)
+						{
+							currentTable.Rows.Add(newRow);
+							columnIndex = 0;
+							break;
+						}
 					}
 					else if (newRow != null)
 					{
@@ -1110,7 +1116,7 @@ namespace CydeFen
 					catch (Exception)
 					{
 					}
-					float points = (Regex.IsMatch(dataRowView["rank"].ToString(), "[0-9.,]") ? Convert.ToSingle(dataRowView["total"].ToString()) : 0f);
+					float points = ((Regex.IsMatch(dataRowView["rank"].ToString(), "[0-9.,]") && Regex.IsMatch(dataRowView["total"].ToString(), "[0-9.,]")) ? Convert.ToSingle(dataRowView["total"].ToString()) : 0f);
 					string noteSuffix = (isDisqualified ? "Dis" : Regex.Replace(dataRowView["note"].ToString().ToUpper(), "NOTE-", ""));
 					string strNote = string.Format("{0} " + noteSuffix, Math.Floor((double)points));
 					((DBAttrString)result.getNoteAttr()).setValue(strNote);
