@@ -316,10 +316,10 @@ public class TeamsTests
         };
         TestEnv.Call(f, "btnStartNoAutomat_Click", F<Button>(f, "btnStartNoAutomat"), EventArgs.Empty);
         TestEnv.OnDialog = null;
-        // grouped by discipline/class with a fixed gap of 3: A1 Medium from 1, A2 Large after the gap
+        // the stored mode "10ner, min. frei", at least 3 free: A1 Medium from 1, A2 Large at the next ten
         Assert.Equal(1, team("Bella").getStartNrAttr().intValue());
-        Assert.Equal(5, team("Rex").getStartNrAttr().intValue());
+        Assert.Equal(10, team("Rex").getStartNrAttr().intValue());
         DataGridView dg = F<DataGridView>(f, "dgTurTeams");
-        Assert.Equal("5", dg.Rows[dg.Rows.Count - 1].Cells["st.nr."].Value.ToString());
+        Assert.Equal("10", dg.Rows[dg.Rows.Count - 1].Cells["st.nr."].Value.ToString());
     }
 }

@@ -526,7 +526,7 @@ namespace CydeFen
                 }
                 this.cbSortGruppe.Text = text2;
                 string text3;
-                if (Regex.IsMatch(tsetting.getStartNoModusAttr().toString(), "\\d+"))
+                if (Regex.IsMatch(tsetting.getStartNoModusAttr().toString(), "^\\d+$"))
                 {
                     text3 = "Fester Abstand";
                 }
@@ -657,7 +657,7 @@ namespace CydeFen
                 }
                 tsetting.getStartNoSortingAttr().setValue(text2);
                 string text3;
-                if (Regex.IsMatch(tsetting.getStartNoModusAttr().toString(), "\\d+"))
+                if (Regex.IsMatch(tsetting.getStartNoModusAttr().toString(), "^\\d+$"))
                 {
                     text3 = "Fester Abstand";
                 }
@@ -698,6 +698,7 @@ namespace CydeFen
                 if (teilnehmerByTeamId == null)
                 {
                     MessageBox.Show("Fehler: Team mit der ID: " + num3.ToString() + " wurde nicht erstellt");
+                    dataRow.Delete();
                 }
                 if (teilnehmerByTeamId != null)
                 {
