@@ -25,7 +25,7 @@ namespace CydeFen
             DataRowView rowView = null;
             try
             {
-                if (tableAllTeams.Rows.Count > 0)
+                if (viewAllTeams.Count > 0)
                 {
                     viewAllTeams.Sort = "startnr desc";
                     rowView = viewAllTeams[0];
