@@ -363,7 +363,8 @@ namespace CydeFen
             
             if (hfTeam != null)
             {
-                hundTeam = Hund.getHundByChipNr(dbCon, tbHdChipNr.Text);
+                String cond = (!tbHdChipNr.Text.Equals("")) ? tbHdChipNr.Text : (!tbHdTaetoNr.Text.Equals("")) ? tbHdTaetoNr.Text : (!tbHdLbNr.Text.Equals("")) ? tbHdLbNr.Text : tbHdZbNr.Text;
+                hundTeam = Hund.getHundByIdentNr(dbCon, cond);
                 hundTeam.getBesitzerIdAttr().setValue(hfTeam.getHundefuehrerIdAttr().intValue());
                 tbHdBesitzerName.Text = hfTeam.getNachnameAttr().toString();
                 tbHdBesitzerVorname.Text = hfTeam.getVornameAttr().toString();
