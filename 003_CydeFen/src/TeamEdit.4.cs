@@ -124,7 +124,7 @@ namespace CydeFen
             {
                 //down
 
-                lb.SelectedIndex = lb.Items.Count > lb.SelectedIndex + 1 ? lb.SelectedIndex + 1 : 0;
+                lb.SelectedIndex = lb.Items.Count > lb.SelectedIndex + 1 ? lb.SelectedIndex + 1 : lb.Items.Count > 0 ? 0 : -1;
                 lb.Text = lb.GetItemText(lb.SelectedItem);
             }
             else if ((sender.Equals(cbHfdVerband) || cbHfdEdit.Checked == false) && e.KeyValue == 27)
@@ -242,7 +242,7 @@ namespace CydeFen
 
                 if (cbHfdEdit.Checked == false && varb != null && varb.Rows.Count > 0)
                 {
-                    if (sender.Equals(cbHfdVerband) == false)
+                    if (sender.Equals(cbHfdVerband) == false && sender.Equals(tbHfdVerein) == false)
                     {
                         foreach (DataRow hunSatz in varb.Rows)
                         {
@@ -291,6 +291,7 @@ namespace CydeFen
                     }
                     else if (sender.Equals(cbHfdVerband) && varb.Rows.Count > 0)
                     {
+                        lb.Items.Clear();
                         foreach (DataRow vereinsSatz in varb.Rows)
                         {
                             lb.Items.Add(vereinsSatz["verband"].ToString());
