@@ -85,6 +85,8 @@ namespace CydeFen
 
         private void dgvTeamStart_CellClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0 || e.ColumnIndex < 1)
+                return;
             var dtDiszAg = Disziplinen.getDisziplinListeByName(dbConA, "", agility, turnierId);
             Turnier teamTurnier = Turnier.getTurnierById(dbCon, turnierId);
             TeilnehmerDisplay teilnehmer = null;
@@ -241,6 +243,8 @@ namespace CydeFen
                 tbTeamStartgebuehr.Text = string.Format("{0:f2}",startsum);
                 if (teilnehmer != null)
                 {
+                    ((DBFramework.DBAttrString)teilnehmer.getStartgebuehrAttr()).setValue(tbTeamStartgebuehr.Text);
+                    teilnehmer.syncMitDB(dbConA);
                     setResultsOfTeam(teilnehmer);
                 }
                 checkFieldsComplete();
