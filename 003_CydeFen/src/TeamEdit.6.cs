@@ -330,14 +330,14 @@ namespace CydeFen
                 if (this.lastSender.GetType().Equals(tbHfdName.GetType()))
                 {
                     ((TextBox)this.lastSender).Text = Regex.Replace(listbox.GetItemText(listbox.SelectedItem), @"^.*?\t", "");
-                    if (sender.Equals(this.lbHfd))
+                    if (sender.Equals(this.lbHfd) && listbox.SelectedItem != null)
                     {
                         string fld = Regex.Replace(listbox.SelectedItem.ToString(), @"[^,]+,(.*$)", "$1").Trim();
                         Hundefuehrer result = Hundefuehrer.getHundefuehrerByMitgliedsnr(this.dbCon, fld);
                         this.setHfdFields(sender, listbox, result);
                     }
 
-                    else if (sender.Equals(this.lbHd))
+                    else if (sender.Equals(this.lbHd) && listbox.SelectedItem != null)
                     {
                         string fld = Regex.Replace(listbox.SelectedItem.ToString(), @"[^,]+,(.*$)", "$1").Trim();
                         Hund result = Hund.getHundByChipNr(this.dbCon, fld);
