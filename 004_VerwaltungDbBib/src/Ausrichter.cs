@@ -501,7 +501,7 @@ namespace VerwaltungDbBib
                                                                          "", getTableName ()) ;
             foreach ( DataRow tmp in ergTable.Rows )
             {
-                if ( Convert.ToInt16 ( tmp [ ausrichterIdStatic.getName () ] ) > 0 )
+                if ( Convert.ToInt32 ( tmp [ ausrichterIdStatic.getName () ] ) > 0 )
                 {
                     DataTable zeile = ergTable.Clone () ;
                     zeile.ImportRow ( tmp ) ;
