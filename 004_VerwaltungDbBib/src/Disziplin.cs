@@ -210,8 +210,10 @@ namespace VerwaltungDbBib{
 			ArrayList arrObj = new ArrayList();
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "", this.getTableName());
 			foreach (DataRow dataTmp in suchErgebnis.Rows) {
-				if( Convert.ToInt16( dataTmp[Disziplin.disziplinIdStatic.getName()]) > 0 ){
-					Disziplin dbTmp = new Disziplin(dbCon, suchErgebnis);
+				if( Convert.ToInt32( dataTmp[Disziplin.disziplinIdStatic.getName()]) > 0 ){
+					DataTable einzelErgebnis = suchErgebnis.Clone();
+					einzelErgebnis.ImportRow(dataTmp);
+					Disziplin dbTmp = new Disziplin(dbCon, einzelErgebnis);
 					arrObj.Add(dbTmp);
 				}//if
 			}//foreach
