@@ -268,9 +268,11 @@ namespace VerwaltungDbBib
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "",getTableName());
 			foreach(DataRow row in suchErgebnis.Rows)
 			{
-				if (Convert.ToInt16(row[etikettenIdStatic.getName()])>0)
+				if (Convert.ToInt32(row[etikettenIdStatic.getName()])>0)
 				{
-					ergebnisVektor.Add(new Etiketten(dbCon, suchErgebnis));
+					DataTable einzelZeile = suchErgebnis.Clone();
+					einzelZeile.ImportRow(row);
+					ergebnisVektor.Add(new Etiketten(dbCon, einzelZeile));
 				}
 			}// Ende foreach
 			rsClose(suchErgebnis);
