@@ -149,9 +149,11 @@ namespace VerwaltungDbBib
                                                                   getTableName());
             foreach (DataRow loeschErg in suchergebnistabelle.Rows)
             {
-                if (Convert.ToInt16(loeschErg["gebuehrid"]) > 0)
+                if (Convert.ToInt32(loeschErg["gebuehrid"]) > 0)
                 {
-                    Gebuehr resGeb = new Gebuehr(dbCon, suchergebnistabelle);
+                    DataTable einzelZeile = suchergebnistabelle.Clone();
+                    einzelZeile.ImportRow(loeschErg);
+                    Gebuehr resGeb = new Gebuehr(dbCon, einzelZeile);
                     vGebuehrErgebnisliste.Add(resGeb);
                 }
 
