@@ -355,11 +355,13 @@ namespace VerwaltungDbBib
          foreach (DataRow row in suchErgebnis.Rows)
          {
             dR = row;
-            int hundeId = Convert.ToInt16(dR[hundeIdStatic.getName()]);
+            int hundeId = Convert.ToInt32(dR[hundeIdStatic.getName()]);
 
             if (hundeId > 0)
             {
-               Hund hund = new Hund(dbCon, suchErgebnis);
+               DataTable einzeln = suchErgebnis.Clone();
+               einzeln.ImportRow(row);
+               Hund hund = new Hund(dbCon, einzeln);
 
                liste.Add(hund);
             }
@@ -652,6 +654,7 @@ namespace VerwaltungDbBib
       public static DataTable getHundeListeByMinMax(DBConnect dbCon, int minmax)
       {
          ArrayList suchparameter = new ArrayList();
+         suchparameter.Add(new DBAttrInt(Hund.minmaxStatic, minmax));
          suchparameter.Add(new DBAttrInt(Hund.deletedStatic, 0));
          DataTable suchErgebnis = SQLObjekt.sucheInDB(dbCon, suchparameter, "", getThisTableName());
 
