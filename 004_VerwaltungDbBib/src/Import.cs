@@ -48,9 +48,9 @@ namespace VerwaltungDbBib
             tabelleAttr = new DBAttrStringMitDB(tabelleStatic, "");
 
             statusInitNeu();
-            fieldNameAttr = new DBAttrStringMitDB(fieldNameStatic, "");
-            dbNameAttr = new DBAttrStringMitDB(dbNameStatic, "");
-            tabelleAttr = new DBAttrStringMitDB(tabelleStatic, "");
+            fieldNameAttr = new DBAttrStringMitDB(fieldNameStatic, fieldName);
+            dbNameAttr = new DBAttrStringMitDB(dbNameStatic, db);
+            tabelleAttr = new DBAttrStringMitDB(tabelleStatic, tabelle);
         }
         public Import()
         {
@@ -73,6 +73,7 @@ namespace VerwaltungDbBib
             ArrayList attrVec = new ArrayList();
             attrVec.Add(fieldIdAttr);
             attrVec.Add(fieldNameAttr);
+            attrVec.Add(extFieldNameAttr);
             attrVec.Add(dbNameAttr);
             attrVec.Add(tabelleAttr);
             return attrVec;
@@ -118,9 +119,11 @@ namespace VerwaltungDbBib
             ArrayList result = new ArrayList();
             foreach (DataRow row in rs.Rows)
             {
-                if (Convert.ToInt16(row[fieldIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(row[fieldIdStatic.getName()]) > 0)
                 {
-                    result.Add(new Import(dbCon, rs));
+                    DataTable einzel = rs.Clone();
+                    einzel.ImportRow(row);
+                    result.Add(new Import(dbCon, einzel));
                 }
             }
             rsClose(rs);
@@ -226,7 +229,7 @@ namespace VerwaltungDbBib
                 ArrayList paras = new ArrayList();
                 paras.Add(new DBAttrString(fieldNameStatic, fieldName));
                 paras.Add(new DBAttrString(dbNameStatic, dbName));
-                paras.Add(new DBAttrInt(tabelleStatic, 0));
+                paras.Add(new DBAttrString(tabelleStatic, tabelle));
                 DataTable rs = SQLObjekt.sucheInDB(dbCon, paras, "", getThisTableName());
                 if (rs.Rows.Count > 0)
                 {
