@@ -110,9 +110,11 @@ namespace VerwaltungDbBib
             //foreach o. DataReader:
             foreach (DataRow suchErgebnis in suchergebnistabelle.Rows)
             {               
-                if (Convert.ToInt16(suchErgebnis["lvbid"]) > 0)
+                if (Convert.ToInt32(suchErgebnis["lvbid"]) > 0)
                 {                          
-                    Lvb resLvb = new Lvb(dbCon, suchergebnistabelle);
+                    DataTable einzelZeile = suchergebnistabelle.Clone();
+                    einzelZeile.ImportRow(suchErgebnis);
+                    Lvb resLvb = new Lvb(dbCon, einzelZeile);
                     vLvbErgebnisliste.Add(resLvb);
                 }
             }
