@@ -93,6 +93,13 @@ namespace VerwaltungDbBib
 			return "namen";
 		} // Ende getThisTableName
 		
+		private static DataTable einzelZeile(DataRow row)
+		{
+			DataTable tabelle = row.Table.Clone();
+			tabelle.ImportRow(row);
+			return tabelle;
+		} // Ende einzelZeile
+		
 		#endregion
 		
 		#region Sonstige Methoden
@@ -125,9 +132,9 @@ namespace VerwaltungDbBib
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "",getTableName());
 			foreach(DataRow row in suchErgebnis.Rows)
 			{
-				if (Convert.ToInt16(row[namenIdStatic.getName()])>0)
+				if (Convert.ToInt32(row[namenIdStatic.getName()])>0)
 				{
-					ergebnisVektor.Add(new Namen(dbCon, suchErgebnis));
+					ergebnisVektor.Add(new Namen(dbCon, einzelZeile(row)));
 				}
 			}// Ende foreach
 			rsClose(suchErgebnis);
