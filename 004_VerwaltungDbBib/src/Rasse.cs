@@ -127,8 +127,10 @@ namespace VerwaltungDbBib{
 			ArrayList arrObj = new ArrayList();
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "", getTableName());
 			foreach (DataRow dataTmp in suchErgebnis.Rows) {
-				if( Convert.ToInt16( dataTmp[Rasse.rasseIdStatic.getName()]) > 0 ){
-					Rasse dbTmp = new Rasse(dbCon, suchErgebnis);
+				if( Convert.ToInt32( dataTmp[Rasse.rasseIdStatic.getName()]) > 0 ){
+					DataTable einzelErgebnis = suchErgebnis.Clone();
+					einzelErgebnis.ImportRow(dataTmp);
+					Rasse dbTmp = new Rasse(dbCon, einzelErgebnis);
 					arrObj.Add(dbTmp);
 				}//if
 			}//foreach
