@@ -208,9 +208,11 @@ namespace VerwaltungDbBib
             ArrayList result = new ArrayList();
             foreach (DataRow row in rs.Rows)
             {
-                if (Convert.ToInt16(row[richterIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(row[richterIdStatic.getName()]) > 0)
                 {
-                    result.Add(new Richter(dbCon, rs));
+                    DataTable einzelZeile = rs.Clone();
+                    einzelZeile.ImportRow(row);
+                    result.Add(new Richter(dbCon, einzelZeile));
                 }
             }
             rsClose(rs);
