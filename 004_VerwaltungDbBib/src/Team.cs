@@ -477,7 +477,7 @@ namespace VerwaltungDbBib
 			DataTable suchErgebnis = DBFramework.SQLObjekt.sucheInDB( dbCon, suchparameter, "", getTableName() );
 			foreach(DataRow zeile in suchErgebnis.Rows)
 			{
-				if( Convert.ToInt16(zeile[teamIdStatic.getName()]) > 0 )
+				if( Convert.ToInt64(zeile[teamIdStatic.getName()]) > 0 )
 				{
 					DataTable einzelZeile = suchErgebnis.Clone();
 					einzelZeile.ImportRow( zeile );
