@@ -172,7 +172,7 @@ namespace VerwaltungDbBib
 
             foreach (DataRow zeile in suchErgebnis.Rows)
             {
-                if (Convert.ToInt16(zeile[trainingIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(zeile[trainingIdStatic.getName()]) > 0)
                 {
                     result.Add(new Training(dbCon, zeile));
                 }
