@@ -351,10 +351,12 @@ namespace VerwaltungDbBib
             enu = erg.Rows.GetEnumerator();
             while (enu.MoveNext())
             {
-                if (Convert.ToInt16(((DataRow)enu.Current)[tsSetIdStatic.getName()])
+                if (Convert.ToInt32(((DataRow)enu.Current)[tsSetIdStatic.getName()])
                     > 0)
                 {
-                    gefundeneTsSetObjektIdListe.Add(new TsSet(dbCon, erg));
+                    DataTable einzelTupel = erg.Clone();
+                    einzelTupel.ImportRow((DataRow)enu.Current);
+                    gefundeneTsSetObjektIdListe.Add(new TsSet(dbCon, einzelTupel));
                 }
             } // while
 
