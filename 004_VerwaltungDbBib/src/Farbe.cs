@@ -91,7 +91,7 @@ namespace VerwaltungDbBib
             DataTable datenListe = sucheInDB(dbCon, suchparameter, "", getTableName());
             foreach (DataRow zeile in datenListe.Rows)
             {
-                if (Convert.ToInt16(zeile[farbIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(zeile[farbIdStatic.getName()]) > 0)
                 {
                     ergebnis.Add(new Farbe(dbCon, datenListe, datenListe.Rows.IndexOf(zeile)));
                 }

@@ -265,7 +265,7 @@ namespace VerwaltungDbBib
 
             foreach (DataRow rsChaInfo in tableRes.Rows)
             {
-                if (Convert.ToInt16(rsChaInfo[hfIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(rsChaInfo[hfIdStatic.getName()]) > 0)
                 {
                     ergArrayList.Add(new Hundefuehrer(dbCon, tableRes, tableRes.Rows.IndexOf(rsChaInfo)));
                 }

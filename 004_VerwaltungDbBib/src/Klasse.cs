@@ -262,7 +262,7 @@ namespace VerwaltungDbBib
                                                                          "", getTableName ()) ;
             foreach ( DataRow tmp in ergTable.Rows )
             {
-                if ( Convert.ToInt16 ( tmp [ klassenIdStatic.getName () ] ) > 0 )
+                if ( Convert.ToInt32 ( tmp [ klassenIdStatic.getName () ] ) > 0 )
                 {
                     DataTable zeile = ergTable.Clone () ;
                     zeile.ImportRow ( tmp ) ;

@@ -92,7 +92,7 @@ namespace VerwaltungDbBib
             DataTable datenListe = sucheInDB(dbCon, suchparameter, "", getTableName());
             foreach (DataRow zeile in datenListe.Rows)
             {
-                if (Convert.ToInt16(zeile[landesGrpIdStatic.getName()]) > 0)
+                if (Convert.ToInt32(zeile[landesGrpIdStatic.getName()]) > 0)
                 {
                     ergebnis.Add(new Landesgrp(dbCon, datenListe, datenListe.Rows.IndexOf(zeile)));
                 }

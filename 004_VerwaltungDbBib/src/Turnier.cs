@@ -412,7 +412,7 @@ namespace VerwaltungDbBib
 			foreach(DataRow dr in result.Rows)
 			{	
 				// alle gefundenen Datensaetze in die Ergebnisliste aufnehmen
-				if( Convert.ToInt16(dr[turnierIdStatic.getName()]) > 0)
+				if( Convert.ToInt32(dr[turnierIdStatic.getName()]) > 0)
 				{
 					DataTable einzelErgebnis = result.Clone();
 					einzelErgebnis.ImportRow(dr);
