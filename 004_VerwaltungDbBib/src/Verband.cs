@@ -107,9 +107,11 @@ namespace VerwaltungDbBib
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "",getTableName());
 			foreach(DataRow row in suchErgebnis.Rows)
 			{
-				if (Convert.ToInt16(row[verbandIdStatic.getName()])>0)
+				if (Convert.ToInt32(row[verbandIdStatic.getName()])>0)
 				{
-					ergebnisVektor.Add(new Verband(dbCon, suchErgebnis));
+					DataTable einzelZeile = suchErgebnis.Clone();
+					einzelZeile.ImportRow(row);
+					ergebnisVektor.Add(new Verband(dbCon, einzelZeile));
 				}
 			}// Ende foreach
 			rsClose(suchErgebnis);
