@@ -193,9 +193,11 @@ namespace VerwaltungDbBib
             // foreach o. DataReader:
             foreach (DataRow suchErgebnis in suchergebnistabelle.Rows)
             {
-                if (Convert.ToInt16(suchErgebnis["vereinid"]) > 0)
+                if (Convert.ToInt32(suchErgebnis["vereinid"]) > 0)
                 {
-                    Verein resVerein = new Verein(dbCon, suchergebnistabelle);
+                    DataTable einzelZeile = suchergebnistabelle.Clone();
+                    einzelZeile.ImportRow(suchErgebnis);
+                    Verein resVerein = new Verein(dbCon, einzelZeile);
                     vVereinErgebnisliste.Add(resVerein);
                 }
             }
