@@ -144,8 +144,10 @@ namespace VerwaltungDbBib{
 			ArrayList arrObj = new ArrayList();
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "", this.getTableName());
 			foreach (DataRow dataTmp in suchErgebnis.Rows) {
-				if( Convert.ToInt16( dataTmp[WkDesc.wkDescIdStatic.getName()]) > 0 ){
-					WkDesc dbTmp = new WkDesc(dbCon, suchErgebnis);
+				if( Convert.ToInt32( dataTmp[WkDesc.wkDescIdStatic.getName()]) > 0 ){
+					DataTable zeileTmp = suchErgebnis.Clone();
+					zeileTmp.ImportRow(dataTmp);
+					WkDesc dbTmp = new WkDesc(dbCon, zeileTmp);
 					arrObj.Add(dbTmp);
 				}//if
 			}//foreach
