@@ -166,6 +166,17 @@ public class TeamsTests
         Assert.NotNull(rex);   // the other team of the handler keeps its dog
         foreach (DataRow r in Results.getResultList(dbA, "tag", 0, 0, rex.getTeamIdAttr().intValue(), 0, Form1.turnierId).Rows)
             Assert.StartsWith("Rex", r["hundname"].ToString());
+
+        // a start taken back is stored at once, with the fee of the starts left
+        Assert.Equal("30,00", team("Bella").getStartgebuehrAttr().toString());
+        waehleTeam(team("Bella").getStartNrAttr().intValue());
+        teamEdit(te =>
+        {
+            TestEnv.Call(te, "dgvTeamStart_CellClick", te.dgvTeamStart, new DataGridViewCellEventArgs(2, 1));
+            TestEnv.Call(te, "btnTeamCancel_Click", te.btnTeamCancel, EventArgs.Empty);
+        });
+        Assert.Equal(1, starts(team("Bella")));
+        Assert.Equal("15,00", team("Bella").getStartgebuehrAttr().toString());
     }
 
     [Fact]

@@ -151,12 +151,14 @@ public class TurnierTests
     [Fact]
     public void PathsSetInTheSettingsAreStoredAndUsed()
     {
-        string dir = TestEnv.NewDbFolder(), neu = TestEnv.NewDbFolder();
+        string dir = TestEnv.NewDbFolder(), neu = TestEnv.NewDbFolder(), neuReport = TestEnv.NewDbFolder();
         Form f = TestEnv.StartForm1(dir);
+        Turnier.getNeuesTurnier(F<DBConnect>(f, "dbCon"), "Altturnier", "", 0, 1).syncMitDB(F<DBConnect>(f, "dbCon"));
         TestEnv.OnDialog = dlg =>
         {
             if (!(dlg is CydeFen.FormPathConfig)) return false;
             F<TextBox>(dlg, "tbConfigDBPath").Text = neu;
+            F<TextBox>(dlg, "tbConfigReportPath").Text = neuReport;
             TestEnv.Call(dlg, "btnConfigPathSave_Click", F<Button>(dlg, "btnConfigPathSave"), EventArgs.Empty);
             return true;
         };
@@ -167,6 +169,8 @@ public class TurnierTests
         Assert.Equal(neu, ttKey.GetValue("DB-Path"));
         ttKey.Close();
         Assert.True(File.Exists(Path.Combine(neu, "Agility-SelraLor.sqlite")));
+        Assert.True(File.Exists(Path.Combine(neuReport, "einmessen.rpc")));
+        Assert.NotNull(Turnier.getTurnierByNameVeranstalterIdAndturnierArtId(new DBConnect(Path.Combine(neu, "Agility-SelraLor.sqlite")), "Altturnier", 0, 1));
         // the program goes on with the databases in the new folder
         Turnier.getNeuesTurnier(F<DBConnect>(f, "dbCon"), "Pfadturnier", "", 0, 1).syncMitDB(F<DBConnect>(f, "dbCon"));
         Assert.NotNull(Turnier.getTurnierByNameVeranstalterIdAndturnierArtId(new DBConnect(Path.Combine(neu, "Agility-SelraLor.sqlite")), "Pfadturnier", 0, 1));

@@ -223,6 +223,23 @@ public class WettkampfTests : IDisposable
 
         var p = AgilityDbBib.Parcours.getParamSetByIds(new DBConnect(Path.Combine(dir, "tt-display-agility.db")), 1, 1, 1, 1);
         Assert.Equal("160 40 60 1", p.getLaengeAttr().intValue() + " " + p.getStdZeitAttr().intValue() + " " + p.getMaxZeitAttr().intValue() + " " + p.getLrIdAttr().intValue());
+
+        W<TextBox>("tbLaenge").Text = "";                // a length deleted
+        TestEnv.Call(wk, "tbFaktor_KeyUp", W<TextBox>("tbLaenge"), new KeyEventArgs(Keys.Back));
+    }
+
+    [Fact]
+    public void ATeamThatStartedOnAnotherDayIsNotDeletedFromTheTournament()
+    {
+        OeffneAnlage();
+        var dbA = TestEnv.Get<DBConnect>(wk, "dbConA");
+        SQLObjekt.executeUpdate(dbA, "INSERT INTO ttdisplayteilnehmer (id, wkid, StartNr, StartPos, teamId) VALUES (1, 1, 101, 1, 1);"
+            + "CREATE TEMP TABLE r AS SELECT * FROM ttdisplayresults WHERE resultid = 1;"
+            + "UPDATE r SET resultid = 10, tag = 2, gestartet = 1; INSERT INTO ttdisplayresults SELECT * FROM r;");
+        Zeile(101).Selected = true;
+        Klick("tsBtnDelete_Click", "tsBtnDelete");      // "aus dem gesamten Turnier": Yes
+        Assert.Contains(TestEnv.Dialogs, d => d.Contains("bereits gestartet"));
+        Assert.Equal(2, SQLObjekt.executeQuery(dbA, "SELECT * FROM ttdisplayresults WHERE teamid = 1", 10).Rows.Count);
     }
 
     [Fact]
