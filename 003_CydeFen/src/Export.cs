@@ -231,7 +231,7 @@ namespace CydeFen
 			return datum.Equals("") ? "" : Export.datum(datum) + " 00:00:00";
 		}
 
-		// in der DB x100 gespeicherte Werte (Zeiten, Geschwindigkeiten, Faktoren)
+		// Werte mit zwei Nachkommastellen (Zeiten, Geschwindigkeiten, Faktoren)
 		private static string hundertstel(object wert)
 		{
 			return Convert.ToDouble(wert).ToString("0.00");
