@@ -7,7 +7,7 @@ using DBFramework;
 using VerwaltungDbBib;
 using Xunit;
 
-// Issue 9: the evaluation tab on the tournament of BueroDaten with the runs of both disciplines stored.
+// The evaluation tab on the tournament of BueroDaten with the runs of both disciplines stored.
 public class AuswertungTests : IDisposable
 {
     private readonly string dir = TestEnv.NewDbFolder();

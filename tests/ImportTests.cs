@@ -10,7 +10,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
 
-// Issue 6: Caniva import, B-Sys import, Excel entry list and the Caniva export, each through the main window's handlers
+// Caniva import, B-Sys import, Excel entry list and the Caniva export, each through the main window's handlers
 // and the dialogs as a user answers them (file dialogs filled in, buttons clicked).
 public class ImportTests
 {
@@ -195,7 +195,7 @@ public class ImportTests
         Assert.Contains(TestEnv.Dialogs, d => d.Contains("Meldeliste.xls konnte nicht gefunden werden"));   // no program for .xls here
     }
 
-    // issue 14: the import's tournament is the one of the file's name and date, else a new one
+    // The import's tournament is the one of the file's name and date, else a new one
     [Fact]
     public void BSysImportOfATournamentNamedAsOneOfAnotherDateMakesItsOwn()
     {
@@ -218,7 +218,7 @@ public class ImportTests
         Assert.Equal("", VerwaltungDbBib.Turnier.getTurnierById(db, frueher).getTurDisziplinenAttr().toString());
     }
 
-    // issue 14: "Excel Export" lists the tournament selected in the main window, which stays selected
+    // "Excel Export" lists the tournament selected in the main window, which stays selected
     [Fact]
     public void ExcelEntryListOfTheSelectedTournamentNeedsNoImportBefore()
     {

@@ -9,7 +9,7 @@ using VerwaltungDbBib;
 using CydeFen;
 using Xunit;
 
-// Issue 10: the printed lists through the main window's own handlers; the pages are read from Form1.report
+// The printed lists through the main window's own handlers; the pages are read from Form1.report
 // and rendered by prtDoc_PrintPage into the preview while it is open.
 public class PrintTests
 {

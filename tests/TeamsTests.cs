@@ -7,7 +7,7 @@ using VerwaltungDbBib;
 using CydeFen;
 using Xunit;
 
-// Issue 5: teams of a tournament through the main window's and TeamEdit's own handlers.
+// Teams of a tournament through the main window's and TeamEdit's own handlers.
 public class TeamsTests
 {
     private static T F<T>(object o, string name) { return TestEnv.Get<T>(o, name); }

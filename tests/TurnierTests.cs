@@ -6,7 +6,7 @@ using DBFramework;
 using VerwaltungDbBib;
 using Xunit;
 
-// Issue 4: tournaments, master data and settings through the main window's own handlers.
+// Tournaments, master data and settings through the main window's own handlers.
 public class TurnierTests
 {
     private static T F<T>(Form f, string name) { return TestEnv.Get<T>(f, name); }

@@ -13,7 +13,7 @@ using CydeFen;
 using DBFramework;
 using Xunit;
 
-// Issue 8: the ring. Form1 opens FormWettkampf as a user does (Wettkampf, Anlage); the timing device
+// The ring. Form1 opens FormWettkampf as a user does (Wettkampf, Anlage); the timing device
 // is the stand-in stubs/timing-device/basis.py on a pseudo-terminal (needs LD_PRELOAD=.../ptyctl.so).
 public class WettkampfTests : IDisposable
 {
