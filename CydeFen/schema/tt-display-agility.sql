@@ -53,10 +53,10 @@ CREATE TABLE IF NOT EXISTS ttdisplayparcours (
 );
 
 -- AgilityDbBib.Results
--- Die ersten zwoelf Spalten stehen in der Reihenfolge, in der Form1.9.cs (initDgvBuero),
--- Form1.cs und FormWettkampf.5.cs Ueberschriften und Breiten nach Position vergeben
+-- Die ersten zwoelf Spalten stehen in der Reihenfolge, in der Form1.BueroListe.cs (initDgvBuero),
+-- Form1.cs und FormWettkampf.Ergebnisliste.cs Ueberschriften und Breiten nach Position vergeben
 -- (Rang, St.-Nr., Hundefuehrer/in, Hund, Laufzeit, Vw, Pf, Zeitf., Gesamt, m/sec, Dis, Ges/Note).
--- rang ist TEXT: die Auswertung schreibt "X" und "" in die Spalte (Form1.2.cs, Form1.7.cs, Form1.12.cs).
+-- rang ist TEXT: die Auswertung schreibt "X" und "" in die Spalte (Form1.Timer.cs, Form1.AuswertungRangliste.cs, Form1.Ergebnisse.cs).
 CREATE TABLE IF NOT EXISTS ttdisplayresults (
     rang          TEXT,
     startnr       INTEGER,
