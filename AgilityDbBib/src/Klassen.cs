@@ -85,13 +85,6 @@ namespace AgilityDbBib
             return retVec;
         }
 
-        private static DataTable einzelZeile(DataRow row)
-        {
-            DataTable tabelle = row.Table.Clone();
-            tabelle.ImportRow(row);
-            return tabelle;
-        }
-
         private static String getThisTableName()
         {
             return "ttdisplayklassen";
@@ -147,7 +140,9 @@ namespace AgilityDbBib
             {
                 if (Convert.ToInt32(row[Klassen.klassenIdStatic.getName()]) > 0)
                 {
-                    retVec.Add(new Klassen(dbCon, einzelZeile(row)));
+                    DataTable einzelZeile = rs.Clone();
+                    einzelZeile.ImportRow(row);
+                    retVec.Add(new Klassen(dbCon, einzelZeile));
                 }
             }
             rsClose(rs);

@@ -289,16 +289,6 @@ namespace AgilityDbBib
             return "ttdisplayparcours";
         }
 
-        /// <summary>
-        ///     Liefert eine Tabelle mit gleichen Spalten, die nur die übergebene Zeile enthält.
-        /// </summary>
-        private static DataTable einzelZeile(DataTable tabelle, DataRow row)
-        {
-            DataTable einzel = tabelle.Clone();
-            einzel.ImportRow(row);
-            return einzel;
-        }
-
         public DBAttrInt getParcoursIdAttr()
         {
             return parcoursIdAttr;
@@ -402,7 +392,9 @@ namespace AgilityDbBib
             {
                 if (Convert.ToInt32(row[parcoursIdStatic.getName()]) > 0)
                 {
-                    ergebnis.Add(new Parcours(dbCon, einzelZeile(suchErgebnis, row)));
+                    DataTable einzelZeile = suchErgebnis.Clone();
+                    einzelZeile.ImportRow(row);
+                    ergebnis.Add(new Parcours(dbCon, einzelZeile));
                 }
             } //foreach
             rsClose(suchErgebnis);

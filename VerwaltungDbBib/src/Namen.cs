@@ -93,13 +93,6 @@ namespace VerwaltungDbBib
 			return "namen";
 		} // Ende getThisTableName
 		
-		private static DataTable einzelZeile(DataRow row)
-		{
-			DataTable tabelle = row.Table.Clone();
-			tabelle.ImportRow(row);
-			return tabelle;
-		} // Ende einzelZeile
-		
 		#endregion
 		
 		#region Sonstige Methoden
@@ -134,7 +127,9 @@ namespace VerwaltungDbBib
 			{
 				if (Convert.ToInt32(row[namenIdStatic.getName()])>0)
 				{
-					ergebnisVektor.Add(new Namen(dbCon, einzelZeile(row)));
+					DataTable einzelZeile = suchErgebnis.Clone();
+					einzelZeile.ImportRow(row);
+					ergebnisVektor.Add(new Namen(dbCon, einzelZeile));
 				}
 			}// Ende foreach
 			rsClose(suchErgebnis);
