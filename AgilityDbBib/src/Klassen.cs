@@ -47,8 +47,6 @@ namespace AgilityDbBib
 
             foreach (DBAttrBasis currDBAttr in this.getAttrVector())
             {
-                _ = suchErgebnis.Rows[0];
-                _ = suchErgebnis.Columns[currDBAttr.getName()];
                 String suchErgebnisStr = suchErgebnis.Rows[0][currDBAttr.getName()].ToString();
                 currDBAttr.setValue(suchErgebnisStr);
             }

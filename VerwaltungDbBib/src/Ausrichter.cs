@@ -106,8 +106,6 @@ namespace VerwaltungDbBib
             // evtl. vorhandene Attribute abarbeiten
             foreach ( DBAttrBasis attribut in getAttrVector () )
             {
-                _ = suchErgebnis.Rows [ 0 ] ;
-                _ = suchErgebnis.Columns [ attribut.getName () ] ;
                 string erg = suchErgebnis.Rows [ 0 ] [ attribut.getName () ].ToString () ;
                 attribut.setValue ( erg ) ;
             }

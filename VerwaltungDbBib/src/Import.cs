@@ -31,7 +31,6 @@ namespace VerwaltungDbBib
             for (int i = 0; i < getAttrVector().Count; i++)
             {
                 DBAttrBasis attr = (DBAttrBasis)getAttrVector()[i];
-                _ = suchErgebnis.Rows[0];
                 DataColumn col = suchErgebnis.Columns[attr.getName()];
                 string wert = suchErgebnis.Rows[0][attr.getName()].ToString();
                 attr.setValue(wert);
