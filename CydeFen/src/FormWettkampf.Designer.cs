@@ -153,59 +153,59 @@ namespace CydeFen
                 if (resultById != null && this.rbModusTeam.Checked)
                 {
                     DataGridViewRow dataGridViewRow = this.dgvRanking.Rows[0];
-                    float num2;
-                    float num3 = Convert.ToSingle(this.tbFaktor.Text);
+                    float bestZeit;
+                    float faktor = Convert.ToSingle(this.tbFaktor.Text);
                     float stdzeitsec = Convert.ToSingle(this.tbMinMsec.Text);
-                    float num5 = Convert.ToSingle(dataGridViewRow.Cells["lz"].Value.ToString()); // Bestzeit
-                    if ((double)num5 > 900.0)
+                    float bestZeitRoh = Convert.ToSingle(dataGridViewRow.Cells["lz"].Value.ToString()); // Bestzeit
+                    if ((double)bestZeitRoh > 900.0)
                     {
-                        num2 = 0f;
+                        bestZeit = 0f;
                     }
                     else
                     {
-                        num2 = num5;
+                        bestZeit = bestZeitRoh;
                     }
                     float parcourslength = (float)this.laengeAusText();
-                    int num4 = (int)(double)Convert.ToSingle(this.tbStdZeit.Text);
-                    double num6 = (double)num2 * (double)num3;
-                    int num = (int)Math.Ceiling(num6);
-                    if (num != num4)
+                    int stdZeitAlt = (int)(double)Convert.ToSingle(this.tbStdZeit.Text);
+                    double stdZeitRoh = (double)bestZeit * (double)faktor;
+                    int stdZeitNeu = (int)Math.Ceiling(stdZeitRoh);
+                    if (stdZeitNeu != stdZeitAlt)
                     {
-                        float num7 = num;
+                        float stdZeitBasis = stdZeitNeu;
                         AgilityDbBib.Parcours byIds = AgilityDbBib.Parcours.getParamSetByIds(this.dbConA, resultById.getDisziplinSortAttr().intValue(), resultById.getClassSortAttr().intValue(), Convert.ToInt32(this.lTurniertag.Text), FormWettkampf.turnierId);
                         if (byIds != null)
                         {
-                            double num12;
-                            if (num2 > 0f)
+                            double stdZeitWert;
+                            if (bestZeit > 0f)
                             {
-                                num12 = Math.Ceiling(num6);
+                                stdZeitWert = Math.Ceiling(stdZeitRoh);
                             }
                             else
                             {
-                                num12 = Math.Floor((double)parcourslength / (double)stdzeitsec);
+                                stdZeitWert = Math.Floor((double)parcourslength / (double)stdzeitsec);
                             }
-                            this.tbStdZeit.Text = string.Format("{0}", num12);
+                            this.tbStdZeit.Text = string.Format("{0}", stdZeitWert);
                             if (!sender.Equals(this.tbMaxZeit))
                             {
-                                double num13;
-                                if (num2 > 0f)
+                                double maxZeitWert;
+                                if (bestZeit > 0f)
                                 {
-                                    num13 = Math.Floor((double)FormWettkampf.maxFaktor * (double)num7);
+                                    maxZeitWert = Math.Floor((double)FormWettkampf.maxFaktor * (double)stdZeitBasis);
                                 }
                                 else
                                 {
-                                    num13 = Math.Floor((double)FormWettkampf.maxFaktor * ((double)parcourslength / (double)stdzeitsec));
+                                    maxZeitWert = Math.Floor((double)FormWettkampf.maxFaktor * ((double)parcourslength / (double)stdzeitsec));
                                 }
-                                this.tbMaxZeit.Text = string.Format("{0}", num13);
+                                this.tbMaxZeit.Text = string.Format("{0}", maxZeitWert);
                             }
-                            this.lFixedFaktor.Text = string.Format("{0:f2}", num3);
+                            this.lFixedFaktor.Text = string.Format("{0:f2}", faktor);
                             this.tbMaxFaktor.Text = string.Format("{0:f2}", FormWettkampf.maxFaktor);
                             byIds.getStdZeitAttr().setValue(this.tbStdZeit.Text);
                             byIds.getMaxZeitAttr().setValue(this.tbMaxZeit.Text);
-                            byIds.getBestZeitAttr().setValue(num2);
+                            byIds.getBestZeitAttr().setValue(bestZeit);
                             byIds.syncMitDB(this.dbConA);
-                            string text = "main";
-                            DBConnect.BackupDatabase(this.dbConA, this.dbConAF, text, text, -1, null, 0);
+                            string dbName = "main";
+                            DBConnect.BackupDatabase(this.dbConA, this.dbConAF, dbName, dbName, -1, null, 0);
                         }
                     }
                 }
@@ -239,8 +239,8 @@ namespace CydeFen
         {
             if (FormWettkampf.lsNo == 2)
             {
-                int[] array = this.lsAdr;
-                serialWrite(string.Format("<20 00 63 {0}00000{1}{2}>", FormWettkampf.lsNo, array[1], array[0]));
+                int[] adr = this.lsAdr;
+                serialWrite(string.Format("<20 00 63 {0}00000{1}{2}>", FormWettkampf.lsNo, adr[1], adr[0]));
             }
         }
 
@@ -343,19 +343,19 @@ namespace CydeFen
         private void panelVorschau_Resize(object sender, EventArgs e)
         {
             Size minimumSize = this.panelVorschau.MinimumSize;
-            float num = (float)(this.panelVorschau.Width / minimumSize.Width);
+            float skalierung = (float)(this.panelVorschau.Width / minimumSize.Width);
             Size minimumSize2 = this.LCD4_2.MinimumSize;
-            this.LCD4_2.Width = (int)Math.Round((double)((float)minimumSize2.Width * num));
+            this.LCD4_2.Width = (int)Math.Round((double)((float)minimumSize2.Width * skalierung));
             Point location = this.LCD4_2.Location;
-            int num2 = location.X + this.LCD4_2.Width + 30;
+            int xRechts = location.X + this.LCD4_2.Width + 30;
             location = this.label68.Location;
-            Point location2 = new Point(num2, location.Y);
+            Point location2 = new Point(xRechts, location.Y);
             this.label68.Location = location2;
             location = this.LCD4_3.Location;
-            Point location3 = new Point(num2, location.Y);
+            Point location3 = new Point(xRechts, location.Y);
             this.LCD4_3.Location = location3;
             Size minimumSize3 = this.LCD4_3.MinimumSize;
-            this.LCD4_3.Width = (int)Math.Round((double)((float)minimumSize3.Width * num));
+            this.LCD4_3.Width = (int)Math.Round((double)((float)minimumSize3.Width * skalierung));
         }
 
         private void button13_Click(object sender, EventArgs e)
@@ -395,10 +395,10 @@ namespace CydeFen
                 }
                 this.pgBarWk.Increment(1);
             }
-            string text = "main";
-            DBConnect.BackupDatabase(this.dbConA, this.dbConAF, text, text, -1, null, 0);
-            string text2 = "main";
-            DBConnect.BackupDatabase(this.dbCon, this.dbConF, text2, text2, -1, null, 0);
+            string dbNameA = "main";
+            DBConnect.BackupDatabase(this.dbConA, this.dbConAF, dbNameA, dbNameA, -1, null, 0);
+            string dbName = "main";
+            DBConnect.BackupDatabase(this.dbCon, this.dbConF, dbName, dbName, -1, null, 0);
             this.pgBarWk.Visible = false;
             this.tsBtnWkSave.Enabled = false;
         }

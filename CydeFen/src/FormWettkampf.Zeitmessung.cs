@@ -164,7 +164,7 @@ namespace CydeFen
 
                     foreach (string str in portNames)
                     {
-                        int num = Convert.ToInt32(str.Substring(3));
+                        int portNr = Convert.ToInt32(str.Substring(3));
                         portFound = false;
 
                         var cop = new ToolStripMenuItem(str);
@@ -172,7 +172,7 @@ namespace CydeFen
                         cop.Image = null;
                         cop.Click += new System.EventHandler(this.schnittstelleToolStripMenuItem_Click);
                         statusBarL1.Text = "Suche Basisstation ....";
-                        if (num > 1 && !portFound)
+                        if (portNr > 1 && !portFound)
                         {
                             serialPort1.Close();
                             serialPort1.PortName = str;
@@ -640,10 +640,10 @@ namespace CydeFen
                 lBasis.Text = string.Format("über USB {0:f2}V", (voltageBasis / 100f));
             }
 
-            var array = lsVoltage;
+            var spannungen = lsVoltage;
             for (int i = 0; i < lsVoltage.Length; ++i)
             {
-                int loadVoltage = array[i];
+                int loadVoltage = spannungen[i];
                 Single vv = loadVoltage;
                 if (loadVoltage > 590)
                 {

@@ -138,8 +138,8 @@ namespace CydeFen
             {
                 int laeufig = cbHundLaeufig.Checked ? 1 : 0;
                 part.getLaeufigAttr().setValue(laeufig);
-                bool flag = sender.Equals(cbTeamBezahlt);
-                if (flag)
+                bool bezahltGeaendert = sender.Equals(cbTeamBezahlt);
+                if (bezahltGeaendert)
                 {
                     int bezahlt = cbTeamBezahlt.Checked ? 1 : 0;
                     part.getBezahltAttr().setValue(bezahlt);

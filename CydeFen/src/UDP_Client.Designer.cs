@@ -59,8 +59,8 @@ namespace CydeFen
         private void UDP_Client_Shown(object sender, EventArgs e)
         {
             UdpClient udpClient;
-            string text;
-            byte[] array;
+            string meldung;
+            byte[] daten;
             IPEndPoint ipendPoint = null;
             udpClient = new UdpClient(62756);
             try
@@ -78,9 +78,9 @@ namespace CydeFen
                     {
                         break;
                     }
-                    array = udpClient.Receive(ref ipendPoint);
-                    text = Encoding.ASCII.GetString(array);
-                    this.listBox1.Items.Add(text + " " + i.ToString());
+                    daten = udpClient.Receive(ref ipendPoint);
+                    meldung = Encoding.ASCII.GetString(daten);
+                    this.listBox1.Items.Add(meldung + " " + i.ToString());
                 }
                 udpClient.Close();
             }
