@@ -501,42 +501,39 @@ namespace CydeFen
             var tsetting = Settings.getSettings(this.dbConA);
             if (tsetting != null)
             {
-                decimal num = (decimal)tsetting.getStartNoFirstAttr().intValue();
-                this.numFirstStartNr.Value = num;
-                decimal num2 = (decimal)tsetting.getStartNoAbstandAttr().intValue();
-                this.numFolgeGrp.Value = num2;
-                string text;
+                this.numFirstStartNr.Value = tsetting.getStartNoFirstAttr().intValue();
+                this.numFolgeGrp.Value = tsetting.getStartNoAbstandAttr().intValue();
+                string gruppierung;
                 if (Regex.IsMatch(tsetting.getStartNoGroupingAttr().toString(), "\\d+"))
                 {
-                    text = "Disziplin / Klasse";
+                    gruppierung = "Disziplin / Klasse";
                 }
                 else
                 {
-                    text = tsetting.getStartNoGroupingAttr().toString();
+                    gruppierung = tsetting.getStartNoGroupingAttr().toString();
                 }
-                this.cbGruppierung.Text = text;
-                string text2;
+                this.cbGruppierung.Text = gruppierung;
+                string sortierung;
                 if (Regex.IsMatch(tsetting.getStartNoSortingAttr().toString(), "\\d+"))
                 {
-                    text2 = "Zufällig";
+                    sortierung = "Zufällig";
                 }
                 else
                 {
-                    text2 = tsetting.getStartNoSortingAttr().toString();
+                    sortierung = tsetting.getStartNoSortingAttr().toString();
                 }
-                this.cbSortGruppe.Text = text2;
-                string text3;
+                this.cbSortGruppe.Text = sortierung;
+                string modus;
                 if (Regex.IsMatch(tsetting.getStartNoModusAttr().toString(), "^\\d+$"))
                 {
-                    text3 = "Fester Abstand";
+                    modus = "Fester Abstand";
                 }
                 else
                 {
-                    text3 = tsetting.getStartNoModusAttr().toString();
+                    modus = tsetting.getStartNoModusAttr().toString();
                 }
-                this.cbFolgeGrp.Text = text3;
-                bool @checked = tsetting.getStartNoLaeufigAttr().intValue() == 1;
-                this.cbLaeufig.Checked = @checked;
+                this.cbFolgeGrp.Text = modus;
+                this.cbLaeufig.Checked = tsetting.getStartNoLaeufigAttr().intValue() == 1;
             }
             this.btnRunStartNr_Click(sender, null);
         }
@@ -548,33 +545,29 @@ namespace CydeFen
 
         private void cbGruppierung_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            int num = 10;
-            int num2 = 1;
-            string text = this.cbGruppierung.Text;
-            this.cbSortGruppe.Enabled = (text.IndexOf("Disziplin") > -1);
-            this.cbFolgeGrp.Enabled = (text.IndexOf("Disziplin") > -1);
-            this.numFolgeGrp.Enabled = (text.IndexOf("Disziplin") > -1);
-            decimal value = (text.IndexOf("Disziplin") <= -1) ? 1 : 3;
-            this.numFolgeGrp.Value = value;
+            int zehnerBlock = 10;
+            int einzelSchritt = 1;
+            string gruppierung = this.cbGruppierung.Text;
+            this.cbSortGruppe.Enabled = (gruppierung.IndexOf("Disziplin") > -1);
+            this.cbFolgeGrp.Enabled = (gruppierung.IndexOf("Disziplin") > -1);
+            this.numFolgeGrp.Enabled = (gruppierung.IndexOf("Disziplin") > -1);
+            this.numFolgeGrp.Value = (gruppierung.IndexOf("Disziplin") <= -1) ? 1 : 3;
             decimal increment;
-            if (text.IndexOf("Disziplin") > -1)
+            if (gruppierung.IndexOf("Disziplin") > -1)
             {
-                decimal d;
                 if (this.cbFolgeGrp.Text.IndexOf("10ner") > -1)
                 {
-                    decimal d2 = (decimal)num;
-                    decimal d3 = this.numFirstStartNr.Value % d2;
-                    d = (decimal)num - d3;
+                    decimal rest = this.numFirstStartNr.Value % zehnerBlock;
+                    increment = zehnerBlock - rest;
                 }
                 else
                 {
-                    d = (decimal)num2;
+                    increment = einzelSchritt;
                 }
-                increment = d;
             }
             else
             {
-                increment = (decimal)num2;
+                increment = einzelSchritt;
             }
             this.numFirstStartNr.Increment = increment;
             this.cbLaeufig_CheckedChanged(sender, null);
@@ -587,22 +580,20 @@ namespace CydeFen
 
         private void cbFolgeGrp_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            int num = 10;
-            int num2 = 1;
-            string text = this.cbFolgeGrp.Text;
-            decimal value = new decimal(text.Equals("Fortlaufend") ? 1 : StartNoAutomat.savedAbstand);
-            this.numFolgeGrp.Value = value;
-            this.numFolgeGrp.Enabled = !text.Equals("Fortlaufend");
+            int zehnerBlock = 10;
+            int einzelSchritt = 1;
+            string modus = this.cbFolgeGrp.Text;
+            this.numFolgeGrp.Value = modus.Equals("Fortlaufend") ? 1 : StartNoAutomat.savedAbstand;
+            this.numFolgeGrp.Enabled = !modus.Equals("Fortlaufend");
             decimal increment;
-            if (text.IndexOf("10ner") > -1)
+            if (modus.IndexOf("10ner") > -1)
             {
-                decimal d = (decimal)num;
-                decimal d2 = this.numFirstStartNr.Value % d;
-                increment = (decimal)num - d2;
+                decimal rest = this.numFirstStartNr.Value % zehnerBlock;
+                increment = zehnerBlock - rest;
             }
             else
             {
-                increment = (decimal)num2;
+                increment = einzelSchritt;
             }
             this.numFirstStartNr.Increment = increment;
             this.cbLaeufig_CheckedChanged(sender, null);
@@ -610,17 +601,17 @@ namespace CydeFen
 
         private void numFirstStartNr_ValueChanged(object sender, System.EventArgs e)
         {
-            int num = 10;
-            int num2 = 1;
+            int zehnerBlock = 10;
+            int einzelSchritt = 1;
             decimal increment;
             if (this.cbFolgeGrp.Text.IndexOf("10ner") > -1)
             {
-                decimal d = this.numFirstStartNr.Value % (decimal)num;
-                increment = (decimal)num - d;
+                decimal rest = this.numFirstStartNr.Value % zehnerBlock;
+                increment = zehnerBlock - rest;
             }
             else
             {
-                increment = (decimal)num2;
+                increment = einzelSchritt;
             }
             this.numFirstStartNr.Increment = increment;
             this.cbLaeufig_CheckedChanged(sender, null);
@@ -628,47 +619,44 @@ namespace CydeFen
 
         private void cbLaeufig_CheckedChanged(object sender, System.EventArgs e)
         {
-            string value = " ORDER BY ";
+            string abfrage = " ORDER BY ";
             var tsetting = Settings.getSettings(dbConA);
             if (tsetting != null)
             {
-                decimal value2 = this.numFirstStartNr.Value;
-                tsetting.getStartNoFirstAttr().setValue(Convert.ToInt32(value2));
-                decimal value3 = this.numFolgeGrp.Value;
-                tsetting.getStartNoAbstandAttr().setValue(Convert.ToInt32(value3));
-                string text;
+                tsetting.getStartNoFirstAttr().setValue(Convert.ToInt32(this.numFirstStartNr.Value));
+                tsetting.getStartNoAbstandAttr().setValue(Convert.ToInt32(this.numFolgeGrp.Value));
+                string gruppierung;
                 if (Regex.IsMatch(tsetting.getStartNoGroupingAttr().toString(), "\\d+"))
                 {
-                    text = "Disziplin / Klasse";
+                    gruppierung = "Disziplin / Klasse";
                 }
                 else
                 {
-                    text = this.cbGruppierung.Text;
+                    gruppierung = this.cbGruppierung.Text;
                 }
-                tsetting.getStartNoGroupingAttr().setValue(text);
-                string text2;
+                tsetting.getStartNoGroupingAttr().setValue(gruppierung);
+                string sortierung;
                 if (Regex.IsMatch(tsetting.getStartNoSortingAttr().toString(), "\\d+"))
                 {
-                    text2 = "Zufällig";
+                    sortierung = "Zufällig";
                 }
                 else
                 {
-                    text2 = this.cbSortGruppe.Text;
+                    sortierung = this.cbSortGruppe.Text;
                 }
-                tsetting.getStartNoSortingAttr().setValue(text2);
-                string text3;
+                tsetting.getStartNoSortingAttr().setValue(sortierung);
+                string modus;
                 if (Regex.IsMatch(tsetting.getStartNoModusAttr().toString(), "^\\d+$"))
                 {
-                    text3 = "Fester Abstand";
+                    modus = "Fester Abstand";
                 }
                 else
                 {
-                    text3 = this.cbFolgeGrp.Text;
+                    modus = this.cbFolgeGrp.Text;
                 }
-                tsetting.getStartNoModusAttr().setValue(text3);
-                int sval = this.cbLaeufig.Checked ? 1 : 0;
-                tsetting.getStartNoLaeufigAttr().setValue(sval);
-                tsetting.getStartNoQueryAttr().setValue(value);
+                tsetting.getStartNoModusAttr().setValue(modus);
+                tsetting.getStartNoLaeufigAttr().setValue(this.cbLaeufig.Checked ? 1 : 0);
+                tsetting.getStartNoQueryAttr().setValue(abfrage);
                 tsetting.syncMitDB(this.dbConA);
             }
             this.btnRunStartNr_Click(sender, null);
@@ -676,248 +664,247 @@ namespace CydeFen
 
         private void btnRunStartNr_Click(object sender, System.EventArgs e)
         {
-            int num = Convert.ToInt32(this.numFirstStartNr.Value);
-            DataTable dataTable = new DataTable();
-            int num2 = num;
-            DataTable resultList = AgilityDbBib.Results.getResultList(this.dbConA, "disziplinsort, classsort", 0, 0, 0, 0, StartNoAutomat.turnierId);
-            string text = "gemeldet;laeufig;name;nachname;hfid;verein;days;double";
-            string[] array = text.Split(new char[]
+            int gruppenStartNr = Convert.ToInt32(this.numFirstStartNr.Value);
+            DataTable dtVorschau = new DataTable();
+            int startNr = gruppenStartNr;
+            DataTable ergebnisListe = AgilityDbBib.Results.getResultList(this.dbConA, "disziplinsort, classsort", 0, 0, 0, 0, StartNoAutomat.turnierId);
+            string spaltenListe = "gemeldet;laeufig;name;nachname;hfid;verein;days;double";
+            string[] spalten = spaltenListe.Split(new char[]
             {
                 ';'
             });
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < spalten.Length; i++)
             {
-                string text2 = array[i];
-                string typeName = ( text2.IndexOf("Alter") > -1 || text2.Equals("laeufig") || text2.Equals("gemeldet") || text2.Equals("days") || text2.Equals("double") || text2.Equals("hfid") ) ? "System.Int32" : "System.String";
-                resultList.Columns.Add(text2, Type.GetType(typeName));
+                string spalte = spalten[i];
+                string typeName = ( spalte.IndexOf("Alter") > -1 || spalte.Equals("laeufig") || spalte.Equals("gemeldet") || spalte.Equals("days") || spalte.Equals("double") || spalte.Equals("hfid") ) ? "System.Int32" : "System.String";
+                ergebnisListe.Columns.Add(spalte, Type.GetType(typeName));
             }
-            foreach (DataRow dataRow in resultList.Rows)
+            foreach (DataRow ergebnisRow in ergebnisListe.Rows)
             {
-                int num3 = Convert.ToInt32(dataRow["teamid"].ToString());
-                TeilnehmerDisplay teilnehmerByTeamId = TeilnehmerDisplay.getTeilnehmerByTeamId(this.dbConA, num3, StartNoAutomat.turnierId);
-                if (teilnehmerByTeamId == null)
+                int teamId = Convert.ToInt32(ergebnisRow["teamid"].ToString());
+                TeilnehmerDisplay teilnehmer = TeilnehmerDisplay.getTeilnehmerByTeamId(this.dbConA, teamId, StartNoAutomat.turnierId);
+                if (teilnehmer == null)
                 {
-                    MessageBox.Show("Fehler: Team mit der ID: " + num3.ToString() + " wurde nicht erstellt");
-                    dataRow.Delete();
+                    MessageBox.Show("Fehler: Team mit der ID: " + teamId.ToString() + " wurde nicht erstellt");
+                    ergebnisRow.Delete();
                 }
-                if (teilnehmerByTeamId != null)
+                if (teilnehmer != null)
                 {
-                    var hundefuehrerById = Hundefuehrer.getHundefuehrerById(this.dbCon, teilnehmerByTeamId.getHfIdAttr().intValue());
-                    dataRow["gemeldet"] = teilnehmerByTeamId.getGemeldetAttr().intValue();
-                    dataRow["laeufig"] = teilnehmerByTeamId.getLaeufigAttr().intValue();
-                    dataRow["name"] = teilnehmerByTeamId.getHundNameAttr().toString();
-                    dataRow["nachname"] = teilnehmerByTeamId.getHfNachnameAttr().toString();
-                    dataRow["hfid"] = teilnehmerByTeamId.getHfIdAttr().toString();
-                    dataRow["verein"] = hundefuehrerById.getVereinAttr().toString();
-                    dataRow["geburtstag"] = ( hundefuehrerById.getGeburtstagAttr().toString().Equals("") ? 0 : Convert.ToInt32(hundefuehrerById.getGeburtstagAttr().toString().Substring(0, 8)) );
-                    int num6 = 0;
-                    int num7 = 1;
-                    string[] array2 = teilnehmerByTeamId.getCapDiszNrAttr().toString().Split(new char[]
+                    var hundefuehrer = Hundefuehrer.getHundefuehrerById(this.dbCon, teilnehmer.getHfIdAttr().intValue());
+                    ergebnisRow["gemeldet"] = teilnehmer.getGemeldetAttr().intValue();
+                    ergebnisRow["laeufig"] = teilnehmer.getLaeufigAttr().intValue();
+                    ergebnisRow["name"] = teilnehmer.getHundNameAttr().toString();
+                    ergebnisRow["nachname"] = teilnehmer.getHfNachnameAttr().toString();
+                    ergebnisRow["hfid"] = teilnehmer.getHfIdAttr().toString();
+                    ergebnisRow["verein"] = hundefuehrer.getVereinAttr().toString();
+                    ergebnisRow["geburtstag"] = ( hundefuehrer.getGeburtstagAttr().toString().Equals("") ? 0 : Convert.ToInt32(hundefuehrer.getGeburtstagAttr().toString().Substring(0, 8)) );
+                    int tageMaske = 0;
+                    int bitWert = 1;
+                    string[] capDiszNrTeile = teilnehmer.getCapDiszNrAttr().toString().Split(new char[]
                     {
                         ';'
                     });
-                    for (int j = array2.Length - 1; j >= 0; j += -1)
+                    for (int j = capDiszNrTeile.Length - 1; j >= 0; j += -1)
                     {
-                        if (array2[j].IndexOf("1") > 0)
+                        if (capDiszNrTeile[j].IndexOf("1") > 0)
                         {
-                            num6 = num7 + num6;
+                            tageMaske = bitWert + tageMaske;
                         }
-                        num7 <<= 1;
+                        bitWert <<= 1;
                     }
-                    dataRow["days"] = num6;
-                    dataRow["double"] = 1;
+                    ergebnisRow["days"] = tageMaske;
+                    ergebnisRow["double"] = 1;
                 }
             }
-            string text3 = "gemeldet DESC";
+            string sortierung = "gemeldet DESC";
             if (this.cbGruppierung.Text.IndexOf("Disz") > -1)
             {
-                text3 = text3 + ", disziplinsort, classsort";
+                sortierung = sortierung + ", disziplinsort, classsort";
             }
             if (this.cbLaeufig.Checked)
             {
-                text3 += ", laeufig";
+                sortierung += ", laeufig";
             }
-            text3 += ", days DESC, double";
+            sortierung += ", days DESC, double";
             if (this.cbSortGruppe.Text.IndexOf("Rufname") > -1 || this.cbGruppierung.Text.IndexOf("Rufname") > -1)
             {
-                text3 += ", name ASC";
+                sortierung += ", name ASC";
             }
             if (this.cbSortGruppe.Text.IndexOf("Nachname") > -1 || this.cbGruppierung.Text.IndexOf("Nachname") > -1)
             {
-                text3 += ", nachname ASC";
+                sortierung += ", nachname ASC";
             }
             if (this.cbSortGruppe.Text.IndexOf("Verein") > -1 || this.cbGruppierung.Text.IndexOf("Verein") > -1)
             {
-                text3 += ", verein ASC";
+                sortierung += ", verein ASC";
             }
             if (this.cbSortGruppe.Text.IndexOf("Alter auf") > -1 || this.cbGruppierung.Text.IndexOf("Alter auf") > -1)
             {
-                text3 += ", geburtstag DESC";
+                sortierung += ", geburtstag DESC";
             }
             if (this.cbSortGruppe.Text.IndexOf("Alter ab") > -1 || this.cbGruppierung.Text.IndexOf("Alter ab") > -1)
             {
-                text3 += ", geburtstag ASC";
+                sortierung += ", geburtstag ASC";
             }
-            DataView dataView = new DataView(resultList);
-            dataView.Sort = text3;
-            int num8 = 0;
-            int num9 = 0;
-            int num11 = 0;
-            int num12 = 1000;
+            DataView ergebnisView = new DataView(ergebnisListe);
+            ergebnisView.Sort = sortierung;
+            int vorigeDisziplinId = 0;
+            int vorigeKlassenId = 0;
+            int frei = 0;
+            int nichtGemeldetStartNr = 1000;
             if (this.cbGruppierung.Text.IndexOf("Disz") > -1)
             {
-                dataTable.Columns.Add("Startnummern", Type.GetType("System.String"));
-                dataTable.Columns.Add("Disziplin", Type.GetType("System.String"));
-                dataTable.Columns.Add("Klasse", Type.GetType("System.String"));
-                dataTable.Columns.Add("Teams", Type.GetType("System.String"));
-                dataTable.Columns.Add("Frei", Type.GetType("System.String"));
+                dtVorschau.Columns.Add("Startnummern", Type.GetType("System.String"));
+                dtVorschau.Columns.Add("Disziplin", Type.GetType("System.String"));
+                dtVorschau.Columns.Add("Klasse", Type.GetType("System.String"));
+                dtVorschau.Columns.Add("Teams", Type.GetType("System.String"));
+                dtVorschau.Columns.Add("Frei", Type.GetType("System.String"));
             }
             else
             {
-                dataTable.Columns.Add("Startnummern", Type.GetType("System.String"));
+                dtVorschau.Columns.Add("Startnummern", Type.GetType("System.String"));
             }
             this.pgbarStartNr.Value = 0;
-            this.pgbarStartNr.Maximum = dataView.Count;
-            Hashtable hashtable = new Hashtable();
-            DataTable disziplinListeByTurnierId = AgilityDbBib.Disziplinen.getDisziplinListeByTurnierId(this.dbConA, StartNoAutomat.turnierId);
-            DataTable klassenListeByTurnierId = AgilityDbBib.Klassen.getKlassenListeByTurnierId(this.dbConA, StartNoAutomat.turnierId);
-            DataView dataView2 = new DataView(resultList);
-            foreach (DataRow dataRow2 in disziplinListeByTurnierId.Rows)
+            this.pgbarStartNr.Maximum = ergebnisView.Count;
+            Hashtable doppelteHf = new Hashtable();
+            DataTable disziplinListe = AgilityDbBib.Disziplinen.getDisziplinListeByTurnierId(this.dbConA, StartNoAutomat.turnierId);
+            DataTable klassenListe = AgilityDbBib.Klassen.getKlassenListeByTurnierId(this.dbConA, StartNoAutomat.turnierId);
+            DataView doppelteView = new DataView(ergebnisListe);
+            foreach (DataRow disziplinRow in disziplinListe.Rows)
             {
-                foreach (DataRow dataRow3 in klassenListeByTurnierId.Rows)
+                foreach (DataRow klasseRow in klassenListe.Rows)
                 {
-                    dataView.Sort = "hfid";
-                    dataView.RowFilter = string.Concat(new string[]
+                    ergebnisView.Sort = "hfid";
+                    ergebnisView.RowFilter = string.Concat(new string[]
                     {
                         "disziplinsort=",
-                        dataRow2["disziplinnr"].ToString(),
+                        disziplinRow["disziplinnr"].ToString(),
                         " AND classsort=",
-                        dataRow3["klassennr"].ToString()
+                        klasseRow["klassennr"].ToString()
                     });
-                    foreach (DataRowView dataRowView in dataView)
+                    foreach (DataRowView ergebnisRowView in ergebnisView)
                     {
-                        int hfId = Convert.ToInt32(dataRowView["hfid"].ToString());
-                        string text4 = string.Concat(new object[]
+                        int hfId = Convert.ToInt32(ergebnisRowView["hfid"].ToString());
+                        string hfFilter = string.Concat(new object[]
                         {
-                            dataView.RowFilter,
+                            ergebnisView.RowFilter,
                             " AND hfid=",
                             hfId
                         });
-                        dataView2.RowFilter = text4;
-                        if (dataView2.Count > 1)
+                        doppelteView.RowFilter = hfFilter;
+                        if (doppelteView.Count > 1)
                         {
-                            int value = hashtable.ContainsKey(hfId) ? 2 : 0;
-                            dataRowView["double"] = value;
-                            if (!hashtable.ContainsKey(hfId))
+                            ergebnisRowView["double"] = doppelteHf.ContainsKey(hfId) ? 2 : 0;
+                            if (!doppelteHf.ContainsKey(hfId))
                             {
-                                hashtable.Add(hfId, dataRowView["double"].ToString());
+                                doppelteHf.Add(hfId, ergebnisRowView["double"].ToString());
                             }
                         }
                     }
                 }
             }
-            dataView.Sort = text3;
-            dataView.RowFilter = "";
-            Hashtable hashtable2 = new Hashtable();
-            foreach (DataRowView dataRowView2 in dataView)
+            ergebnisView.Sort = sortierung;
+            ergebnisView.RowFilter = "";
+            Hashtable vergebeneTeams = new Hashtable();
+            foreach (DataRowView ergebnisRowView in ergebnisView)
             {
-                int num15 = Convert.ToInt32(dataRowView2["teamid"]);
-                Disziplinen disziplinen = null;
-                Klassen klassen = null;
+                int teamId = Convert.ToInt32(ergebnisRowView["teamid"]);
+                Disziplinen disziplin = null;
+                Klassen klasse = null;
                 this.pgbarStartNr.Value = this.pgbarStartNr.Value + 1;
-                if (!hashtable2.ContainsKey(num15))
+                if (!vergebeneTeams.ContainsKey(teamId))
                 {
-                    int num16 = Convert.ToInt32(dataRowView2["disziplinid"]);
-                    int num17 = Convert.ToInt32(dataRowView2["classid"]);
-                    if (this.cbGruppierung.Text.IndexOf("Disz") > -1 && Convert.ToInt16(dataRowView2["gemeldet"]) > 0 && (( num8 > 0 && num8 != num16 ) || ( num9 > 0 && num9 != num17 )))
+                    int disziplinId = Convert.ToInt32(ergebnisRowView["disziplinid"]);
+                    int klassenId = Convert.ToInt32(ergebnisRowView["classid"]);
+                    if (this.cbGruppierung.Text.IndexOf("Disz") > -1 && Convert.ToInt16(ergebnisRowView["gemeldet"]) > 0 && (( vorigeDisziplinId > 0 && vorigeDisziplinId != disziplinId ) || ( vorigeKlassenId > 0 && vorigeKlassenId != klassenId )))
                     {
-                        disziplinen = AgilityDbBib.Disziplinen.getDisziplinById(this.dbConA, num8);
-                        klassen = AgilityDbBib.Klassen.getKlasseById(this.dbConA, num9);
-                        int num18 = Convert.ToInt32(this.numFolgeGrp.Value);
-                        int num19 = num2 - num;
+                        disziplin = AgilityDbBib.Disziplinen.getDisziplinById(this.dbConA, vorigeDisziplinId);
+                        klasse = AgilityDbBib.Klassen.getKlasseById(this.dbConA, vorigeKlassenId);
+                        int abstand = Convert.ToInt32(this.numFolgeGrp.Value);
+                        int anzahlTeams = startNr - gruppenStartNr;
                         if (this.cbFolgeGrp.Text.IndexOf("Fest") > -1)
                         {
-                            num2 = num18 + num2;
-                            num11 = num18;
+                            startNr = abstand + startNr;
+                            frei = abstand;
                         }
                         else
                         {
                             if (this.cbFolgeGrp.Text.IndexOf("10ner") > -1)
                             {
-                                int num20 = num2 / 10;
-                                int num21 = (num20 + 1) * 10 - num2;
-                                int num22 = (num21 < num18) ? (num20 + 2) * 10 - num2 : num21;
-                                num2 = num22 + num2;
-                                int num23 = (num11 > 9) ? num11 : num11 - 1;
-                                num11 = num2 - num23;
+                                int zehner = startNr / 10;
+                                int bisNaechsterZehner = (zehner + 1) * 10 - startNr;
+                                int sprung = (bisNaechsterZehner < abstand) ? (zehner + 2) * 10 - startNr : bisNaechsterZehner;
+                                startNr = sprung + startNr;
+                                int num23 = (frei > 9) ? frei : frei - 1;
+                                frei = startNr - num23;
                             }
                         }
-                        DataRow dataRow4 = dataTable.NewRow();
-                        dataRow4["Startnummern"] = num + " ... " + (num2 - 1);
-                        dataRow4["Disziplin"] = disziplinen.getKuerzelAttr().toString();
-                        dataRow4["Klasse"] = klassen.getBezeichnungAttr().toString();
-                        dataRow4["Teams"] = num19.ToString();
-                        dataRow4["Frei"] = num11.ToString();
-                        dataTable.Rows.Add(dataRow4);
-                        num = num2;
+                        DataRow vorschauRow = dtVorschau.NewRow();
+                        vorschauRow["Startnummern"] = gruppenStartNr + " ... " + (startNr - 1);
+                        vorschauRow["Disziplin"] = disziplin.getKuerzelAttr().toString();
+                        vorschauRow["Klasse"] = klasse.getBezeichnungAttr().toString();
+                        vorschauRow["Teams"] = anzahlTeams.ToString();
+                        vorschauRow["Frei"] = frei.ToString();
+                        dtVorschau.Rows.Add(vorschauRow);
+                        gruppenStartNr = startNr;
                     }
                     if (sender.Equals(this.btnRunStartNr))
                     {
-                        int num24;
-                        if (Convert.ToInt32(dataRowView2["gemeldet"]) == 0)
+                        int neueStartNr;
+                        if (Convert.ToInt32(ergebnisRowView["gemeldet"]) == 0)
                         {
-                            num24 = num12;
-                            num12 = num12 + 1;
+                            neueStartNr = nichtGemeldetStartNr;
+                            nichtGemeldetStartNr = nichtGemeldetStartNr + 1;
                         }
                         else
                         {
-                            num24 = num2;
+                            neueStartNr = startNr;
                         }
-                        TeilnehmerDisplay teilnehmerByTeamId2 = TeilnehmerDisplay.getTeilnehmerByTeamId(this.dbConA, num15, StartNoAutomat.turnierId);
-                        teilnehmerByTeamId2.getStartNrAttr().setValue(num24);
-                        teilnehmerByTeamId2.getStartPosAttr().setValue(num24);
-                        teilnehmerByTeamId2.syncMitDB(this.dbConA);
-                        DataTable resultList2 = AgilityDbBib.Results.getResultList(this.dbConA, "disziplinid", 0, 0, num15, 0, StartNoAutomat.turnierId);
-                        foreach (DataRow dataRow5 in resultList2.Rows)
+                        TeilnehmerDisplay teilnehmer = TeilnehmerDisplay.getTeilnehmerByTeamId(this.dbConA, teamId, StartNoAutomat.turnierId);
+                        teilnehmer.getStartNrAttr().setValue(neueStartNr);
+                        teilnehmer.getStartPosAttr().setValue(neueStartNr);
+                        teilnehmer.syncMitDB(this.dbConA);
+                        DataTable teamErgebnisse = AgilityDbBib.Results.getResultList(this.dbConA, "disziplinid", 0, 0, teamId, 0, StartNoAutomat.turnierId);
+                        foreach (DataRow teamErgebnisRow in teamErgebnisse.Rows)
                         {
-                            AgilityDbBib.Results resultById = AgilityDbBib.Results.getResultById(this.dbConA, Convert.ToInt32(dataRow5["resultid"]));
-                            if (resultById != null)
+                            AgilityDbBib.Results ergebnis = AgilityDbBib.Results.getResultById(this.dbConA, Convert.ToInt32(teamErgebnisRow["resultid"]));
+                            if (ergebnis != null)
                             {
-                                resultById.getStartNrAttr().setValue(num24);
-                                resultById.getStartPosAttr().setValue(num24);
-                                resultById.syncMitDB(this.dbConA);
+                                ergebnis.getStartNrAttr().setValue(neueStartNr);
+                                ergebnis.getStartPosAttr().setValue(neueStartNr);
+                                ergebnis.syncMitDB(this.dbConA);
                             }
                         }
                     }
-                    dataRowView2["startnr"] = num2.ToString();
-                    num2 = num2 + 1;
-                    num11 = num2;
-                    hashtable2.Add(num15, num2);
-                    num8 = num16;
-                    num9 = num17;
+                    ergebnisRowView["startnr"] = startNr.ToString();
+                    startNr = startNr + 1;
+                    frei = startNr;
+                    vergebeneTeams.Add(teamId, startNr);
+                    vorigeDisziplinId = disziplinId;
+                    vorigeKlassenId = klassenId;
                 }
             }
             if (this.cbGruppierung.Text.IndexOf("Disz") == -1)
             {
-                DataRow dataRow6 = dataTable.NewRow();
-                dataRow6["Startnummern"] = num + " ... " + (num2 - 1) + "  Sortierung " + this.cbGruppierung.Text;
-                dataTable.Rows.Add(dataRow6);
-                this.dgvVorschau.DataSource = dataTable;
+                DataRow vorschauRow = dtVorschau.NewRow();
+                vorschauRow["Startnummern"] = gruppenStartNr + " ... " + (startNr - 1) + "  Sortierung " + this.cbGruppierung.Text;
+                dtVorschau.Rows.Add(vorschauRow);
+                this.dgvVorschau.DataSource = dtVorschau;
                 this.dgvVorschau.Columns[0].Width = this.dgvVorschau.Width;
                 this.dgvVorschau.Columns[0].DefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             }
             else
             {
-                DataRow dataRow7 = dataTable.NewRow();
-                Disziplinen disziplinen2 = AgilityDbBib.Disziplinen.getDisziplinById(this.dbConA, num8);
-                Klassen klassen2 = AgilityDbBib.Klassen.getKlasseById(this.dbConA, num9);
-                dataRow7["Startnummern"] = num + " ... " + (num2 - 1);
-                dataRow7["Disziplin"] = disziplinen2.getKuerzelAttr().toString();
-                dataRow7["Klasse"] = klassen2.getBezeichnungAttr().toString();
-                dataRow7["Teams"] = (num2 - num).ToString();
-                dataRow7["Frei"] = "---";
-                dataTable.Rows.Add(dataRow7);
-                this.dgvVorschau.DataSource = dataTable;
+                DataRow vorschauRow = dtVorschau.NewRow();
+                Disziplinen disziplin = AgilityDbBib.Disziplinen.getDisziplinById(this.dbConA, vorigeDisziplinId);
+                Klassen klasse = AgilityDbBib.Klassen.getKlasseById(this.dbConA, vorigeKlassenId);
+                vorschauRow["Startnummern"] = gruppenStartNr + " ... " + (startNr - 1);
+                vorschauRow["Disziplin"] = disziplin.getKuerzelAttr().toString();
+                vorschauRow["Klasse"] = klasse.getBezeichnungAttr().toString();
+                vorschauRow["Teams"] = (startNr - gruppenStartNr).ToString();
+                vorschauRow["Frei"] = "---";
+                dtVorschau.Rows.Add(vorschauRow);
+                this.dgvVorschau.DataSource = dtVorschau;
                 this.dgvVorschau.Columns[0].Width = 80;
                 this.dgvVorschau.Columns[0].DefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
                 this.dgvVorschau.Columns[1].Width = 35;
