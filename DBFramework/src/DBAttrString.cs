@@ -12,17 +12,17 @@ public class DBAttrString : DBAttrBasis
 	{
 		this.attrStatic = attrStatic;
 		this.attrValue = attrValue;
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public DBAttrString()
 	{
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public override void setValue(string attrValue)
 	{
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 		this.attrValue = attrValue;
 	}
 

@@ -11,12 +11,12 @@ public class DBAttrStringMitDB : DBAttrString, DBAttrBasisMitDB
 	{
 		this.attrStatic = attrStatic;
 		this.attrValue = attrValue;
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public DBAttrStringMitDB()
 	{
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public virtual bool geaendert()

@@ -11,12 +11,12 @@ public partial class DBAttrTimeStamp : DBAttrBasis
 	{
 		this.attrStatic = attrStatic;
 		this.attrValue = attrValue;
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public DBAttrTimeStamp()
 	{
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public ValueType toTimeStamp(string datum)
@@ -42,7 +42,7 @@ public partial class DBAttrTimeStamp : DBAttrBasis
 
 	public override void setValue(string stringValue)
 	{
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 		if (stringValue != null && !stringValue.Equals(DBAttrBasis.LEERSTRING))
 		{
 			if (stringValue.Length == 6 || stringValue.Length == 7 || stringValue.Length == 8 || stringValue.Length == 9 || stringValue.Length == 10 || stringValue.Length == 19)
@@ -154,7 +154,7 @@ public partial class DBAttrTimeStamp : DBAttrBasis
 
 	public void setValue(ValueType attrValue)
 	{
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 		if (attrValue != null)
 		{
 			this.attrValue = attrValue;

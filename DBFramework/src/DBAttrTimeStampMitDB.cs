@@ -12,19 +12,19 @@ public partial class DBAttrTimeStampMitDB : DBAttrTimeStamp, DBAttrBasisMitDB
 		ValueType attrValue2 = toTimeStamp(attrValue);
 		this.attrStatic = attrStatic;
 		this.attrValue = attrValue2;
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public DBAttrTimeStampMitDB(DBAttrStatic attrStatic, ValueType attrValue)
 	{
 		this.attrStatic = attrStatic;
 		this.attrValue = attrValue;
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public DBAttrTimeStampMitDB()
 	{
-		vergleichsOperator = 3;
+		vergleichsOperator = DBAttrBasis.EQUAL;
 	}
 
 	public virtual bool geaendert()

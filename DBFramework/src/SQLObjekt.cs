@@ -413,12 +413,12 @@ namespace DBFramework {
 		{
 			switch (getStatus())
 			{
-				case 2: syncMitDBAendern(dbCon);
-					DBObjekt.status = 1;break;
-				case 5: syncMitDBEinfuegen(dbCon);
-					DBObjekt.status = 1;break;
-				case 9: syncMitDBLoeschen(dbCon);
-					DBObjekt.status = 6; break;
+				case STATUS_GEAENDERT: syncMitDBAendern(dbCon);
+					DBObjekt.status = STATUS_INDB;break;
+				case STATUS_NEU: syncMitDBEinfuegen(dbCon);
+					DBObjekt.status = STATUS_INDB;break;
+				case STATUS_LOESCHEN: syncMitDBLoeschen(dbCon);
+					DBObjekt.status = STATUS_GELOESCHT; break;
 			}//switch
 			
 		}//syncMitDB
