@@ -42,8 +42,7 @@ public class SQLWhereVerknuepfung : IFWhereClause
 
 	public virtual string toWhereClauseString()
 	{
-		ArrayList liste = eintraege;
-		if (liste != null && liste.Count != 0)
+		if (eintraege != null && eintraege.Count != 0)
 		{
 			string whereClause = "";
 			switch (verknuepfungsart)
@@ -64,11 +63,11 @@ public class SQLWhereVerknuepfung : IFWhereClause
 
 			bool first = true;
 			int i = 0;
-			if (i < liste.Count)
+			if (i < eintraege.Count)
 			{
 				do
 				{
-					if (liste[i] is IFWhereClause)
+					if (eintraege[i] is IFWhereClause)
 					{
 						if (first)
 						{
@@ -85,7 +84,7 @@ public class SQLWhereVerknuepfung : IFWhereClause
 							whereClause += operatorText;
 						}
 
-						string clause = ((IFWhereClause)liste[i]).toWhereClauseString();
+						string clause = ((IFWhereClause)eintraege[i]).toWhereClauseString();
 						if (verknuepfungsart == NATIVE)
 						{
 							int quoteIndex = clause.IndexOf("'");
@@ -105,7 +104,7 @@ public class SQLWhereVerknuepfung : IFWhereClause
 
 					i++;
 				}
-				while (i < liste.Count);
+				while (i < eintraege.Count);
 			}
 
 			switch (verknuepfungsart)
