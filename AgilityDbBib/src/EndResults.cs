@@ -450,9 +450,7 @@ namespace AgilityDbBib
                 if (System.Convert.ToInt32(row[resultIdStatic.getName()]) > 0)
                 {
                     // mind. ein Datensatz zur Klasse gefunden, dann ein neues Objekt erzeugen
-                    DataTable einzelErgebnis = suchErgebnis.Clone();
-                    einzelErgebnis.ImportRow(row);
-                    EndResults dummy = new EndResults(dbCon, einzelErgebnis);
+                    EndResults dummy = new EndResults(dbCon, einzelZeile(row));
                     ergArray.Add(dummy);
                 }
             }

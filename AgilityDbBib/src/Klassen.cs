@@ -138,9 +138,7 @@ namespace AgilityDbBib
             {
                 if (Convert.ToInt32(row[Klassen.klassenIdStatic.getName()]) > 0)
                 {
-                    DataTable einzelZeile = rs.Clone();
-                    einzelZeile.ImportRow(row);
-                    retVec.Add(new Klassen(dbCon, einzelZeile));
+                    retVec.Add(new Klassen(dbCon, einzelZeile(row)));
                 }
             }
             rsClose(rs);

@@ -194,9 +194,7 @@ namespace AgilityDbBib
             {
                 if (Convert.ToInt32(dr[Labels.labelIdStatic.getName()]) > 0)
                 {
-                    DataTable einzelErgebnis = suchErgebnis.Clone();
-                    einzelErgebnis.ImportRow(dr);
-                    suchObjektVector.Add(new Labels(dbCon, einzelErgebnis));
+                    suchObjektVector.Add(new Labels(dbCon, einzelZeile(dr)));
                 }
             }
             SQLObjekt.rsClose(suchErgebnis);

@@ -392,9 +392,7 @@ namespace AgilityDbBib
             {
                 if (Convert.ToInt32(row[parcoursIdStatic.getName()]) > 0)
                 {
-                    DataTable einzelZeile = suchErgebnis.Clone();
-                    einzelZeile.ImportRow(row);
-                    ergebnis.Add(new Parcours(dbCon, einzelZeile));
+                    ergebnis.Add(new Parcours(dbCon, einzelZeile(row)));
                 }
             } //foreach
             rsClose(suchErgebnis);

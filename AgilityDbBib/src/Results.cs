@@ -556,9 +556,7 @@ namespace AgilityDbBib
             {
                 if (Convert.ToInt32(dataRow[Results.resultIdStatic.getName()]) >= 1)
                 {
-                    DataTable einzelZeile = dataTable.Clone();
-                    einzelZeile.ImportRow(dataRow);
-                    arrayList.Add(new Results(dbCon, einzelZeile));
+                    arrayList.Add(new Results(dbCon, einzelZeile(dataRow)));
                 }
             }
             SQLObjekt.rsClose(dataTable);

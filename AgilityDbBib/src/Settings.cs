@@ -276,9 +276,7 @@ namespace AgilityDbBib {
 			dbTable = sucheInDB( dbCon, suchparameter, "", getTableName() );
 			foreach ( DataRow c in dbTable.Rows ) {
 				if ( ( Convert.ToInt32( c[wkIdStatic.getName()] ) ) > 0 ) {
-					DataTable zeile = dbTable.Clone();
-					zeile.ImportRow( c );
-					one = new Settings( dbCon, zeile );
+					one = new Settings( dbCon, einzelZeile( c ) );
 					res.Add( one );
 				}
 			}

@@ -342,9 +342,7 @@ namespace AgilityDbBib
                     // Teilnehmer instanzieren
                     if (Convert.ToInt32(datenTeilnehmer[runIdStatic.getName()]) > 0) // Suche
                     {
-                        DataTable einzelZeile = rs.Clone();
-                        einzelZeile.ImportRow(datenTeilnehmer);
-                        teilnehmerList.Add(new Teilnehmer(dbCon, einzelZeile));
+                        teilnehmerList.Add(new Teilnehmer(dbCon, einzelZeile(datenTeilnehmer)));
                     }
                 } // foreach
 

@@ -424,6 +424,14 @@ namespace DBFramework {
 		}//syncMitDB
 		
 		
+		// eine Tabelle mit den Spalten der Zeile, die nur diese Zeile enthaelt: der Konstruktor eines Objekts liest Zeile 0
+		protected static DataTable einzelZeile(DataRow row)
+		{
+			DataTable tabelle = row.Table.Clone();
+			tabelle.ImportRow(row);
+			return tabelle;
+		}
+
 		public static DataTable executeQuery(DBConnect dbCon, String sqlText, int maxRows)
 		{
 			SQLiteCommand cmd=null;

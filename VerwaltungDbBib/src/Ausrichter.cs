@@ -501,9 +501,7 @@ namespace VerwaltungDbBib
             {
                 if ( Convert.ToInt32 ( tmp [ ausrichterIdStatic.getName () ] ) > 0 )
                 {
-                    DataTable zeile = ergTable.Clone () ;
-                    zeile.ImportRow ( tmp ) ;
-                    erg.Add ( new Ausrichter ( dbCon, zeile) ) ;
+                    erg.Add ( new Ausrichter ( dbCon, einzelZeile ( tmp ) ) ) ;
                 }
             }
             DBFramework.SQLObjekt.rsClose ( ergTable ) ;

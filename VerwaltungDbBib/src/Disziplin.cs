@@ -211,9 +211,7 @@ namespace VerwaltungDbBib{
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "", this.getTableName());
 			foreach (DataRow dataTmp in suchErgebnis.Rows) {
 				if( Convert.ToInt32( dataTmp[Disziplin.disziplinIdStatic.getName()]) > 0 ){
-					DataTable einzelErgebnis = suchErgebnis.Clone();
-					einzelErgebnis.ImportRow(dataTmp);
-					Disziplin dbTmp = new Disziplin(dbCon, einzelErgebnis);
+					Disziplin dbTmp = new Disziplin(dbCon, einzelZeile(dataTmp));
 					arrObj.Add(dbTmp);
 				}//if
 			}//foreach

@@ -270,9 +270,7 @@ namespace VerwaltungDbBib
 			{
 				if (Convert.ToInt32(row[etikettenIdStatic.getName()])>0)
 				{
-					DataTable einzelZeile = suchErgebnis.Clone();
-					einzelZeile.ImportRow(row);
-					ergebnisVektor.Add(new Etiketten(dbCon, einzelZeile));
+					ergebnisVektor.Add(new Etiketten(dbCon, einzelZeile(row)));
 				}
 			}// Ende foreach
 			rsClose(suchErgebnis);

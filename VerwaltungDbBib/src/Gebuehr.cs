@@ -151,9 +151,7 @@ namespace VerwaltungDbBib
             {
                 if (Convert.ToInt32(loeschErg["gebuehrid"]) > 0)
                 {
-                    DataTable einzelZeile = suchergebnistabelle.Clone();
-                    einzelZeile.ImportRow(loeschErg);
-                    Gebuehr resGeb = new Gebuehr(dbCon, einzelZeile);
+                    Gebuehr resGeb = new Gebuehr(dbCon, einzelZeile(loeschErg));
                     vGebuehrErgebnisliste.Add(resGeb);
                 }
 

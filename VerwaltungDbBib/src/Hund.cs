@@ -359,9 +359,7 @@ namespace VerwaltungDbBib
 
             if (hundeId > 0)
             {
-               DataTable einzeln = suchErgebnis.Clone();
-               einzeln.ImportRow(row);
-               Hund hund = new Hund(dbCon, einzeln);
+               Hund hund = new Hund(dbCon, einzelZeile(row));
 
                liste.Add(hund);
             }

@@ -120,9 +120,7 @@ namespace VerwaltungDbBib
             {
                 if (Convert.ToInt32(row[fieldIdStatic.getName()]) > 0)
                 {
-                    DataTable einzel = rs.Clone();
-                    einzel.ImportRow(row);
-                    result.Add(new Import(dbCon, einzel));
+                    result.Add(new Import(dbCon, einzelZeile(row)));
                 }
             }
             rsClose(rs);

@@ -262,9 +262,7 @@ namespace VerwaltungDbBib
             {
                 if ( Convert.ToInt32 ( tmp [ klassenIdStatic.getName () ] ) > 0 )
                 {
-                    DataTable zeile = ergTable.Clone () ;
-                    zeile.ImportRow ( tmp ) ;
-                    erg.Add ( new Klasse ( dbCon, zeile) ) ;
+                    erg.Add ( new Klasse ( dbCon, einzelZeile ( tmp ) ) ) ;
                 }
             }
             DBFramework.SQLObjekt.rsClose ( ergTable ) ;

@@ -112,9 +112,7 @@ namespace VerwaltungDbBib
             {               
                 if (Convert.ToInt32(suchErgebnis["lvbid"]) > 0)
                 {                          
-                    DataTable einzelZeile = suchergebnistabelle.Clone();
-                    einzelZeile.ImportRow(suchErgebnis);
-                    Lvb resLvb = new Lvb(dbCon, einzelZeile);
+                    Lvb resLvb = new Lvb(dbCon, einzelZeile(suchErgebnis));
                     vLvbErgebnisliste.Add(resLvb);
                 }
             }

@@ -127,9 +127,7 @@ namespace VerwaltungDbBib
 			{
 				if (Convert.ToInt32(row[namenIdStatic.getName()])>0)
 				{
-					DataTable einzelZeile = suchErgebnis.Clone();
-					einzelZeile.ImportRow(row);
-					ergebnisVektor.Add(new Namen(dbCon, einzelZeile));
+					ergebnisVektor.Add(new Namen(dbCon, einzelZeile(row)));
 				}
 			}// Ende foreach
 			rsClose(suchErgebnis);

@@ -128,9 +128,7 @@ namespace VerwaltungDbBib{
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "", getTableName());
 			foreach (DataRow dataTmp in suchErgebnis.Rows) {
 				if( Convert.ToInt32( dataTmp[Rasse.rasseIdStatic.getName()]) > 0 ){
-					DataTable einzelErgebnis = suchErgebnis.Clone();
-					einzelErgebnis.ImportRow(dataTmp);
-					Rasse dbTmp = new Rasse(dbCon, einzelErgebnis);
+					Rasse dbTmp = new Rasse(dbCon, einzelZeile(dataTmp));
 					arrObj.Add(dbTmp);
 				}//if
 			}//foreach

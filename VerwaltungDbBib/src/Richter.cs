@@ -209,9 +209,7 @@ namespace VerwaltungDbBib
             {
                 if (Convert.ToInt32(row[richterIdStatic.getName()]) > 0)
                 {
-                    DataTable einzelZeile = rs.Clone();
-                    einzelZeile.ImportRow(row);
-                    result.Add(new Richter(dbCon, einzelZeile));
+                    result.Add(new Richter(dbCon, einzelZeile(row)));
                 }
             }
             rsClose(rs);

@@ -479,9 +479,7 @@ namespace VerwaltungDbBib
 			{
 				if( Convert.ToInt64(zeile[teamIdStatic.getName()]) > 0 )
 				{
-					DataTable einzelZeile = suchErgebnis.Clone();
-					einzelZeile.ImportRow( zeile );
-					objektListe.Add( new Team( dbCon, einzelZeile ) );
+					objektListe.Add( new Team( dbCon, einzelZeile(zeile) ) );
 				}
 			}
 			DBFramework.SQLObjekt.rsClose( suchErgebnis );

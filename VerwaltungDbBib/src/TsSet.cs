@@ -354,9 +354,7 @@ namespace VerwaltungDbBib
                 if (Convert.ToInt32(((DataRow)enu.Current)[tsSetIdStatic.getName()])
                     > 0)
                 {
-                    DataTable einzelTupel = erg.Clone();
-                    einzelTupel.ImportRow((DataRow)enu.Current);
-                    gefundeneTsSetObjektIdListe.Add(new TsSet(dbCon, einzelTupel));
+                    gefundeneTsSetObjektIdListe.Add(new TsSet(dbCon, einzelZeile((DataRow)enu.Current)));
                 }
             } // while
 

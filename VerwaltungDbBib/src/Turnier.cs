@@ -414,9 +414,7 @@ namespace VerwaltungDbBib
 				// alle gefundenen Datensaetze in die Ergebnisliste aufnehmen
 				if( Convert.ToInt32(dr[turnierIdStatic.getName()]) > 0)
 				{
-					DataTable einzelErgebnis = result.Clone();
-					einzelErgebnis.ImportRow(dr);
-					Turnier at = new Turnier(dbCon, einzelErgebnis);
+					Turnier at = new Turnier(dbCon, einzelZeile(dr));
 					arrz.Add(at);
 				} // if
 			} // foreach

@@ -109,9 +109,7 @@ namespace VerwaltungDbBib
 			{
 				if (Convert.ToInt32(row[verbandIdStatic.getName()])>0)
 				{
-					DataTable einzelZeile = suchErgebnis.Clone();
-					einzelZeile.ImportRow(row);
-					ergebnisVektor.Add(new Verband(dbCon, einzelZeile));
+					ergebnisVektor.Add(new Verband(dbCon, einzelZeile(row)));
 				}
 			}// Ende foreach
 			rsClose(suchErgebnis);

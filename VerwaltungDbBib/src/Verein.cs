@@ -195,9 +195,7 @@ namespace VerwaltungDbBib
             {
                 if (Convert.ToInt32(suchErgebnis["vereinid"]) > 0)
                 {
-                    DataTable einzelZeile = suchergebnistabelle.Clone();
-                    einzelZeile.ImportRow(suchErgebnis);
-                    Verein resVerein = new Verein(dbCon, einzelZeile);
+                    Verein resVerein = new Verein(dbCon, einzelZeile(suchErgebnis));
                     vVereinErgebnisliste.Add(resVerein);
                 }
             }

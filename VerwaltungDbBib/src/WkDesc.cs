@@ -145,9 +145,7 @@ namespace VerwaltungDbBib{
 			DataTable suchErgebnis = sucheInDB(dbCon, suchparameter, "", this.getTableName());
 			foreach (DataRow dataTmp in suchErgebnis.Rows) {
 				if( Convert.ToInt32( dataTmp[WkDesc.wkDescIdStatic.getName()]) > 0 ){
-					DataTable zeileTmp = suchErgebnis.Clone();
-					zeileTmp.ImportRow(dataTmp);
-					WkDesc dbTmp = new WkDesc(dbCon, zeileTmp);
+					WkDesc dbTmp = new WkDesc(dbCon, einzelZeile(dataTmp));
 					arrObj.Add(dbTmp);
 				}//if
 			}//foreach
