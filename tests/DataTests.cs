@@ -42,6 +42,12 @@ public class DataTests
     }
 
     [Fact]
+    public void AFailedQueryIsAnError()
+    {
+        Assert.ThrowsAny<System.Exception>(() => SQLObjekt.executeQuery(dbA, "SELECT * FROM ttdisplayteilnehmer WHERE gibtsnicht = 1", 1));
+    }
+
+    [Fact]
     public void AnInsertedObjectChangedAgainIsUpdated()
     {
         Verein v = Verein.getNeuenVerein(db, "HSV Selra");

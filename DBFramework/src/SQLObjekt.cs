@@ -450,6 +450,7 @@ namespace DBFramework {
 			} catch (Exception e)
 			{
 				e.ToString();
+				throw;
 			}
 			
 			if(!dbCon.getCon().ConnectionString.Equals("Data Source=:memory:")) {
