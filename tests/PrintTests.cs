@@ -98,6 +98,10 @@ public class PrintTests
         Assert.Contains("1 1 Name01 Vor01 SV Beispielort Hund01", seiten[0]);
         Assert.Contains("40 40 Name40 Vor40", seiten[1]);
         Assert.Contains("Startliste Tag 1", seiten[1]);
+        F<RadioButton>(f, "rbPrtStTag1").Checked = false;   // no day, as with an empty day box in the Büro
+        seiten = drucke("btnPrtListe_Click", "btnStartlistePrt");
+        Assert.Contains("Startliste Tag alle Agility 1 - Klasse Large", seiten[0]);
+        Assert.Contains("40 40 Name40 Vor40", seiten[1]);
 
         seiten = drucke("btnPrtListe_Click", "btnEinmessenPrt");
         Assert.Single(seiten);

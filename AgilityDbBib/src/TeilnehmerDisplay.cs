@@ -863,7 +863,7 @@ namespace AgilityDbBib
         {
             String sql;
             DataTable rs;
-            if (tag > 0) {
+            if (tag >= 0) { // 0: alle Tage
                 sql = "SELECT * from ttdisplayresults, ttdisplayteilnehmer where ttdisplayresults.turnierid=" + wkId + " ";
                 sql += "AND ttdisplayresults.teamid = ttdisplayteilnehmer.teamid AND ttdisplayteilnehmer.gemeldet=1 AND ttdisplayteilnehmer.wkid=" + wkId + " ";
                 if (dszsort1 > 0) {
@@ -877,7 +877,7 @@ namespace AgilityDbBib
                 if (classsort > 0) {
                     sql += "AND ttdisplayresults.classsort=" + classsort + " ";
                 }
-                sql += "AND ttdisplayresults.tag=" + tag + " ";
+                if (tag > 0) sql += "AND ttdisplayresults.tag=" + tag + " ";
                 sql += "ORDER BY ttdisplayresults.tag, ";
                 if (dszsort2 > 0) {
                     sql += "ttdisplayresults.classsort, ttdisplayresults.startpos";
@@ -899,7 +899,7 @@ namespace AgilityDbBib
         {
             String sql;
             DataTable rs;
-            if (tag > 0) {
+            if (tag >= 0) { // 0: alle Tage
                 sql  = "select * from ttdisplayresults, ttdisplayteilnehmer where ttdisplayteilnehmer.gemeldet>0 AND ttdisplayresults.turnierid=" + wkId + " ";
                 sql += "AND ttdisplayresults.teamid = ttdisplayteilnehmer.teamid AND ttdisplayteilnehmer.gemeldet=1 AND ttdisplayteilnehmer.wkid=" + wkId + " ";
                 if (disziplinsort > 0) {
@@ -908,7 +908,7 @@ namespace AgilityDbBib
                 if (classsort > 0) {
                     sql += "AND ttdisplayresults.classsort=" + classsort + " ";
                 }
-                sql += "AND ttdisplayresults.tag=" + tag + " ";
+                if (tag > 0) sql += "AND ttdisplayresults.tag=" + tag + " ";
                 sql += "ORDER BY ttdisplayresults.tag, ttdisplayresults.disziplinsort, ttdisplayresults.classsort, ttdisplayresults.startpos";
                 rs = executeQuery(dbCon, sql, 1000);
             } else {
