@@ -120,6 +120,7 @@ public class ImportTests
         Assert.Equal("X", res.Rows[3]["disq"]);
         Assert.Equal(3, Parcours.getParamListById(dbA, 0, 0, 0, 4711).Rows.Count);
         Assert.Equal(1, Parcours.getParamListById(dbA, 0, 0, 0, 99).Rows.Count);
+        Assert.Equal("", VerwaltungDbBib.Rasse.getRasseByName(new DBConnect(Path.Combine(dir, "Agility-SelraLor.sqlite")), "Sheltie").getRassenArtAttr().toString());
         using (RegistryKey key = Registry.LocalMachine.OpenSubKey(JetText))
             Assert.Equal("CSVDelimited", key.GetValue("Format"));
     }

@@ -63,7 +63,7 @@ namespace VerwaltungDbBib{
 			
 			// andere daten in static einsetzen
 			this.rasseAttr = new DBAttrStringMitDB(rasseStatic, rasse);
-			this.rasseArtAttr = new DBAttrStringMitDB(rasseArtStatic, rasse);
+			this.rasseArtAttr = new DBAttrStringMitDB(rasseArtStatic, ""); //"" ist der Defaultwert
 		}//Rasse(string rasse)
 		
 		/// <summary>
