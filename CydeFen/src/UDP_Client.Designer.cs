@@ -62,9 +62,9 @@ namespace CydeFen
             string meldung;
             byte[] daten;
             IPEndPoint ipendPoint = null;
-            udpClient = new UdpClient(62756);
             try
             {
+                udpClient = new UdpClient(62756);
                 ipendPoint = new IPEndPoint(IPAddress.Any, 0);
                 for (int i = 0; i < 10; i++)
                 {
