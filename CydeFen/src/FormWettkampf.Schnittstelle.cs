@@ -722,7 +722,7 @@ namespace CydeFen
         // Funkkanal wechseln
         private void changeChannel(string channel)
         {
-            int i = 0;
+            int i = 200, versuche = 0; // 200: Funkmodul nicht erreicht, auch wenn die Geräte 10 s lang ohne Pause senden
 
             try
             {
@@ -760,7 +760,7 @@ namespace CydeFen
                         // Funkmodul antwortet nicht
                         if (i >= 200) break;
                     }
-                } while (true);
+                } while (++versuche < 10);
                 if (i < 200)
                 {
                     serialPort1.Write("ATCH" + channel + "\r");
