@@ -303,6 +303,14 @@ public class WettkampfTests : IDisposable
         Assert.True(Basis("Funkkanal 3"));
         Assert.Equal("3", W<Label>("lChannel").Text);
 
+        // the devices send without a pause of a second: the change gives up instead of waiting for ever
+        bool still = false, fertig = false;
+        new System.Threading.Thread(() => { while (!still) { Geraet("volt 0 742"); System.Threading.Thread.Sleep(300); } }).Start();
+        new System.Threading.Thread(() => { TestEnv.Call(wk, "tsMiKanal_Click", W<ToolStripMenuItem>("tsMiKanal5"), EventArgs.Empty); fertig = true; }).Start();
+        try { Warte(() => fertig, 20000); }
+        finally { still = true; }
+        Assert.False(Basis("Funkkanal 5"));
+
         Klick("btnChgStartZiel_Click", "btnChgStartZiel");
         Warte(() => W<Label>("lLsAdr0").Text == "2");
         Geraet("volt 1 605 low");
@@ -316,6 +324,15 @@ public class WettkampfTests : IDisposable
     [Fact]
     public void EachStartIsSentAsALiveMessage()
     {
+        using (var belegt = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp) { ExclusiveAddressUse = true })
+        {
+            belegt.Bind(new IPEndPoint(IPAddress.Any, 62756));               // the live message window while another program has the port
+            var fenster = new UDP_Client();
+            fenster.Show();
+            Warte(() => ((ListBox)fenster.Controls[0]).Items.Count > 0);
+            Assert.Contains("SocketException", ((ListBox)fenster.Controls[0]).Items[0].ToString());
+            fenster.Close();
+        }
         using (var udp = new UdpClient(62756))
         {
             OeffneAnlage();

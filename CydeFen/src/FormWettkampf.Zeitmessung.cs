@@ -162,10 +162,10 @@ namespace CydeFen
                     if (ali.Count < 1)
                         portNames = ComPortNames(VID, PID);
 
+                    portFound = false;
                     foreach (string str in portNames)
                     {
                         int portNr = Convert.ToInt32(str.Substring(3));
-                        portFound = false;
 
                         var cop = new ToolStripMenuItem(str);
                         cop.Text = str.Substring(0, 3) + " " + str.Substring(3);
